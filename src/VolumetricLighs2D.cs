@@ -1,0 +1,263 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+/// <summary>
+/// Draws a light as a fan mesh: raysToShoot rim vertices plus one centre vertex at the last index.
+/// </summary>
+[Serializable]
+public class VolumetricLighs2D : MonoBehaviour
+{
+	public GameObject lightmeshholder;
+
+	private int raysToShoot;
+
+	private int distance;
+
+	private Vector3[] vertices;
+
+	private Vector2[] vertices2d;
+
+	private int[] triangles;
+
+	private Mesh myMesh;
+
+	private Vector3[] myAngles;
+
+	private int updaterate;
+
+	private bool[] angleChecked;
+
+	private bool[] touched;
+
+	public Transform physicsPos;
+
+	private int thisInt;
+
+	private int otherInt;
+
+	private int anotherInt;
+
+	private Transform thisTransform;
+
+	private Vector3 tmp;
+
+	private Vector3 tmp2;
+
+	private int frameCounter;
+
+	private int raysPerFrame;
+
+	private RaycastHit hit;
+
+	private Vector3 dir;
+
+	public Vector3[] visibleObjects;
+
+	public VolumetricLighs2D()
+	{
+		// 128 rays of reach 3. Every 4th ray is probed first.
+		this.raysToShoot = 128;
+		this.distance = 3;
+		this.updaterate = 1;
+		this.raysPerFrame = 4;
+	}
+
+	public virtual void Start()
+	{
+		this.myAngles = new Vector3[this.raysToShoot];
+		this.angleChecked = new bool[this.raysToShoot];
+		this.touched = new bool[this.raysToShoot];
+		float num = 0;
+		this.thisInt = 0;
+		// x = sin, y = cos, so angle 0 points along +y. z keeps the angle itself.
+		for (; this.thisInt < this.raysToShoot; this.myAngles[this.thisInt].z = num, this.myAngles[this.thisInt].y = Mathf.Cos(num), this.myAngles[this.thisInt].x = Mathf.Sin(num), this.thisInt++)
+		{
+			// The step is 2π/128 times (sin(deltaTime·0.02)+1). With deltaTime near 0 that is
+			// about 0.049 rad.
+			num += 6.2831855f / this.raysToShoot * (Mathf.Sin(Time.deltaTime * 0.02f) + 1);
+		}
+		this.vertices2d = new Vector2[this.raysToShoot];
+		this.myMesh = ((MeshFilter)this.lightmeshholder.GetComponent(typeof(MeshFilter))).mesh;
+		this.BuildMesh();
+		this.thisTransform = this.lightmeshholder.transform;
+		// Holds raysToShoot+1 entries from BuildMesh, which lets index raysToShoot take the
+		// centre.
+		this.vertices = this.myMesh.vertices;
+	}
+
+	public virtual void LateUpdate()
+	{
+		if (this.frameCounter == this.updaterate)
+		{
+			this.frameCounter = 0;
+		}
+		// Every rim vertex first resets to the unblocked position 3 units out, and all flags
+		// clear.
+		this.thisInt = 0;
+		while (this.thisInt < this.raysToShoot)
+		{
+			this.dir = new Vector3(this.myAngles[this.thisInt].x, this.myAngles[this.thisInt].y, (float)0);
+			this.tmp2 = this.thisTransform.InverseTransformPoint(this.thisTransform.position + this.dir);
+			ref Vector3 reference = ref this.vertices[this.thisInt];
+			reference = new Vector3(this.tmp2.x * 3, this.tmp2.y * 3, (float)0);
+			this.angleChecked[this.thisInt] = false;
+			this.touched[this.thisInt] = false;
+			this.thisInt++;
+		}
+		this.thisInt = 0;
+		// Only rays 0, 4, 8… are cast here. Neighbours are cast only around a sparse ray that
+		// hits.
+		for (; this.thisInt < this.raysToShoot; this.thisInt += this.raysPerFrame)
+		{
+			if (!this.angleChecked[this.thisInt])
+			{
+				this.dir = new Vector3(this.myAngles[this.thisInt].x, this.myAngles[this.thisInt].y, (float)0);
+				if (Physics.Raycast(this.physicsPos.position, this.dir, out this.hit, (float)this.distance))
+				{
+					this.CreateVert(this.thisInt);
+					this.angleChecked[this.thisInt] = true;
+					this.otherInt = this.thisInt - 1;
+					this.anotherInt = this.otherInt - this.raysPerFrame + 2;
+					if (this.otherInt > 0 && this.anotherInt < 0)
+					{
+						for (; this.otherInt >= this.anotherInt; this.otherInt--)
+						{
+							if (!this.angleChecked[this.otherInt])
+							{
+								this.dir = new Vector3(this.myAngles[this.otherInt].x, this.myAngles[this.otherInt].y, (float)0);
+								if (Physics.Raycast(this.physicsPos.position, this.dir, out this.hit, (float)this.distance))
+								{
+									this.CreateVert(this.otherInt);
+								}
+								this.angleChecked[this.otherInt] = true;
+							}
+						}
+					}
+					// For raysPerFrame 4, ray i fills i+1 and i+2, e.g. 8 fills 9 and 10.
+					this.otherInt = this.thisInt + 1;
+					this.anotherInt = this.otherInt + this.raysPerFrame - 2;
+					if (this.otherInt < this.raysToShoot && this.anotherInt < this.raysToShoot)
+					{
+						for (; this.otherInt <= this.anotherInt; this.otherInt++)
+						{
+							if (!this.angleChecked[this.otherInt])
+							{
+								this.dir = new Vector3(this.myAngles[this.otherInt].x, this.myAngles[this.otherInt].y, (float)0);
+								if (Physics.Raycast(this.physicsPos.position, this.dir, out this.hit, (float)this.distance))
+								{
+									this.CreateVert(this.otherInt);
+								}
+								this.angleChecked[this.otherInt] = true;
+							}
+						}
+					}
+				}
+			}
+		}
+		ref Vector3 reference2 = ref this.vertices[this.raysToShoot];
+		// The centre vertex follows this object's position in the mesh holder's space.
+		reference2 = this.thisTransform.InverseTransformPoint(this.transform.position);
+		this.myMesh.vertices = this.vertices;
+		this.frameCounter++;
+	}
+
+	/// <summary>
+	/// Reads dir and hit from fields, so it must run right after the raycast that set them.
+	/// Distance is applied from the mesh holder's position.
+	/// </summary>
+	public virtual void CreateVert(int i)
+	{
+		this.tmp = this.thisTransform.InverseTransformPoint(this.lightmeshholder.transform.position + this.dir * this.hit.distance);
+		ref Vector3 reference = ref this.vertices[i];
+		reference = new Vector3(this.tmp.x, this.tmp.y, (float)0);
+		this.touched[i] = true;
+	}
+
+	/// <summary>
+	/// Builds the fan once. Rim vertices sit at z -1 and the centre at 0, and triangles are
+	/// (centre, i+1, i).
+	/// </summary>
+	public virtual void BuildMesh()
+	{
+		float num = 0;
+		int i = 0;
+		float num2;
+		float num3;
+		Vector3 dir;
+		RaycastHit raycastHit;
+		Vector3 vector;
+		Vector3 vector2;
+		for (; i < this.raysToShoot; i++)
+		{
+			num2 = Mathf.Sin(num);
+			num3 = Mathf.Cos(num);
+			num += 6.2831855f / this.raysToShoot;
+			dir = new Vector3(num2, num3, (float)0);
+			raycastHit = default(RaycastHit);
+			if (Physics.Raycast(this.physicsPos.position, dir, out raycastHit, (float)this.distance))
+			{
+				vector = this.lightmeshholder.transform.InverseTransformPoint(raycastHit.point);
+				ref Vector2 reference = ref this.vertices2d[i];
+				reference = new Vector2(vector.x, vector.y);
+			}
+			else
+			{
+				vector2 = this.lightmeshholder.transform.InverseTransformPoint(this.lightmeshholder.transform.position + dir);
+				ref Vector2 reference2 = ref this.vertices2d[i];
+				reference2 = new Vector2(vector2.x, vector2.y);
+			}
+		}
+		// The zero UVs only fill the slot until the x/z projection below replaces them.
+		Vector2[] vector3 = new Vector2[this.vertices2d.Length + 1];
+		Vector3[] vector4 = new Vector3[this.vertices2d.Length + 1];
+		int j = 0;
+		for (; j < vector4.Length - 1; j++)
+		{
+			ref Vector3 reference3 = ref vector4[j];
+			reference3 = new Vector3(this.vertices2d[j].x, this.vertices2d[j].y, (float)(-1));
+		}
+		this.triangles = new int[vector4.Length * 3];
+		i = -1;
+		j = 0;
+		for (; j < this.triangles.Length - 3; j += 3)
+		{
+			i++;
+			this.triangles[j] = vector4.Length - 1;
+			if (i >= vector4.Length)
+			{
+				this.triangles[j + 1] = 0;
+			}
+			else
+			{
+				this.triangles[j + 1] = i + 1;
+			}
+			this.triangles[j + 2] = i;
+		}
+		i++;
+		ref Vector3 reference4 = ref vector4[vector4.Length - 1];
+		reference4 = new Vector3((float)0, (float)0, (float)0);
+		// The last triangle (centre, 0, last rim) closes the fan. For 128 rays that makes 387
+		// indices.
+		this.triangles[this.triangles.Length - 3] = vector4.Length - 1;
+		this.triangles[this.triangles.Length - 2] = 0;
+		this.triangles[this.triangles.Length - 1] = i - 1;
+		this.myMesh.vertices = vector4;
+		this.myMesh.triangles = this.triangles;
+		this.myMesh.uv = vector3;
+		this.myMesh.RecalculateNormals();
+		Vector2[] array = new Vector2[this.myMesh.vertices.Length];
+		for (int k = 0; k < array.Length; k++)
+		{
+			ref Vector2 reference5 = ref array[k];
+			// UVs take x and z, so rim vertices get v = -1 and the centre v = 0.
+			reference5 = new Vector2(this.myMesh.vertices[k].x, this.myMesh.vertices[k].z);
+		}
+		this.myMesh.uv = array;
+	}
+
+	public virtual void Main()
+	{
+	}
+}
