@@ -36,7 +36,7 @@ public class GameGod : MonoBehaviour
 	[System.NonSerialized] public static GameGod instance;
 	public bool specialSun = false;
 	public LensFlare lensFlare;
-	public PhysicsBody parachute;
+	public SoccerBall parachute;
 	public HelpKit helpKit;
 	public Transform ball;
 	public GameObject myCoinSection;
@@ -2072,7 +2072,7 @@ public class GameGod : MonoBehaviour
 
         while (i < this.section.bombships.Length)
         {
-            this.section.bombships[i].p1Stealth = tr;
+            this.section.bombships[i].p2Stealth = tr;
             i++;
         }
     }

@@ -7,7 +7,7 @@ public class SoccerBall : MonoBehaviour
 {
 	Transform myTransform;
 	public GameObject myAnimation;
-	GameObject myGameObject;
+	public GameObject myGameObject;
 	
 	GameGod gamegod;
 	
@@ -50,6 +50,8 @@ public class SoccerBall : MonoBehaviour
 	{
 		myTransform = transform;
 		myRigidbody = rigidbody;
+		// GameGod hides the parachute crate in its Start, which may come before this Start.
+		myGameObject = gameObject;
 	}
 	
 	public virtual void Start ()
@@ -259,6 +261,22 @@ public class SoccerBall : MonoBehaviour
 		myGameObject.collider.enabled = false;
 		realMass = 3;
 		velocityLimit = .7f;
+	}
+	
+	/// <summary>
+	/// Drops the crate again from its drop point, parachute open.
+	/// </summary>
+	public virtual void ParachuteRestart ()
+	{
+		parachuteClosed = false;
+		myGameObject.collider.enabled = true;
+		parachuteRenderer.enabled = true;
+		realMass = 1;
+		myTransform.position = parachuteDropObject.position;
+		myRigidbody.velocity = Vector3.zero;
+		myRigidbody.isKinematic = false;
+		alive = true;
+		kicked = true;
 	}
 	
 	public virtual void ParachuteFunction2 ()

@@ -1,0 +1,45 @@
+using UnityEngine;
+using Xunit;
+
+public class DefinitionsTests : GameTest
+{
+    static void RunDefinitions() => new GameObject("Definitions").AddComponent(typeof(Definitions));
+
+    [Fact]
+    public void FirstLaunchStoresMissionsEmptyCurrentMissionAndAchievements()
+    {
+        RunDefinitions();
+
+        Assert.Equal(13, PlayerPrefs.GetInt("buildVersion"));
+        for (int n = 1; n <= 16; n++) Assert.Equal(n, PlayerPrefs.GetInt("Mission" + n + "_N"));
+        Assert.Equal("learning to play", PlayerPrefs.GetString("Mission1_Title"));
+        Assert.Equal(0, PlayerPrefs.GetInt("currentMission_N"));
+        Assert.Equal(string.Empty, PlayerPrefs.GetString("currentMission_Title"));
+        Assert.Equal(12, PlayerPrefs.GetInt("AchNumber"));
+        Assert.Equal("beat lars", PlayerPrefs.GetString("Ach12_name"));
+        Assert.Equal(0, PlayerPrefs.GetInt("tutorial"));
+        Assert.Equal(1, PlayerPrefs.GetInt("magnet"));
+    }
+
+    [Fact]
+    public void OlderSaveKeepsMoneyScoresAndPurchases()
+    {
+        PlayerPrefs.SetInt("buildVersion", 9);
+        PlayerPrefs.SetInt("MyMoney", -40);
+        PlayerPrefs.SetInt("BestScore", 3200);
+        PlayerPrefs.SetInt("BestScoreCoop", 1500);
+        PlayerPrefs.SetInt("robot", 1);
+        PlayerPrefs.SetInt("Mission1_N", 1);
+        PlayerPrefs.SetInt("currentMission_N", 4);
+
+        RunDefinitions();
+
+        Assert.Equal(13, PlayerPrefs.GetInt("buildVersion"));
+        Assert.Equal(0, PlayerPrefs.GetInt("MyMoney"));
+        Assert.Equal(3200, PlayerPrefs.GetInt("BestScore"));
+        Assert.Equal(1500, PlayerPrefs.GetInt("BestScoreCoop"));
+        Assert.Equal(1, PlayerPrefs.GetInt("robot"));
+        Assert.Equal(4, PlayerPrefs.GetInt("currentMission_N"));
+        Assert.Equal("abducted", PlayerPrefs.GetString("Mission15_Word"));
+    }
+}
