@@ -26,9 +26,19 @@ namespace UnityEngine
         public static readonly List<string> History = new List<string>();
         public static readonly List<string> Errors = new List<string>();
         public static bool Quiet;
+        static int silenced;
+
+        // Runs a scene's set-up without logging it as something the player saw change.
+        public static void Quietly(Action action)
+        {
+            silenced++;
+            try { action(); }
+            finally { silenced--; }
+        }
 
         public static void Log(string kind, string text)
         {
+            if (silenced > 0 && kind != "error") return;
             var line = "[" + kind + "] " + text;
             History.Add(line);
             if (kind == "error") Errors.Add(line);
@@ -140,7 +150,7 @@ namespace UnityEngine
         static List<MonoBehaviour> Behaviours(bool startedOnly) =>
             Components<MonoBehaviour>().Where(mb => mb.enabled && mb.awoken && (!startedOnly || mb.started)).ToList();
 
-        internal static List<T> Components<T>() where T : Component =>
+        public static List<T> Components<T>() where T : Component =>
             objects.Where(g => g.active && !g.destroyed).SelectMany(g => g.components.OfType<T>().Where(c => !c.destroyed)).ToList();
 
         static MethodInfo[] Methods(Type type, string name)

@@ -218,6 +218,10 @@ namespace UnityEngine
         public static void DeleteKey(string key) { if (key != null && values.Remove(key)) dirty = true; }
         public static void DeleteAll() { values.Clear(); dirty = true; }
         public static void Save() => Flush();
+
+        // For the host's "prefs" command.
+        public static IEnumerable<string> Keys() => values.Keys.OrderBy(k => k, StringComparer.Ordinal).ToList();
+        public static string Describe(string key) => Convert.ToString(values[key], CultureInfo.InvariantCulture);
     }
 
     public static class Resources

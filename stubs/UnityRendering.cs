@@ -233,6 +233,9 @@ namespace UnityEngine
         readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
         public AnimationClip clip;
         public WrapMode wrapMode;
+        // Plays the default clip once the object is first seen active in a frame.
+        public bool playAutomatically;
+        bool autoPlayed;
 
         public void AddClip(AnimationClip c, string clipName)
         {
@@ -283,6 +286,7 @@ namespace UnityEngine
         internal void Advance(float dt)
         {
             if (!enabled) return;
+            if (playAutomatically && !autoPlayed) { autoPlayed = true; Play(); }
             foreach (var state in states.Values.ToList())
             {
                 if (!state.enabled) continue;
