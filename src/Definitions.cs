@@ -135,6 +135,10 @@ public class Definitions : MonoBehaviour
                 PlayerPrefs.SetString("chosenCostume","hero");
             }
 		
+        // With no current mission, the first of the table becomes current.
+        if (PlayerPrefs.GetInt("currentMission_N")==0)
+            Missions.MakeCurrent(1);
+
         // A missing "AchNumber" reads as 0. DefineAchievements stores 12, so this seeds the
         // achievement table once and then never again, unless the key is removed.
         if (PlayerPrefs.GetInt("AchNumber")==0) 

@@ -233,8 +233,53 @@ public class Missions : MonoBehaviour
 			missionsPopText.text = title[e];
 			missionsPopup.animation.Play();
 			gamegod.LegendTurnOff();
+			if (complete[0] == 1 && complete[1] == 1 && complete[2] == 1 && complete[3] == 1)
+			{
+				NextMission();
+			}
 		}
 		return false;
+	}
+
+	/// <summary>
+	/// Pays the finished mission's reward and makes the next one current; 16 is the last.
+	/// </summary>
+	public virtual void NextMission()
+	{
+		PlayerPrefs.SetInt("MyMoney", PlayerPrefs.GetInt("MyMoney") + PlayerPrefs.GetInt("currentMission_Reward"));
+		int n = PlayerPrefs.GetInt("currentMission_N");
+		if (n < 16)
+		{
+			MakeCurrent(n + 1);
+			GetCurrentMission();
+		}
+	}
+
+	/// <summary>
+	/// Copies mission n of the table into the current-mission slots, with no progress. A mission
+	/// without a word gets "none", as the table writes for the others.
+	/// </summary>
+	public static void MakeCurrent(int n)
+	{
+		string mission = "Mission" + n;
+		PlayerPrefs.SetInt("currentMission_N", n);
+		PlayerPrefs.SetString("currentMission_Title", PlayerPrefs.GetString(mission + "_Title"));
+		PlayerPrefs.SetString("currentMission_Word", PlayerPrefs.GetString(mission + "_Word", "none"));
+		PlayerPrefs.SetInt("currentMission_Reward", PlayerPrefs.GetInt(mission + "_Reward"));
+		for (int k = 1; k <= 4; k++)
+		{
+			string from = mission + "_Obj" + k;
+			string to = "currentMission_Obj" + k;
+			PlayerPrefs.SetInt(to, PlayerPrefs.GetInt(from));
+			foreach (string field in new string[] { "_Var1", "_Var2", "_goal", "_GoalType", "_OneRun", "_Resets" })
+			{
+				PlayerPrefs.SetInt(to + field, PlayerPrefs.GetInt(from + field));
+			}
+			PlayerPrefs.SetString(to + "_Title", PlayerPrefs.GetString(from + "_Title"));
+			PlayerPrefs.SetString(to + "_Tip", PlayerPrefs.GetString(from + "_Tip"));
+			PlayerPrefs.SetInt(to + "_complete", 0);
+			PlayerPrefs.SetInt(to + "_numberOf", 0);
+		}
 	}
 
 	public virtual void RefreshList()

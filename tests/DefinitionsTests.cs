@@ -6,15 +6,20 @@ public class DefinitionsTests : GameTest
     static void RunDefinitions() => new GameObject("Definitions").AddComponent(typeof(Definitions));
 
     [Fact]
-    public void FirstLaunchStoresMissionsEmptyCurrentMissionAndAchievements()
+    public void FirstLaunchStoresMissionsMakesTheFirstCurrentAndStoresAchievements()
     {
         RunDefinitions();
 
         Assert.Equal(13, PlayerPrefs.GetInt("buildVersion"));
         for (int n = 1; n <= 16; n++) Assert.Equal(n, PlayerPrefs.GetInt("Mission" + n + "_N"));
         Assert.Equal("learning to play", PlayerPrefs.GetString("Mission1_Title"));
-        Assert.Equal(0, PlayerPrefs.GetInt("currentMission_N"));
-        Assert.Equal(string.Empty, PlayerPrefs.GetString("currentMission_Title"));
+        // The first mission is current, with no progress and no word to collect.
+        Assert.Equal(1, PlayerPrefs.GetInt("currentMission_N"));
+        Assert.Equal("learning to play", PlayerPrefs.GetString("currentMission_Title"));
+        Assert.Equal("none", PlayerPrefs.GetString("currentMission_Word"));
+        Assert.Equal(11, PlayerPrefs.GetInt("currentMission_Obj1"));
+        Assert.Equal(150, PlayerPrefs.GetInt("currentMission_Obj3_goal"));
+        Assert.Equal(0, PlayerPrefs.GetInt("currentMission_Obj3_numberOf"));
         Assert.Equal(12, PlayerPrefs.GetInt("AchNumber"));
         Assert.Equal("beat lars", PlayerPrefs.GetString("Ach12_name"));
         Assert.Equal(0, PlayerPrefs.GetInt("tutorial"));
