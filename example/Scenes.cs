@@ -20,6 +20,7 @@ public static partial class Scenes
         RegisterStore();
         RegisterFriends();
         RegisterGame();
+        Engine.RegisterScene("LevelClear", LevelClear);
     }
 
     static partial void RegisterStore();
