@@ -21,6 +21,7 @@ public static partial class Scenes
         RegisterFriends();
         RegisterGame();
         Engine.RegisterScene("LevelClear", LevelClear);
+        Engine.RegisterScene("orbitSectionTester", OrbitSectionTester);
     }
 
     static partial void RegisterStore();
