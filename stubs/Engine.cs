@@ -48,6 +48,7 @@ namespace UnityEngine
         // Clears the whole engine state: scenes, time, input, physics settings and the log.
         public static void Reset()
         {
+            foreach (var g in objects) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
             objects.Clear(); pendingAwake.Clear(); coroutines.Clear(); toDestroy.Clear(); loads.Clear();
             builders.Clear(); History.Clear(); Errors.Clear();
             building = false; fixedTime = 0;

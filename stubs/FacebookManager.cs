@@ -29,8 +29,7 @@ public class FacebookManager : MonoBehaviour
 
     public static FacebookManager GetInstance()
     {
-        // An engine reset forgets the objects without destroying them, so a kept one may be stale.
-        if (!instance || !Engine.LiveObjects().Contains(instance.gameObject)) instance = (FacebookManager)new GameObject("FacebookManager").AddComponent(typeof(FacebookManager));
+        if (!instance) instance = (FacebookManager)new GameObject("FacebookManager").AddComponent(typeof(FacebookManager));
         return instance;
     }
 
