@@ -6,8 +6,14 @@ using UnityEngine;
 [System.Serializable]
 public class PlanetChick : MonoBehaviour
 {
+	public TextMesh waitingText;
+	public int waiting;
+
 	public virtual void Initiate(int chicks)
 	{
+		waiting = chicks;
+		gameObject.SetActiveRecursively(true);
+		waitingText.text = chicks.ToString();
 	}
 
 	public virtual Vector3 WhereYouAt()
@@ -17,5 +23,6 @@ public class PlanetChick : MonoBehaviour
 
 	public virtual void Implode()
 	{
+		gameObject.SetActiveRecursively(false);
 	}
 }

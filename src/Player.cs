@@ -15,6 +15,7 @@ public class Player : MonoBehaviour
 	public int coinsNfake;
 	public int chicksN;
 	public bool spaceshipMode;
+	// 0 no press, 1 pressed this frame, 2 held.
 	public int jumpButton;
 	public bool multiplayer;
 	public bool lookForControls = true;
@@ -26,29 +27,230 @@ public class Player : MonoBehaviour
 	public float leftMost;
 	public bool touchingPlanet;
 	public bool tutorialPhysics;
+	public int playerNumber = 1;
+	public TextMesh heartsText;
+	public TextMesh coinsText;
+	public TextMesh chicksText;
+	public GameObject tutArrow;
+	public float runSpeed = 1.2f;
+	public float jumpSpeed = 2.2f;
+	public float holdForce = 5f;
+	public float holdTime = 0.3f;
+	public float maxSpeed = 4f;
+	public SpaceChick carried;
+	Transform myPlanet;
+	float orbitAngle;
+	float orbitDistance;
+	Vector3 jumpNormal;
+	float jumpTime;
+	bool paused;
+	Vector3 pausedVelocity;
+	SpaceChick lastDropped;
+	int myShadow = 200;
+	GameGod gamegod;
+
+	public virtual void Awake()
+	{
+		myTransform = transform;
+		myRigidbody = rigidbody;
+	}
+
+	public virtual void Start()
+	{
+		gamegod = GameGod.instance;
+		myShadow = gamegod.shadowGod.RequestShadow(myTransform, new Vector2(0.3f, 0.3f), false, false);
+		UpdateHeartsGUI();
+		UpdateCoinsGUI();
+		UpdateChicksGUI();
+	}
+
+	public virtual void Update()
+	{
+		ReadControls();
+		if (carried)
+			carried.transform.position = new Vector3(myTransform.position.x, myTransform.position.y + 0.2f, carried.transform.position.z);
+	}
+
+	/// <summary>
+	/// Touches or the mouse; in co-op the left half of the screen is player 1's, the right half
+	/// player 2's. Presses on the pause button are not jumps.
+	/// </summary>
+	public virtual void ReadControls()
+	{
+		bool pressed = false, fresh = false;
+		if (lookForControls && !paused)
+		{
+			if (Input.touchCount > 0)
+			{
+				for (int i = 0; i < Input.touchCount; i++)
+				{
+					Touch touch = Input.GetTouch(i);
+					if (Mine(touch.position))
+					{
+						pressed = true;
+						fresh |= touch.phase == TouchPhase.Began;
+					}
+				}
+			}
+			else if (Input.GetMouseButton(0) && Mine(Input.mousePosition))
+			{
+				pressed = true;
+				fresh = Input.GetMouseButtonDown(0);
+			}
+		}
+		jumpButton = pressed ? (fresh ? 1 : 2) : 0;
+	}
+
+	public virtual bool Mine(Vector3 p)
+	{
+		if (p.x >= pausePos.x && p.x <= pausePos.z && p.y >= pausePos.y)
+			return false;
+		if (!multiplayer)
+			return true;
+		return (p.x < Screen.width * 0.5f) == (playerNumber == 1);
+	}
+
+	public virtual void FixedUpdate()
+	{
+		if (paused || spaceshipMode)
+			return;
+		if (touchingPlanet)
+		{
+			// Moved away from the surface (a drag, a respawn) it lets go of the planet.
+			if (!myPlanet || Mathf.Abs((myTransform.position - myPlanet.position).magnitude - orbitDistance) > 0.05f)
+			{
+				myPlanet = null;
+				touchingPlanet = false;
+				return;
+			}
+			if (jumpButton == 1)
+			{
+				Jump();
+				return;
+			}
+			// Runs clockwise round the planet, which is rightwards on its top.
+			orbitAngle -= runSpeed / orbitDistance * Time.fixedDeltaTime;
+			Vector3 centre = myPlanet.position;
+			myTransform.position = new Vector3(centre.x + Mathf.Cos(orbitAngle) * orbitDistance, centre.y + Mathf.Sin(orbitAngle) * orbitDistance, myTransform.position.z);
+			gamegod.InformDirection(Mathf.Sin(orbitAngle));
+			return;
+		}
+		Vector3 force = gamegod.PhysicsHere(myTransform.position, myRigidbody.velocity.x, false);
+		// Holding the press right after a jump carries the player higher.
+		if (jumpButton != 0 && Time.time - jumpTime < holdTime)
+			force += jumpNormal * holdForce;
+		myRigidbody.AddForce(force);
+		if (myRigidbody.velocity.magnitude > maxSpeed)
+			myRigidbody.velocity = myRigidbody.velocity.normalized * maxSpeed;
+	}
+
+	public virtual void Jump()
+	{
+		jumpNormal = new Vector3(Mathf.Cos(orbitAngle), Mathf.Sin(orbitAngle), 0);
+		Vector3 tangent = new Vector3(jumpNormal.y, -jumpNormal.x, 0);
+		touchingPlanet = false;
+		myPlanet = null;
+		jumpTime = Time.time;
+		myRigidbody.velocity = jumpNormal * jumpSpeed + tangent * runSpeed;
+	}
+
+	/// <summary>
+	/// The stand-in has no solver: landing stops the body and sticks it to the surface.
+	/// </summary>
+	public virtual void OnCollisionEnter(Collision c)
+	{
+		if (touchingPlanet || paused || spaceshipMode || c.gameObject.layer != 18)
+			return;
+		myPlanet = c.transform;
+		Vector3 d = myTransform.position - myPlanet.position;
+		orbitAngle = Mathf.Atan2(d.y, d.x);
+		SphereCollider planet = c.collider as SphereCollider;
+		float radius = planet != null ? planet.radius * Mathf.Max(myPlanet.lossyScale.x, myPlanet.lossyScale.y) : d.magnitude;
+		// A little inside touching distance, so the contact lasts while running.
+		orbitDistance = radius + myTransform.lossyScale.x * 0.45f;
+		myRigidbody.velocity = Vector3.zero;
+		myTransform.position = new Vector3(myPlanet.position.x + Mathf.Cos(orbitAngle) * orbitDistance, myPlanet.position.y + Mathf.Sin(orbitAngle) * orbitDistance, myTransform.position.z);
+		touchingPlanet = true;
+	}
+
+	public virtual void OnTriggerEnter(Collider c)
+	{
+		SpaceChick chick = c.GetComponent<SpaceChick>();
+		if (chick && chick != carried && chick != lastDropped)
+		{
+			PickUp(chick);
+			return;
+		}
+		PlanetChick ship = c.GetComponent<PlanetChick>();
+		if (ship && carried)
+		{
+			carried.TurnOff();
+			carried = null;
+			gamegod.ChickSavedBy(playerNumber);
+		}
+	}
+
+	public virtual void OnTriggerExit(Collider c)
+	{
+		if (lastDropped && c.gameObject == lastDropped.gameObject)
+			lastDropped = null;
+	}
+
+	/// <summary>
+	/// Carrying one already swaps them: the carried chick is left on the new one's spot.
+	/// </summary>
+	public virtual void PickUp(SpaceChick chick)
+	{
+		if (carried)
+		{
+			carried.transform.position = chick.transform.position;
+			carried.collider.enabled = true;
+			lastDropped = carried;
+			gamegod.ReportEvent(10);
+		}
+		carried = chick;
+		chick.collider.enabled = false;
+		gamegod.ActivateArrow(myTransform);
+	}
 
 	public virtual void PauseMe(bool t)
 	{
+		if (t == paused)
+			return;
+		paused = t;
+		if (t)
+			pausedVelocity = myRigidbody.velocity;
+		myRigidbody.velocity = t ? Vector3.zero : pausedVelocity;
+		myRigidbody.isKinematic = t;
 	}
 
 	public virtual void RemovePartsBeforeDestroy()
 	{
+		touchingPlanet = false;
+		myPlanet = null;
+		myPlanetoids = null;
 	}
 
 	public virtual void UpdateHeartsGUI()
 	{
+		heartsText.text = heartsN.ToString();
 	}
 
 	public virtual void UpdateCoinsGUI()
 	{
+		coinsText.text = coinsN.ToString();
 	}
 
 	public virtual void UpdateChicksGUI()
 	{
+		chicksText.text = chicksN.ToString();
 	}
 
 	public virtual IEnumerator OverridePosition(Vector3 v)
 	{
+		RemovePartsBeforeDestroy();
+		myRigidbody.velocity = Vector3.zero;
+		myTransform.position = new Vector3(v.x, v.y, myTransform.position.z);
 		yield break;
 	}
 
@@ -58,14 +260,18 @@ public class Player : MonoBehaviour
 
 	public virtual void OneMoreChick()
 	{
+		chicksN++;
+		UpdateChicksGUI();
 	}
 
 	public virtual void TutArrow()
 	{
+		tutArrow.SetActiveRecursively(true);
 	}
 
 	public virtual void NoTutArrow()
 	{
+		tutArrow.SetActiveRecursively(false);
 	}
 
 	public virtual IEnumerator ActivatePower(int power)
@@ -78,8 +284,12 @@ public class Player : MonoBehaviour
 		yield break;
 	}
 
+	/// <summary>
+	/// Brings player 2 next to player 1, just behind and above, to fall back in.
+	/// </summary>
 	public virtual void CenterInCamera(Vector3 v)
 	{
+		StartCoroutine_Auto(OverridePosition(v + new Vector3(-0.3f, 0.3f, 0)));
 	}
 
 	public virtual void BloodMoney()

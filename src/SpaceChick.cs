@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -8,16 +9,42 @@ public class SpaceChick : MonoBehaviour
 {
 	public bool attract;
 	public Transform p1;
+	public Transform hair;
+	public float walkSpeed = 0.5f;
+	GameGod gamegod;
 
 	public virtual void LoveIfVisible()
 	{
+		if (attract && gameObject.active && renderer.isVisible)
+			StartCoroutine_Auto(WalkToP1());
+	}
+
+	public virtual IEnumerator WalkToP1()
+	{
+		while (attract && p1 && renderer.isVisible && collider.enabled)
+		{
+			Vector3 d = new Vector3(p1.position.x - transform.position.x, p1.position.y - transform.position.y, 0);
+			if (d.magnitude > walkSpeed * Time.deltaTime)
+				transform.position = transform.position + d.normalized * walkSpeed * Time.deltaTime;
+			yield return null;
+		}
 	}
 
 	public virtual void TurnOn(Vector3 v)
 	{
+		gamegod = GameGod.instance;
+		gameObject.active = true;
+		collider.enabled = true;
+		transform.position = new Vector3(v.x, v.y, transform.position.z);
+		hair = gamegod.AskHair();
+		hair.parent = transform;
+		hair.localPosition = new Vector3(0, 0.5f, -0.1f);
 	}
 
 	public virtual void TurnOff()
 	{
+		if (hair)
+			hair = gamegod.RetrieveHair(hair);
+		gameObject.active = false;
 	}
 }
