@@ -6,7 +6,7 @@ using UnityEngine;
 [System.Serializable]
 public class Planetoid : MonoBehaviour
 {
-	public float gravity = 3.5f;
+	public float gravity = 6f;
 	GameGod gamegod;
 	int materialID = -1;
 

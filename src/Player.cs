@@ -32,7 +32,7 @@ public class Player : MonoBehaviour
 	public TextMesh coinsText;
 	public TextMesh chicksText;
 	public GameObject tutArrow;
-	public float runSpeed = 1.2f;
+	public float runSpeed = 0.8f;
 	public float jumpSpeed = 2.2f;
 	public float holdForce = 5f;
 	public float holdTime = 0.3f;
