@@ -713,6 +713,12 @@ public class ShopMenu : UnityEngine.MonoBehaviour
 				position.y = -5;
 				coins.position = position;
 				popupChar.SetActiveRecursively(false);
+				// The coin packs are no costumes: without this a pack tapped next would be previewed.
+				if (costumeRequired)
+				{
+					defaultCostume.mainTexture = initialCostume;
+				}
+				costumeRequired = false;
 				RefreshItems("coin");
 			}
 			else if (a == "Yes")
