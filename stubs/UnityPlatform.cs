@@ -228,7 +228,13 @@ namespace UnityEngine
     {
         // The art is not in the repository: every load gives a blank placeholder of that name.
         public static Object Load(string path) => Engine.Asset(path);
-        public static Object Load(string path, Type type) => type == typeof(GameObject) ? Engine.Asset(path) : type == typeof(Texture2D) ? new Texture2D { name = path } : new Object { name = path };
+        public static Object Load(string path, Type type)
+        {
+            if (type == typeof(GameObject)) return Engine.Asset(path);
+            var asset = (Object)Activator.CreateInstance(type);
+            asset.name = path;
+            return asset;
+        }
         public static void UnloadUnusedAssets() { }
     }
 
