@@ -9,6 +9,8 @@ using UnityEngine;
 public static partial class Scenes
 {
     public const int ButtonLayer = 28;
+    // What hurts a player: walkers, slimes and the UFOs' shots.
+    public const int EnemyLayer = 25;
 
     public static void Register()
     {
@@ -20,6 +22,7 @@ public static partial class Scenes
         RegisterStore();
         RegisterFriends();
         RegisterGame();
+        RegisterCoinSections();
         Engine.RegisterScene("LevelClear", LevelClear);
         Engine.RegisterScene("orbitSectionTester", OrbitSectionTester);
     }
@@ -27,6 +30,7 @@ public static partial class Scenes
     static partial void RegisterStore();
     static partial void RegisterFriends();
     static partial void RegisterGame();
+    static partial void RegisterCoinSections();
 
     public static GameObject Obj(string name, Transform parent = null, float x = 0, float y = 0, float z = 0, float sx = 1, float sy = 1, float sz = 1)
     {
