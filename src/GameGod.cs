@@ -1593,6 +1593,7 @@ public class GameGod : MonoBehaviour
         i = Mathf.Min(Mathf.Max(this.numberOfSections, 0), 8);
         this.difText.text = this.difScale[i];
         ((Renderer)this.difMat).material.color = this.difColors[i];
+        ReportEvent(13, i);
     }
 	
 	/// <summary>
