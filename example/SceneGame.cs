@@ -37,6 +37,7 @@ public static partial class Scenes
         god.parachute = god.helpKit.myBody.GetComponent<SoccerBall>();
         BuildChicks(god);
         BuildEnemies(god);
+        BuildGameProps(god);
         // The first section: GameGod.Start needs it; a tutorial or saved run replaces it.
         god.section = BuildSection("Section 0");
     }
@@ -275,6 +276,7 @@ public static partial class Scenes
         var end = Obj("SectionEnd", root.transform, 19, 0, 0, 0.5f, 10);
         Add<BoxCollider>(end).isTrigger = true;
         Add<SectionEnd>(end);
+        BuildProps(root.transform);
         return section;
     }
 

@@ -253,6 +253,7 @@ public class Walker : MonoBehaviour
 		position.y = y;
 		this.powT.position = position;
 		this.powG.animation.Play();
+		this.gamegod.AdditionalKill();
 		UnityEngine.Object.Destroy(this.gameObject);
 	}
 
