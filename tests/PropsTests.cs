@@ -63,4 +63,40 @@ public class PropsTests : GameTest
         Assert.Equal(2, God.killCounter.myKills);
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void ShopWrongPlanetCameraPointAndPurpleZoneAnswerThePlayer()
+    {
+        Run("load 2", "frames 30");
+        Assert.Equal("Tutorial", God.section.name);
+        var p1 = God.player1.transform;
+        var prompt = Find("TapToEnter").renderer;
+        var cam = God.theCamera;
+        float x0 = cam.position.x;
+        // Seen ahead of the player, the point draws the camera halfway to it.
+        Run("move TriggerPoint " + At(x0 + 3, 0.5f), "frames 60");
+        Assert.InRange(cam.position.x, x0 + 1.3f, x0 + 1.7f);
+        Assert.True(p1.position.x < x0 + 1);
+        Run("move ShopTrigger " + At(p1.position.x, p1.position.y), "frames 2");
+        Assert.True(prompt.enabled);
+        Assert.True(God.player1.tutorialPhysics);
+        Run("press 480 320", "release 480 320");
+        Assert.Contains("[log] entrou", Engine.History);
+        Run("move ShopTrigger 6 1.4", "frames 2");
+        Assert.False(prompt.enabled);
+
+        Run("move WrongPlanet " + At(p1.position.x, p1.position.y), "frames 2");
+        Assert.True((p1.position - new Vector3(3, 1.3f, 0)).magnitude < 0.1f);
+
+        // A deep section's purple zone tints space from the next frames on.
+        Run("set tutorial 1", "set SP_Section 6", "set SP_specificSection 20", "load 2", "frames 10");
+        var nebula = God.nebulaParallaxRenderer.material;
+        var before = nebula.color;
+        Run("frames 30");
+        Assert.Equal((before.r, before.g), (nebula.color.r, nebula.color.g));
+        Run("move PurpleZone " + At(God.player1.transform.position.x, 0), "frames 30");
+        Assert.True(nebula.color.r > before.r && nebula.color.g > before.g);
+
+        Assert.Empty(Engine.Errors);
+    }
 }
