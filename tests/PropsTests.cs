@@ -99,4 +99,29 @@ public class PropsTests : GameTest
 
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void BallFallsInTheFieldBouncesOffWhatHitsItFollowsAndSleepsUnseen()
+    {
+        Run("set tutorial 1", "load 2", "frames 10", "move Ball 1.5 1.8", "frames 30");
+        var ball = Find("Ball").rigidbody;
+        var soccer = ball.GetComponent<SoccerBall>();
+        // The field pulls it down, no faster than its limit.
+        Assert.InRange(ball.velocity.y, -0.8f, -0.5f);
+        var p1 = God.player1.transform.position;
+        Run("move Ball " + At(p1.x + 0.2f, p1.y + 0.1f), "frames 2");
+        // Kicked away from the player, held to its limit.
+        Assert.InRange(ball.velocity.x, 0.6f, 0.8f);
+        // Set to follow the section's start, it turns back left.
+        float x = ball.transform.position.x;
+        soccer.follow = true;
+        soccer.followWho = God.sectionStart;
+        Run("frames 90");
+        Assert.True(ball.transform.position.x < x && ball.velocity.x < 0);
+        Run("move Ball 40 0", "frames 1");
+        Assert.True(ball.isKinematic);
+        Run("move Ball 1 1.8", "frames 1");
+        Assert.False(ball.isKinematic);
+        Assert.Empty(Engine.Errors);
+    }
 }
