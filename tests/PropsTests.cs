@@ -124,4 +124,41 @@ public class PropsTests : GameTest
         Assert.False(ball.isKinematic);
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void ShadowsFollowAwayFromTheSunAndTheLampLightsAroundTheCrate()
+    {
+        Run("set tutorial 1", "load 2", "frames 20");
+        var p1 = God.player1.transform;
+        var slot = Find("Shadow0").transform;
+        var renderer = slot.GetComponent<SkinnedMeshRenderer>();
+        var bones = renderer.bones;
+        var sun = Find("Sun").transform.position;
+        Run("frames 30");
+        Assert.True((slot.position - p1.position - new Vector3(0, 0, slot.position.z)).magnitude < 0.01f);
+        var away = bones[2].position - bones[0].position;
+        var fromSun = bones[0].position - sun;
+        Assert.True(away.x * fromSun.x + away.y * fromSun.y > 0);
+        // The section's end frees the section's shadows; quitting (NukeFinal) stops them all.
+        Run("move SectionEnd " + At(p1.position.x, 0), "frames 2");
+        Assert.False(renderer.enabled);
+        Assert.Equal(0, God.shadowGod.RequestShadow(p1, new Vector2(0.3f, 0.3f), false, false));
+        God.shadowGod.NukeFinal();
+        Run("frames 30");
+        Assert.False(renderer.enabled);
+        Assert.True((slot.position - p1.position - new Vector3(0, 0, slot.position.z)).magnitude > 0.1f);
+
+        // The lamp's rays stop at the crate and reach 3 where nothing is.
+        Run("set SP_Section 6", "set SP_specificSection 2", "load 2", "frames 5");
+        var fan = Find("LightFan").GetComponent<MeshFilter>().mesh.vertices;
+        Assert.Equal(129, fan.Length);
+        Assert.InRange(fan[44].magnitude, 0.5f, 1f);
+        Assert.Equal(3, fan[64].magnitude, 2);
+        var shadow = Find("CrateShadow").GetComponent<MeshFilter>().mesh;
+        var before = shadow.vertices;
+        Assert.Equal((4, 6), (before.Length, shadow.triangles.Length));
+        Run("move Lamp 4.5 -0.8", "frames 1");
+        Assert.NotEqual(before, shadow.vertices);
+        Assert.Empty(Engine.Errors);
+    }
 }
