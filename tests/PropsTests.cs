@@ -58,9 +58,19 @@ public class PropsTests : GameTest
         Find("b").rigidbody.velocity = new Vector3(-3, 0, 0);
         Run("frames 10");
         Assert.True(slime.audio.isPlaying);
+        Assert.Equal("splat", slime.audio.clip.name);
         Run("frames 120");
         Assert.False(slime.active);
         Assert.Equal(2, God.killCounter.myKills);
+        // A touch by a player's weapon (layer 26) kills wherever it is.
+        var blade = Scenes.Obj("Blade", null, 0, 0, 0, 0.3f, 0.3f, 0.3f);
+        blade.layer = 26;
+        Scenes.Add<BoxCollider>(blade);
+        Scenes.Add<Rigidbody>(blade);
+        var worm = Find("Minhoca").transform.position;
+        Run("move Blade " + At(worm.x, worm.y), "frames 2");
+        Assert.Null(Find("Minhoca"));
+        Assert.Equal(3, God.killCounter.myKills);
         Assert.Empty(Engine.Errors);
     }
 
@@ -159,6 +169,35 @@ public class PropsTests : GameTest
         Assert.Equal((4, 6), (before.Length, shadow.triangles.Length));
         Run("move Lamp 4.5 -0.8", "frames 1");
         Assert.NotEqual(before, shadow.vertices);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void TutorialLayersShiftGuiFitsTheScreenAndUfoBeamsReachTheirTarget()
+    {
+        Screen.width = 1136;
+        try { Run("load 2", "frames 60"); }
+        finally { Screen.width = 960; }
+        float cam = God.theCamera.position.x;
+        // Layers slide away from the camera: the backdrop by 0.3 of the gap, the globe by 0.05, turning.
+        Assert.Equal(6 - (cam - 6) * 0.3f, Find("TutorialBackdrop").transform.position.x, 1);
+        var globe = Find("TutorialGlobe").transform;
+        Assert.Equal(8 - (cam - 8) * 0.05f, globe.position.x, 1);
+        Assert.InRange(globe.eulerAngles.y, 180 + (cam - globe.position.x) * 9 - 2, 180 + (cam - globe.position.x) * 9 + 2);
+        // A wider screen than 3:2 moves the hint outward by the extra width.
+        Assert.Equal(Scenes.Gui + 3.2f + 2.5f * 1136 / 640 - 3.75f, Find("TutorialHint").transform.position.x, 3);
+
+        var ufo = God.enemyUFOs[0].gameObject;
+        ufo.SetActiveRecursively(true);
+        Run("frames 1");
+        var laser = ufo.transform.Find("Laser").GetComponent<Laser>();
+        var target = God.player1.transform.position;
+        laser.Run(target);
+        Assert.True(laser.line.enabled);
+        Assert.Equal(laser.transform.position, laser.line.positions[0]);
+        Assert.Equal(new Vector3(target.x, target.y, laser.transform.position.z), laser.line.positions[1]);
+        laser.Stop();
+        Assert.False(laser.line.enabled);
         Assert.Empty(Engine.Errors);
     }
 }
