@@ -56,6 +56,8 @@ public static partial class Scenes
         god.explosionSound = new AudioClip { name = "explosion" };
         god.sectionStart = Obj("SectionStart", null, -1, 0).transform;
         god.levelLimit = new[] { Obj("TopLimit", null, 0, 3, 0, 400, 1).transform, Obj("BottomLimit", null, 0, -3, 0, 400, 1).transform };
+        // Touching one costs a heart.
+        foreach (var limit in god.levelLimit) Add<BoxCollider>(limit.gameObject);
         god.spaceColors = Enumerable.Range(0, 9).Select(i => new Color(0.1f * i, 0.05f * i, 0.2f, 1)).ToArray();
         BuildBackground(god);
         BuildGameGui(god);
@@ -150,8 +152,19 @@ public static partial class Scenes
         missions.achPopup = Obj("AchievementPopup", holder.transform, Gui, -2.6f);
         Anim(missions.achPopup, Clip("achPop", 2f));
         missions.achPopText = Text("AchievementPopText", missions.achPopup.transform, Gui, -2.6f);
-        missions.objectivesUI = Enumerable.Range(1, 4).Select(i => Add<Objective>(Obj("Objective" + i, god.pauseTransform, Gui, 1.6f - 0.3f * i))).ToArray();
+        missions.objectivesUI = Enumerable.Range(1, 4).Select(i => BuildObjective(god, i)).ToArray();
         god.missions = missions;
+    }
+
+    // A row of the pause menu: the objective's progress and its check mark.
+    static Objective BuildObjective(GameGod god, int i)
+    {
+        var row = Obj("Objective" + i, god.pauseTransform, Gui, 1.6f - 0.3f * i);
+        var objective = Add<Objective>(row);
+        objective.number = i;
+        objective.progress = Text("ObjectiveText" + i, row.transform, Gui - 0.2f, row.transform.position.y);
+        objective.check = Art(Obj("ObjectiveCheck" + i, row.transform, Gui + 1.5f, row.transform.position.y, 0, 0.2f, 0.2f), enabled: false);
+        return objective;
     }
 
     static Letter BuildLetter()

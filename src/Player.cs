@@ -67,6 +67,7 @@ public class Player : MonoBehaviour
 	public virtual void Update()
 	{
 		ReadControls();
+		CheckPause();
 		if (carried)
 			carried.transform.position = new Vector3(myTransform.position.x, myTransform.position.y + 0.2f, carried.transform.position.z);
 	}
@@ -103,11 +104,32 @@ public class Player : MonoBehaviour
 
 	public virtual bool Mine(Vector3 p)
 	{
-		if (p.x >= pausePos.x && p.x <= pausePos.z && p.y >= pausePos.y)
+		if (OnPause(p))
 			return false;
 		if (!multiplayer)
 			return true;
 		return (p.x < Screen.width * 0.5f) == (playerNumber == 1);
+	}
+
+	public virtual bool OnPause(Vector3 p)
+	{
+		return p.x >= pausePos.x && p.x <= pausePos.z && p.y >= pausePos.y;
+	}
+
+	/// <summary>
+	/// A fresh press on the pause button pauses the game; player 1 looks for it in co-op too.
+	/// </summary>
+	public virtual void CheckPause()
+	{
+		if (playerNumber != 1 || !lookForControls || paused)
+			return;
+		bool hit = false;
+		for (int i = 0; i < Input.touchCount; i++)
+			hit |= Input.GetTouch(i).phase == TouchPhase.Began && OnPause(Input.GetTouch(i).position);
+		if (Input.touchCount == 0 && Input.GetMouseButtonDown(0))
+			hit = OnPause(Input.mousePosition);
+		if (hit)
+			gamegod.PauseGame();
 	}
 
 	public virtual void FixedUpdate()
@@ -159,6 +181,8 @@ public class Player : MonoBehaviour
 	/// </summary>
 	public virtual void OnCollisionEnter(Collision c)
 	{
+		if (Hurts(c.gameObject))
+			return;
 		if (touchingPlanet || paused || spaceshipMode || c.gameObject.layer != 18)
 			return;
 		myPlanet = c.transform;
@@ -175,6 +199,8 @@ public class Player : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider c)
 	{
+		if (Hurts(c.gameObject))
+			return;
 		SpaceChick chick = c.GetComponent<SpaceChick>();
 		if (chick && chick != carried && chick != lastDropped)
 		{
@@ -188,6 +214,48 @@ public class Player : MonoBehaviour
 			carried = null;
 			gamegod.ChickSavedBy(playerNumber);
 		}
+	}
+
+	/// <summary>
+	/// Enemies (layer 25) and the level's limits cost a heart; a limit also sends the player back
+	/// the way it came.
+	/// </summary>
+	public virtual bool Hurts(GameObject g)
+	{
+		bool limit = System.Array.IndexOf(gamegod.levelLimit, g.transform) >= 0;
+		if ((g.layer != 25 && !limit) || paused || heartsN <= 0)
+			return false;
+		if (limit)
+			myRigidbody.velocity = new Vector3(myRigidbody.velocity.x, -myRigidbody.velocity.y, 0);
+		LoseHeart();
+		return true;
+	}
+
+	/// <summary>
+	/// The last heart ends the run; a player riding takes the ship down too.
+	/// </summary>
+	public virtual void LoseHeart()
+	{
+		if (heartsN <= 0)
+			return;
+		heartsN--;
+		UpdateHeartsGUI();
+		if (heartsN > 0)
+			return;
+		GameGod.instance.StartCoroutine_Auto(GameGod.instance.KillCam());
+		SpaceShip ship = spaceshipMode ? RiddenShip() : null;
+		if (ship)
+			ship.BlowUp();
+	}
+
+	// The ridden ship goes along with its rider, so it is the nearest one.
+	public virtual SpaceShip RiddenShip()
+	{
+		SpaceShip ridden = null;
+		foreach (SpaceShip s in (SpaceShip[])FindObjectsOfType(typeof(SpaceShip)))
+			if (!ridden || (s.transform.position - myTransform.position).sqrMagnitude < (ridden.transform.position - myTransform.position).sqrMagnitude)
+				ridden = s;
+		return ridden;
 	}
 
 	public virtual void OnTriggerExit(Collider c)
