@@ -20,6 +20,7 @@ public static partial class Scenes
         clear.swoshSound = new AudioClip { name = "swosh" };
         clear.levelUp = Inactive(Obj("LevelUp", root.transform, Gui, 1.8f));
         clear.levelUpText = Text("LevelUpText", clear.levelUp.transform, Gui, 1.8f);
+        Inactive(clear.levelUpText.gameObject);
         clear.redExclamation = Inactive(Obj("StoreBadge", root.transform, Gui + 1.6f, -1.4f, -0.1f, 0.2f, 0.2f));
         Art(clear.redExclamation);
         clear.confetti = Inactive(Obj("Confetti", root.transform, Gui, 2));

@@ -122,9 +122,12 @@ public class PauseTests : GameTest
         Run("click Store", "frames 5");
         Assert.Equal((3, 1), (PlayerPrefs.GetInt("NextMenu"), PlayerPrefs.GetInt("cameFromGame")));
 
+        // This time it dies riding, and the ship goes down with it.
         Run("set cameFromGame 0");
         SavedRun(1);
+        God.player1.spaceshipMode = true;
         TouchEnemy();
+        Assert.False(GameObject.Find("SpaceshipWing").renderer.enabled);
         Run("frames 300", "click Friends", "frames 5");
         Assert.Equal((7, 1), (PlayerPrefs.GetInt("NextMenu"), PlayerPrefs.GetInt("cameFromGame")));
         Assert.Empty(Engine.Errors);
