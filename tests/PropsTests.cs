@@ -163,7 +163,7 @@ public class PropsTests : GameTest
         var fan = Find("LightFan").GetComponent<MeshFilter>().mesh.vertices;
         Assert.Equal(129, fan.Length);
         Assert.InRange(fan[44].magnitude, 0.5f, 1f);
-        Assert.Equal(3, fan[64].magnitude, 2);
+        Assert.Equal(3, fan[96].magnitude, 2);
         var shadow = Find("CrateShadow").GetComponent<MeshFilter>().mesh;
         var before = shadow.vertices;
         Assert.Equal((4, 6), (before.Length, shadow.triangles.Length));
