@@ -205,10 +205,10 @@ public static partial class Scenes
         Add<SphereCollider>(ball);
         Add<Rigidbody>(ball);
         var art = Obj("ParachuteArt", ball.transform, 5, 3.3f);
-        Anim(art, Clip("paraclose", 1f, (0.5f, "ParachuteFunction2")));
+        Anim(ball, Clip("paraclose", 1f, (0.5f, "ParachuteFunction2")));
         var soccer = Add<SoccerBall>(ball);
         soccer.parachute = true;
-        soccer.myAnimation = art;
+        soccer.myAnimation = ball;
         soccer.parachuteRenderer = Art(art);
         soccer.parachuteDropObject = drop.transform;
         soccer.myAudioSource = Audio(ball);
@@ -252,16 +252,29 @@ public static partial class Scenes
         {
             var ufo = Inactive(Obj("EnemyUFO" + i, null, -10, 0, 0, 0.6f, 0.3f));
             Art(ufo);
-            return Add<EnemyUFO>(ufo);
+            var enemy = Add<EnemyUFO>(ufo);
+            enemy.laser = BuildLaser(ufo.transform);
+            return enemy;
         }).ToArray();
         var bazooka = Inactive(Obj("BazookaUFO", null, -10, 0, 0, 0.8f, 0.4f));
         Art(bazooka);
         god.enemyBazookaUFO = Add<EnemyUFO>(bazooka);
         god.enemyBazookaUFO.prefabGameObject = bazooka;
+        god.enemyBazookaUFO.laser = BuildLaser(bazooka.transform);
+    }
+
+    // The UFO's beam: a line of its own, so hiding it leaves the UFO's art alone.
+    static Laser BuildLaser(Transform ufo)
+    {
+        var g = Obj("Laser", ufo, ufo.position.x, ufo.position.y);
+        var laser = Add<Laser>(g);
+        laser.line = Add<LineRenderer>(g);
+        laser.line.enabled = false;
+        return laser;
     }
 
     // The one layout every section has for now: planetoids on layer 18, three chick spots on
-    // their tops, the chicks' ship, a spaceship and the section end. Props go here.
+    // their tops, the chicks' ship and a spaceship (the section end is the coin section's). Props go here.
     static Section BuildSection(string name)
     {
         var root = Obj(name);
@@ -272,9 +285,6 @@ public static partial class Scenes
         section.letterSpot = Obj("LetterSpot", root.transform, 4.5f, 1.2f).transform;
         section.planetChick = BuildPlanetChick(root.transform, planets[4].x, planets[4].y + planets[4].size / 2 + 0.3f);
         BuildSpaceShip(root.transform, 16.5f, 0);
-        var end = Obj("SectionEnd", root.transform, 19, 0, 0, 0.5f, 10);
-        Add<BoxCollider>(end).isTrigger = true;
-        Add<SectionEnd>(end);
         return section;
     }
 

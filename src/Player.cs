@@ -15,6 +15,14 @@ public class Player : MonoBehaviour
 	public int coinsNfake;
 	public int chicksN;
 	public bool spaceshipMode;
+	public SpaceShip spaceShip;
+	// The ride: forward speed, climb or sink speed, and how fast the climb turns.
+	public float flySpeed = 2.5f;
+	public float climbSpeed = 1f;
+	public float shipAcceleration = 6f;
+	// The power from a help kit (1 to 6, 0 none) and how long it lasts.
+	public int power;
+	public float powerTime = 10f;
 	// 0 no press, 1 pressed this frame, 2 held.
 	public int jumpButton;
 	public bool multiplayer;
@@ -112,6 +120,8 @@ public class Player : MonoBehaviour
 
 	public virtual void FixedUpdate()
 	{
+		if (!paused && Ride())
+			return;
 		if (paused || spaceshipMode)
 			return;
 		if (touchingPlanet)
@@ -175,6 +185,8 @@ public class Player : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider c)
 	{
+		if (RideTouch(c))
+			return;
 		SpaceChick chick = c.GetComponent<SpaceChick>();
 		if (chick && chick != carried && chick != lastDropped)
 		{
@@ -254,8 +266,23 @@ public class Player : MonoBehaviour
 		yield break;
 	}
 
+	/// <summary>
+	/// Out of the ship: it is left behind, and GameGod saves the run and counts the ride's coins.
+	/// </summary>
 	public virtual void LowFuel()
 	{
+		if (!spaceshipMode)
+			return;
+		spaceshipMode = false;
+		myRigidbody.velocity = Vector3.zero;
+		if (spaceShip)
+		{
+			spaceShip.LowFuel();
+			if (spaceShip.myTransform.parent == myTransform)
+				spaceShip.myTransform.parent = null;
+		}
+		spaceShip = null;
+		gamegod.DeactivateSpaceShipMode();
 	}
 
 	public virtual void OneMoreChick()
@@ -274,9 +301,21 @@ public class Player : MonoBehaviour
 		tutArrow.SetActiveRecursively(false);
 	}
 
+	/// <summary>
+	/// Only the cologne has an effect here: the chicks are drawn to this player while it lasts.
+	/// </summary>
 	public virtual IEnumerator ActivatePower(int power)
 	{
-		yield break;
+		this.power = power;
+		if (power == 6)
+			gamegod.ChickDehodorant(myTransform);
+		float start = Time.time;
+		while (Time.time - start < powerTime)
+			yield return null;
+		if (power == 6)
+			gamegod.ChickOffDehodorant();
+		if (this.power == power)
+			this.power = 0;
 	}
 
 	public virtual IEnumerator DemoEnd()
@@ -294,5 +333,90 @@ public class Player : MonoBehaviour
 
 	public virtual void BloodMoney()
 	{
+		coinsN++;
+		coinsNfake++;
+		UpdateCoinsGUI();
+	}
+
+	public virtual void LoseHeart()
+	{
+		heartsN--;
+		UpdateHeartsGUI();
+		if (heartsN <= 0)
+			gamegod.StartCoroutine_Auto(gamegod.KillCam());
+	}
+
+	/// <summary>
+	/// In the ship it flies on by itself: a held press climbs, no press sinks. Waiting for the
+	/// other player, or between the ride and the next section (nothing to pull), it stays put.
+	/// </summary>
+	public virtual bool Ride()
+	{
+		if (!spaceshipMode)
+			return gamegod.section == null;
+		if (!gamegod.spaceshipMode)
+		{
+			myRigidbody.velocity = Vector3.zero;
+			return true;
+		}
+		float climb = jumpButton != 0 ? climbSpeed : -climbSpeed;
+		float step = shipAcceleration * Time.fixedDeltaTime;
+		float vy = Mathf.Clamp(climb, myRigidbody.velocity.y - step, myRigidbody.velocity.y + step);
+		myRigidbody.velocity = new Vector3(flySpeed, vy, 0);
+		return true;
+	}
+
+	/// <summary>
+	/// The section's ship, and the coin section's coins and hearts.
+	/// </summary>
+	public virtual bool RideTouch(Collider c)
+	{
+		GameObject g = c.gameObject;
+		SpaceShip ship = g.GetComponent<SpaceShip>();
+		if (ship)
+		{
+			if (!spaceshipMode)
+				EnterShip(ship);
+			return true;
+		}
+		if (g.name == "Coin")
+		{
+			g.active = false;
+			coinsN++;
+			coinsNfake++;
+			UpdateCoinsGUI();
+			return true;
+		}
+		if (g.name == "Heart")
+		{
+			g.active = false;
+			heartsN++;
+			UpdateHeartsGUI();
+			return true;
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// The first one in takes the ship along; in co-op the other one rides beside it, and the
+	/// ride starts when both are in.
+	/// </summary>
+	public virtual void EnterShip(SpaceShip ship)
+	{
+		spaceshipMode = true;
+		spaceShip = ship;
+		// A chick carried in is left behind: the coin section turns the chicks off.
+		carried = null;
+		touchingPlanet = false;
+		myPlanet = null;
+		myRigidbody.velocity = Vector3.zero;
+		myTransform.position = new Vector3(ship.myTransform.position.x, ship.myTransform.position.y, myTransform.position.z);
+		if (!ship.taken)
+		{
+			ship.taken = true;
+			ship.myTransform.parent = myTransform;
+			ship.Fly();
+		}
+		gamegod.ActivateSpaceShipMode();
 	}
 }

@@ -1,0 +1,71 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class RideTests : GameTest
+{
+    Host host;
+    GameGod God => GameGod.instance;
+    Player P1 => God.player1;
+
+    void Run(params string[] lines)
+    {
+        if (host == null)
+        {
+            host = new Host(new[] { "--prefs", PrefsFile, "--seed", "3" });
+            Engine.Quiet = true;
+            host.Execute("frames 200");
+        }
+        foreach (var line in lines) host.Execute(line);
+    }
+
+    static string Text(string name) => GameObject.Find(name).GetComponent<TextMesh>().text;
+
+    // Into the section's ship, then steered at the nearest coin ahead until the next section
+    // comes; true when the UFO was seen beside the player.
+    bool RideToNextSection()
+    {
+        var ship = God.section.transform.Find("Spaceship").position;
+        Run($"move Player1 {ship.x} {ship.y}", "frames 2");
+        Assert.True(P1.spaceshipMode && God.spaceshipMode);
+        bool ufoNear = false, pressed = false;
+        for (int frame = 0; frame < 2000 && (P1.spaceshipMode || God.section == null); frame++)
+        {
+            var p = P1.myTransform.position;
+            var coin = Engine.LiveObjects().Where(g => g.active && g.name == "Coin" && g.transform.position.x > p.x + 0.3f)
+                .OrderBy(g => g.transform.position.x).FirstOrDefault();
+            bool up = coin != null ? coin.transform.position.y > p.y : p.y < 0;
+            if (up != pressed) Run(up ? "press 480 320" : "release 480 320");
+            else Run("frames 1");
+            pressed = up;
+            ufoNear |= God.enemyUFOs[0].gameObject.active && (God.enemyUFOs[0].transform.position - p).magnitude < 2.5f;
+        }
+        if (pressed) Run("release 480 320");
+        Run("frames 30");
+        return ufoNear;
+    }
+
+    [Fact]
+    public void FromASectionTheShipFliesThroughCoinsToTheNextSectionAndUfosComeOnTheSecond()
+    {
+        Run("set tutorial 1", "set SP_Section 1", "set SP_specificSection 4", "set SP_player1Hearts 3", "load 2", "frames 60");
+        Assert.False(RideToNextSection());
+        Assert.DoesNotContain(Engine.LiveObjects(), g => g.name.StartsWith("CoinSection"));
+        Assert.InRange(P1.coinsN, 25, 30);
+        Assert.Equal(P1.coinsN, P1.coinsNfake);
+        Assert.Equal(P1.coinsN.ToString(), Text("Coins1"));
+        Assert.True(P1.heartsN > 3);
+        Assert.Equal(P1.heartsN.ToString(), Text("Hearts1"));
+        Assert.Equal(2, PlayerPrefs.GetInt("SP_Section"));
+        Assert.NotNull(God.section);
+        Assert.InRange(P1.myTransform.position.x, God.sectionStart.position.x - 2, God.sectionStart.position.x + 1);
+
+        int hearts = P1.heartsN;
+        Assert.True(RideToNextSection());
+        Assert.Equal(3, PlayerPrefs.GetInt("SP_Section"));
+        // No hearts where enemies come, and the UFO's shots hit a steady course.
+        Assert.InRange(P1.heartsN, 1, hearts - 1);
+        Assert.Equal(P1.heartsN.ToString(), Text("Hearts1"));
+        Assert.Empty(Engine.Errors);
+    }
+}
