@@ -14,7 +14,8 @@ public class RideTests : GameTest
         {
             host = new Host(new[] { "--prefs", PrefsFile, "--seed", "3" });
             Engine.Quiet = true;
-            host.Execute("frames 200");
+            // Scene 0's Definitions writes the missions.
+            host.Start();
         }
         foreach (var line in lines) host.Execute(line);
     }
@@ -66,6 +67,35 @@ public class RideTests : GameTest
         // No hearts where enemies come, and the UFO's shots hit a steady course.
         Assert.InRange(P1.heartsN, 1, hearts - 1);
         Assert.Equal(P1.heartsN.ToString(), Text("Hearts1"));
+        // The airdrop's countdown ran out, but with no power owned there is no crate to open.
+        Assert.False(God.parachute.gameObject.active);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void AfterItsCountdownACrateFallsAndOpensWithTheJustBoughtPower()
+    {
+        Run();
+        Missions.MakeCurrent(3);
+        Run("set tutorial 1", "set magnet 1", "set cologne 1", "set JUSTcologne 1", "load 2", "frames 60");
+        RideToNextSection();
+        Assert.False(God.parachute.gameObject.active);
+        RideToNextSection();
+        var crate = God.parachute.transform;
+        Assert.True(crate.gameObject.active);
+        float y = crate.position.y;
+        Run("frames 30");
+        Assert.True(crate.position.y < y);
+
+        Run($"move Player1 {crate.position.x} {crate.position.y}", "frames 2");
+        Assert.Equal(6, P1.power);
+        Assert.True(God.helpKit.iconPop.active);
+        Assert.All(God.spaceChicks, c => Assert.True(c.attract));
+        Assert.Equal(1, PlayerPrefs.GetInt("currentMission_Obj4_numberOf"));
+        Assert.Equal(0, PlayerPrefs.GetInt("JUSTcologne"));
+        Run("frames 400");
+        Assert.Equal(0, P1.power);
+        Assert.All(God.spaceChicks, c => Assert.False(c.attract));
         Assert.Empty(Engine.Errors);
     }
 }
