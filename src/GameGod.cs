@@ -1723,8 +1723,7 @@ public class GameGod : MonoBehaviour
             // Supply drop countdown. When it reaches 0 a parachute falls and a new countdown of 1
             // to 3 sections starts. With airdrop paradise, a new count of 1 becomes 0 and higher
             // counts become 1.
-            // A crate with no power owned could never be opened (HelpKit finds none to give).
-            if ((toParachute <= 0) && (numberOfSections > 0) && (powersOwned > 0))
+            if ((toParachute <= 0) && (numberOfSections > 0))
             {
                 parachute.myGameObject.SetActiveRecursively(true);
                 parachute.ParachuteRestart();

@@ -67,8 +67,6 @@ public class RideTests : GameTest
         // No hearts where enemies come, and the UFO's shots hit a steady course.
         Assert.InRange(P1.heartsN, 1, hearts - 1);
         Assert.Equal(P1.heartsN.ToString(), Text("Hearts1"));
-        // The airdrop's countdown ran out, but with no power owned there is no crate to open.
-        Assert.False(God.parachute.gameObject.active);
         Assert.Empty(Engine.Errors);
     }
 
