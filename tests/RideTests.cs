@@ -96,4 +96,26 @@ public class RideTests : GameTest
         Assert.All(God.spaceChicks, c => Assert.False(c.attract));
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void AWordsLettersAppearOneASectionAndTheLastClearsTheWordMission()
+    {
+        Run();
+        Missions.MakeCurrent(2);
+        Run("set tutorial 1", "load 2", "frames 60");
+        foreach (var letter in "ufo")
+        {
+            var spot = God.section.letterSpot.position;
+            Assert.True(God.letter.letext.gameObject.active);
+            Assert.Equal(letter.ToString(), God.letter.letext.text);
+            Assert.Equal((spot.x, spot.y), (God.letter.transform.position.x, God.letter.transform.position.y));
+            Assert.Equal("ufo", PlayerPrefs.GetString("currentMission_Word"));
+            Run($"move Player1 {spot.x} {spot.y}", "frames 2");
+            Assert.False(God.letter.collider.enabled);
+            if (letter != 'o') RideToNextSection();
+        }
+        Assert.Equal(3, God.HowManyLetters());
+        Assert.Equal("none", PlayerPrefs.GetString("currentMission_Word"));
+        Assert.Empty(Engine.Errors);
+    }
 }
