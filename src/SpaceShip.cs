@@ -121,6 +121,11 @@ public class SpaceShip : UnityEngine.MonoBehaviour
 
 	public virtual void Start()
 	{
+		// Swapped for another skin in Awake: this one is destroyed at the end of the frame.
+		if (this.myGameObject != this.gameObject)
+		{
+			return;
+		}
 		this.myTransform = this.transform;
 		// Every ship is pinned to z = 3.1586 whatever depth it spawned at.
 		float num = 3.1586f;
