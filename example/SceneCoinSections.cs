@@ -24,7 +24,7 @@ public static partial class Scenes
             Pickup("Coin", root.transform, 24 + i * 0.8f, Mathf.Sin(i * (0.15f + n * 0.005f) + n) * 0.8f);
         for (int i = 0; i < 3; i++)
             Pickup("Heart", root.transform, 30 + i * 8, (i - 1) * 0.8f);
-        var end = Obj("SectionEnd", root.transform, 52, 0, 0, 0.5f, 20);
+        var end = Obj("SectionEnd", root.transform, 52, 0, 0, 0.5f, 40);
         Add<BoxCollider>(end).isTrigger = true;
         Add<SectionEnd>(end);
     }
