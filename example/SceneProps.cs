@@ -17,7 +17,7 @@ public static partial class Scenes
         BuildWalker(root, "Minhoca", 9.2f, 1.08f, true);
         BuildSlime(root, "Slime", 12.4f, 0.7f, false);
         BuildSlime(root, "HardSlime", 5.5f, 0.45f, true);
-        var ball = Rock("Ball", root, 4.5f, 1.5f, 0.3f, 0);
+        var ball = Rock("Ball", root, 1.5f, 1.6f, 0.3f, 0);
         var soccer = Add<SoccerBall>(ball);
         soccer.myAudioSource = Audio(ball);
         soccer.ballSound = new AudioClip { name = "ball" };

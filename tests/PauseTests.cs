@@ -125,7 +125,9 @@ public class PauseTests : GameTest
         // This time it dies riding, and the ship goes down with it.
         Run("set cameFromGame 0");
         SavedRun(1);
-        God.player1.spaceshipMode = true;
+        var ship = GameObject.Find("Spaceship").transform.position;
+        Run($"move Player1 {ship.x} {ship.y}", "frames 2");
+        Assert.True(God.player1.spaceshipMode);
         TouchEnemy();
         Assert.False(GameObject.Find("SpaceshipWing").renderer.enabled);
         Run("frames 300", "click Friends", "frames 5");

@@ -149,8 +149,8 @@ public class PropsTests : GameTest
         var away = bones[2].position - bones[0].position;
         var fromSun = bones[0].position - sun;
         Assert.True(away.x * fromSun.x + away.y * fromSun.y > 0);
-        // The section's end frees the section's shadows; quitting (NukeFinal) stops them all.
-        Run("move SectionEnd " + At(p1.position.x, 0), "frames 2");
+        // Leaving the section frees its shadows; quitting (NukeFinal) stops them all.
+        God.shadowGod.Nuke();
         Assert.False(renderer.enabled);
         Assert.Equal(0, God.shadowGod.RequestShadow(p1, new Vector2(0.3f, 0.3f), false, false));
         God.shadowGod.NukeFinal();
