@@ -9,7 +9,7 @@ public static partial class Scenes
         for (int n = 0; n <= 24; n++)
         {
             int k = n;
-            Engine.RegisterScene("CoinSection " + k, () => BuildCoinSection(k));
+            Engine.RegisterScene("CoinSection " + k, InWorld(() => BuildCoinSection(k)));
         }
     }
 

@@ -12,13 +12,13 @@ public static partial class Scenes
 
     static partial void RegisterGame()
     {
-        Engine.RegisterScene(2, Game);
+        Engine.RegisterScene(2, InWorld(Game));
         for (int n = 0; n <= 30; n++)
         {
             var name = "Section " + n;
-            Engine.RegisterScene(name, () => BuildSection(name));
+            Engine.RegisterScene(name, InWorld(() => BuildSection(name)));
         }
-        Engine.RegisterScene("Tutorial", () => BuildSection("Tutorial"));
+        Engine.RegisterScene("Tutorial", InWorld(() => BuildSection("Tutorial")));
     }
 
     static void Game()

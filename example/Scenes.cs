@@ -32,6 +32,20 @@ public static partial class Scenes
     static partial void RegisterGame();
     static partial void RegisterCoinSections();
 
+    // The depth of the game's world: the scripts pin ships and cast rays at it.
+    public const float WorldZ = 3.1586f;
+
+    // Builds a scene of the game's world, then moves its new world objects (not the GUI, which
+    // sits around x = Gui) to the world's depth.
+    public static System.Action InWorld(System.Action build) => () =>
+    {
+        var before = new System.Collections.Generic.HashSet<GameObject>(Engine.LiveObjects());
+        build();
+        foreach (var g in Engine.LiveObjects())
+            if (!before.Contains(g) && g.transform.parent == null && g.transform.position.x < Gui / 2 && g.GetComponent<Camera>() == null)
+                g.transform.position += new Vector3(0, 0, WorldZ);
+    };
+
     public static GameObject Obj(string name, Transform parent = null, float x = 0, float y = 0, float z = 0, float sx = 1, float sy = 1, float sz = 1)
     {
         var g = new GameObject(name);

@@ -46,10 +46,10 @@ public class Slimey : MonoBehaviour
 			myZ = myTransform.position.z;
 			
 			RaycastHit hit = new RaycastHit();
-			// The ray starts at the slime's depth, 0.2 above the slime along its up, and reaches 1.1
+			// The ray starts at a fixed z, 0.2 above the slime along its up, and reaches 1.1
 			// downward on layer 18 only. A collider must lie within that reach, because myPlanet
 			// is used unchecked.
-			Physics.Raycast(myTransform.position + myTransform.TransformDirection(Vector3.up) * .2f, myTransform.TransformDirection(Vector3.down),out hit, 1.1f,1<<18);
+			Physics.Raycast(new Vector3(myTransform.position.x,myTransform.position.y,3.158607f) + myTransform.TransformDirection(Vector3.up) * .2f, myTransform.TransformDirection(Vector3.down),out hit, 1.1f,1<<18);
 			myPlanet = hit.transform;
 			fakeParent.position = myPlanet.position;
 			fakeParent.rotation = myPlanet.rotation;

@@ -63,7 +63,7 @@ public class PropsTests : GameTest
         Assert.False(slime.active);
         Assert.Equal(2, God.killCounter.myKills);
         // A touch by a player's weapon (layer 26) kills wherever it is.
-        var blade = Scenes.Obj("Blade", null, 0, 0, 0, 0.3f, 0.3f, 0.3f);
+        var blade = Scenes.Obj("Blade", null, 0, 0, Scenes.WorldZ, 0.3f, 0.3f, 0.3f);
         blade.layer = 26;
         Scenes.Add<BoxCollider>(blade);
         Scenes.Add<Rigidbody>(blade);
@@ -96,7 +96,7 @@ public class PropsTests : GameTest
         Assert.False(prompt.enabled);
 
         Run("move WrongPlanet " + At(p1.position.x, p1.position.y), "frames 2");
-        Assert.True((p1.position - new Vector3(3, 1.3f, 0)).magnitude < 0.1f);
+        Assert.True((p1.position - new Vector3(3, 1.3f, p1.position.z)).magnitude < 0.1f);
 
         // A deep section's purple zone tints space from the next frames on.
         Run("set tutorial 1", "set SP_Section 6", "set SP_specificSection 20", "load 2", "frames 10");
@@ -145,7 +145,7 @@ public class PropsTests : GameTest
         var bones = renderer.bones;
         var sun = Find("Sun").transform.position;
         Run("frames 30");
-        Assert.True((slot.position - p1.position - new Vector3(0, 0, slot.position.z)).magnitude < 0.01f);
+        Assert.True((slot.position - p1.position - new Vector3(0, 0, slot.position.z - p1.position.z)).magnitude < 0.01f);
         var away = bones[2].position - bones[0].position;
         var fromSun = bones[0].position - sun;
         Assert.True(away.x * fromSun.x + away.y * fromSun.y > 0);
@@ -156,7 +156,7 @@ public class PropsTests : GameTest
         God.shadowGod.NukeFinal();
         Run("frames 30");
         Assert.False(renderer.enabled);
-        Assert.True((slot.position - p1.position - new Vector3(0, 0, slot.position.z)).magnitude > 0.1f);
+        Assert.True((slot.position - p1.position - new Vector3(0, 0, slot.position.z - p1.position.z)).magnitude > 0.1f);
 
         // The lamp's rays stop at the crate and reach 3 where nothing is.
         Run("set SP_Section 6", "set SP_specificSection 2", "load 2", "frames 5");

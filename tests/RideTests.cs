@@ -124,7 +124,7 @@ public class RideTests : GameTest
     {
         Run("set tutorial 1", "set JUSTspaceShip2 1", "load 2", "frames 5");
         var skin = God.section.transform.Find("Spaceship2(Clone)");
-        Assert.Equal(new Vector3(16.5f, 0, 0), skin.position);
+        Assert.Equal(new Vector3(16.5f, 0, Scenes.WorldZ), skin.position);
         Assert.Null(God.section.transform.Find("Spaceship"));
         Assert.Equal(0, PlayerPrefs.GetInt("JUSTspaceShip2"));
         Assert.Empty(Engine.Errors);
