@@ -247,7 +247,7 @@ public static partial class Scenes
         god.hairHolder = Obj("Hairs", null, 0, 100).transform;
         god.chickHairs = Enumerable.Range(0, 6).Select(i =>
         {
-            var hair = Obj("Hair" + i, god.hairHolder, 0, 100, 0, 0.2f, 0.1f);
+            var hair = Obj(new[] { "brunette", "blonde", "redhead" }[i % 3], god.hairHolder, 0, 100, 0, 0.2f, 0.1f);
             Art(hair);
             return hair.transform;
         }).ToArray();

@@ -205,6 +205,7 @@ public class Player : MonoBehaviour
 		myRigidbody.velocity = Vector3.zero;
 		myTransform.position = new Vector3(myPlanet.position.x + Mathf.Cos(orbitAngle) * orbitDistance, myPlanet.position.y + Mathf.Sin(orbitAngle) * orbitDistance, myTransform.position.z);
 		touchingPlanet = true;
+		gamegod.ReportEvent(7, (int)(Time.time - jumpTime));
 	}
 
 	public virtual void OnTriggerEnter(Collider c)
@@ -220,9 +221,11 @@ public class Player : MonoBehaviour
 		PlanetChick ship = c.GetComponent<PlanetChick>();
 		if (ship && carried)
 		{
+			int hairColor = carried.HairColor();
 			carried.TurnOff();
 			carried = null;
 			gamegod.ChickSavedBy(playerNumber);
+			gamegod.ReportEvent(3, 0, hairColor);
 		}
 	}
 

@@ -41,6 +41,14 @@ public class SpaceChick : MonoBehaviour
 		hair.localPosition = new Vector3(0, 0.5f, -0.1f);
 	}
 
+	/// <summary>
+	/// 1 brunette, 2 blonde, 3 redhead, as the missions count them; the hair's name says which.
+	/// </summary>
+	public virtual int HairColor()
+	{
+		return System.Array.IndexOf(new string[] { "brunette", "blonde", "redhead" }, hair.name) + 1;
+	}
+
 	public virtual void TurnOff()
 	{
 		if (hair)

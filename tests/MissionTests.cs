@@ -62,6 +62,42 @@ public class MissionTests : GameTest
         Assert.Equal(2, PlayerPrefs.GetInt("currentMission_Obj2_numberOf"));
     }
 
+    static string At(Vector3 v) => string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0} {1}", v.x, v.y);
+
+    [Fact]
+    public void PlayReportsLandingsSwapsAndSavedChicksByHair()
+    {
+        host = new Host(new[] { "--prefs", PrefsFile, "--seed", "5" });
+        Engine.Quiet = true;
+        host.Start();
+        Missions.MakeCurrent(7);
+        host.Execute("set tutorial 1");
+        host.Execute("load 2");
+        host.Execute("frames 60");
+        // "stay off the ground for 3 seconds" counts each landing.
+        Assert.True(GameGod.instance.player1.touchingPlanet);
+        Assert.Equal(1, PlayerPrefs.GetInt("currentMission_Obj1_numberOf"));
+
+        Missions.MakeCurrent(4);
+        host.Execute("set SP_Section 6");
+        host.Execute("load 2");
+        host.Execute("frames 10");
+        var chicks = GameGod.instance.spaceChicks.Where(c => c.gameObject.active).ToList();
+        host.Execute("move Player1 " + At(chicks[0].transform.position));
+        host.Execute("frames 2");
+        host.Execute("move Player1 " + At(chicks[1].transform.position));
+        host.Execute("frames 2");
+        int hair = chicks[1].HairColor();
+        host.Execute("move Player1 " + At(GameGod.instance.section.planetChick.WhereYouAt()));
+        host.Execute("frames 2");
+
+        Assert.Equal(1, PlayerPrefs.GetInt("currentMission_Obj3_numberOf"));
+        Assert.Equal(hair == 2 ? 1 : 0, PlayerPrefs.GetInt("currentMission_Obj1_numberOf"));
+        Assert.Equal(hair == 1 ? 1 : 0, PlayerPrefs.GetInt("currentMission_Obj2_numberOf"));
+        Assert.InRange(hair, 1, 3);
+        Assert.Empty(Engine.Errors);
+    }
+
     [Fact]
     public void AchievementsCountTheirEventsAndShowOnceAtTheirGoal()
     {
