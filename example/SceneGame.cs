@@ -300,6 +300,13 @@ public static partial class Scenes
         section.planetChick = BuildPlanetChick(root.transform, planets[4].x, planets[4].y + planets[4].size / 2 + 0.3f);
         BuildSpaceShip(root.transform, 16.5f, 0);
         BuildProps(root.transform);
+        // The last section is the small test section: it puts the players at its start and adds
+        // the orbit tester.
+        if (name == "Section 30")
+        {
+            Add<SmallSection>(root);
+            Add<TestSectionScript>(root);
+        }
         return section;
     }
 

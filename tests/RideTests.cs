@@ -129,4 +129,14 @@ public class RideTests : GameTest
         Assert.Equal(0, PlayerPrefs.GetInt("JUSTspaceShip2"));
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void TheSmallTestSectionPutsThePlayersAtItsStartAndAddsTheOrbitTester()
+    {
+        Run("set tutorial 1", "set SP_Section 3", "set SP_specificSection 30", "load 2", "frames 10");
+        Assert.Equal(-16f, P1.myTransform.position.x, 1);
+        Assert.True(God.theCamera.position.x < -20);
+        Assert.Contains("[scene] add orbitSectionTester", Engine.History);
+        Assert.Empty(Engine.Errors);
+    }
 }
