@@ -62,9 +62,10 @@ public class Host
         switch (words[0])
         {
             case "frames": Engine.Frames(Int(words[1])); break;
-            case "click": Press(words); Engine.Frame(); Release(words); Engine.Frame(); break;
+            // A click releases where it pressed, even if the pressed object hid itself.
+            case "click": Press(words); Engine.Frame(); Release(Input.mousePosition); Engine.Frame(); break;
             case "press": Press(words); Engine.Frame(); break;
-            case "release": Release(words); Engine.Frame(); break;
+            case "release": Release(Point(words)); Engine.Frame(); break;
             case "key": Key(words); break;
             case "move": Find(words[1]).transform.position = new Vector3(Float(words[2]), Float(words[3]), Find(words[1]).transform.position.z); break;
             case "load": Engine.LoadScene(int.TryParse(words[1], out var index) ? index : (object)string.Join(" ", words.Skip(1))); break;
@@ -105,9 +106,8 @@ public class Host
     }
 
     // A release away from the press drags there over ten held frames first.
-    static void Release(string[] words)
+    static void Release(Vector3 to)
     {
-        var to = Point(words);
         var from = Input.mousePosition;
         if (Input.GetMouseButton(0) && (to - from).magnitude > 0.5f)
         {

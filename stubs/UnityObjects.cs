@@ -168,7 +168,6 @@ namespace UnityEngine
         public Vector3 localPosition { get => localPos; set => localPos = value; }
         public Quaternion localRotation { get => localRot; set => localRot = value; }
         public Vector3 localScale { get => localScl; set => localScl = value; }
-        public Vector3 localEulerAngles { get => localRot.eulerAngles; set => localRot = Quaternion.Euler(value); }
 
         // Setting a parent keeps the world pose, as the engine does.
         public Transform parent
@@ -199,7 +198,6 @@ namespace UnityEngine
 
         static float Div(float a, float b) => Math.Abs(b) < 1e-9f ? a : a / b;
 
-        public Transform root => parentTransform == null ? this : parentTransform.root;
         public Matrix4x4 localToWorldMatrix => parentTransform == null
             ? Matrix4x4.TRS(localPos, localRot, localScl)
             : parentTransform.localToWorldMatrix * Matrix4x4.TRS(localPos, localRot, localScl);
@@ -224,7 +222,6 @@ namespace UnityEngine
         public Vector3 forward => rotation * Vector3.forward;
 
         public Vector3 TransformDirection(Vector3 v) => rotation * v;
-        public Vector3 InverseTransformDirection(Vector3 v) => Quaternion.Inverse(rotation) * v;
         public Vector3 TransformPoint(Vector3 p) => localToWorldMatrix.MultiplyPoint(p);
         public Vector3 InverseTransformPoint(Vector3 p) => worldToLocalMatrix.MultiplyPoint(p);
     }

@@ -159,16 +159,12 @@ namespace UnityEngine
         }
     }
 
-    public class MeshCollider : Collider { }
-
     public class Rigidbody : Component
     {
         public Vector3 velocity;
         public Vector3 angularVelocity;
         public bool isKinematic;
-        public bool useGravity;
         public float mass = 1f;
-        public float drag;
 
         public void AddForce(Vector3 force)
         {

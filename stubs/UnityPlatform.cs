@@ -176,14 +176,14 @@ namespace UnityEngine
                 values[key] = parts[1] switch
                 {
                     "int" => (object)int.Parse(value, CultureInfo.InvariantCulture),
-                    "float" => float.Parse(value, CultureInfo.InvariantCulture),
                     _ => value,
                 };
             }
         }
 
         static string Escape(string s) => s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n");
-        static string Unescape(string s) => s.Replace("\\n", "\n").Replace("\\t", "\t").Replace("\\\\", "\\");
+        static string Unescape(string s) =>
+            System.Text.RegularExpressions.Regex.Replace(s, @"\\(.)", m => m.Groups[1].Value == "n" ? "\n" : m.Groups[1].Value == "t" ? "\t" : m.Groups[1].Value);
 
         public static void Flush()
         {
@@ -192,7 +192,7 @@ namespace UnityEngine
             var text = new StringBuilder();
             foreach (var pair in values.OrderBy(p => p.Key, StringComparer.Ordinal))
             {
-                var type = pair.Value is int ? "int" : pair.Value is float ? "float" : "string";
+                var type = pair.Value is int ? "int" : "string";
                 var value = Convert.ToString(pair.Value, CultureInfo.InvariantCulture);
                 text.Append(Escape(pair.Key)).Append('\t').Append(type).Append('\t').Append(Escape(value)).Append('\n');
             }
@@ -207,17 +207,12 @@ namespace UnityEngine
         }
 
         public static void SetInt(string key, int value) => Set(key, value);
-        public static void SetFloat(string key, float value) => Set(key, value);
         public static void SetString(string key, string value) => Set(key, value ?? string.Empty);
         public static int GetInt(string key) => GetInt(key, 0);
         public static int GetInt(string key, int fallback) => key != null && values.TryGetValue(key, out var v) && v is int i ? i : fallback;
-        public static float GetFloat(string key) => key != null && values.TryGetValue(key, out var v) && v is float f ? f : 0f;
         public static string GetString(string key) => GetString(key, string.Empty);
         public static string GetString(string key, string fallback) => key != null && values.TryGetValue(key, out var v) && v is string s ? s : fallback;
         public static bool HasKey(string key) => key != null && values.ContainsKey(key);
-        public static void DeleteKey(string key) { if (key != null && values.Remove(key)) dirty = true; }
-        public static void DeleteAll() { values.Clear(); dirty = true; }
-        public static void Save() => Flush();
 
         // For the host's "prefs" command.
         public static IEnumerable<string> Keys() => values.Keys.OrderBy(k => k, StringComparer.Ordinal).ToList();
@@ -247,7 +242,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Engine.Log("log", message?.ToString() ?? "Null");
-        public static void LogError(object message) => Engine.Log("error", message?.ToString() ?? "Null");
     }
 
     public enum iPhoneNetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaWiFiNetwork }

@@ -11,7 +11,6 @@ namespace UnityEngine
 {
     public class Texture : Object { }
     public class Texture2D : Texture { }
-    public class Shader : Object { }
 
     public class Material : Object
     {
@@ -183,10 +182,7 @@ namespace UnityEngine
         public void Simulate(float t) => time += t;
     }
 
-    public class LensFlare : Behaviour
-    {
-        public float brightness;
-    }
+    public class LensFlare : Behaviour { }
 
     public class AudioClip : Object { }
 
@@ -255,7 +251,6 @@ namespace UnityEngine
 
         public IEnumerator GetEnumerator() => states.Values.ToList().GetEnumerator();
         public bool isPlaying => states.Values.Any(s => s.enabled);
-        public bool IsPlaying(string clipName) => states.TryGetValue(clipName, out var s) && s.enabled;
 
         public bool Play() => clip != null && Play(clip.name);
 
