@@ -227,15 +227,15 @@ namespace UnityEngine
                 if (!rb.isKinematic) rb.transform.position += rb.velocity * dt;
 
             var colliders = Engine.Components<Collider>().Where(c => c.enabled).ToList();
+            var bodies = colliders.Select(c => c.attachedRigidbody != null).ToList();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
             {
                 var a = colliders[i];
-                var ra = a.attachedRigidbody;
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     var b = colliders[j];
-                    if (ra == null && b.attachedRigidbody == null) continue;
+                    if (!bodies[i] && !bodies[j]) continue;
                     if (a.gameObject == b.gameObject || Ignored(a, b) || !a.Overlaps(b)) continue;
                     now.Add((a, b));
                 }
