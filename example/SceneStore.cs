@@ -124,20 +124,18 @@ public static partial class Scenes
         Button("Restore", store.coinsGroup.transform, Gui + 3f, -2.1f, 0.9f, 0.4f);
 
         // The popups' buttons are their direct children: the store closes a popup as the button's parent.
-        var buy = Obj("BuyPopup", null, Gui, 0, -1);
-        store.buyGroup = buy;
-        store.buyName = Text("BuyName", buy.transform, Gui, 0.8f, "", -1);
-        store.buyPrice = Text("BuyPrice", buy.transform, Gui, 0.4f, "", -1);
-        store.buyIcon = Art(Obj("BuyIcon", buy.transform, Gui, 0, -1, 0.5f, 0.5f));
-        Button("Yes", buy.transform, Gui - 0.8f, -1f, 1f, 0.5f, -1);
-        Button("No", buy.transform, Gui + 0.8f, -1f, 1f, 0.5f, -1);
-        var poor = Obj("NoMoneyPopup", null, Gui, 0, -1);
-        store.noMoneyGroup = poor;
-        store.noMoneyName = Text("NoMoneyName", poor.transform, Gui, 0.8f, "", -1);
-        store.noMoneyPrice = Text("NoMoneyPrice", poor.transform, Gui, 0.4f, "", -1);
-        store.noMoneyIcon = Art(Obj("NoMoneyIcon", poor.transform, Gui, 0, -1, 0.5f, 0.5f));
-        Button("Coins", poor.transform, Gui - 0.8f, -1f, 1f, 0.5f, -1);
-        Button("No", poor.transform, Gui + 0.8f, -1f, 1f, 0.5f, -1);
+        GameObject Popup(string name, string yes, out TextMesh title, out TextMesh price, out MeshRenderer icon)
+        {
+            var popup = Obj(name + "Popup", null, Gui, 0, -1);
+            title = Text(name + "Name", popup.transform, Gui, 0.8f, "", -1);
+            price = Text(name + "Price", popup.transform, Gui, 0.4f, "", -1);
+            icon = Art(Obj(name + "Icon", popup.transform, Gui, 0, -1, 0.5f, 0.5f));
+            Button(yes, popup.transform, Gui - 0.8f, -1f, 1f, 0.5f, -1);
+            Button("No", popup.transform, Gui + 0.8f, -1f, 1f, 0.5f, -1);
+            return popup;
+        }
+        store.buyGroup = Popup("Buy", "Yes", out store.buyName, out store.buyPrice, out store.buyIcon);
+        store.noMoneyGroup = Popup("NoMoney", "Coins", out store.noMoneyName, out store.noMoneyPrice, out store.noMoneyIcon);
 
         // The preview in the popups wears the shared costume material; the character beside the
         // lists wears the saved costume.
@@ -149,7 +147,7 @@ public static partial class Scenes
         Art(head);
         Add<CharacterChoice>(character).head = head.transform;
 
-        foreach (var g in new[] { store.helpKitsGroup, store.upgradesGroup, store.costumesGroup, store.shipsGroup, store.coinsGroup, buy, poor, store.popupChar })
+        foreach (var g in new[] { store.helpKitsGroup, store.upgradesGroup, store.costumesGroup, store.shipsGroup, store.coinsGroup, store.buyGroup, store.noMoneyGroup, store.popupChar })
             g.SetActiveRecursively(false);
     }
 }
