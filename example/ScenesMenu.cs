@@ -29,6 +29,18 @@ public static partial class Scenes
         var loading = Add<Loading>(loadingObject);
         loading.introText = Text("LoadingText", loadingObject.transform, 0, 0, "loading...");
         Anim(loadingObject, Clip("loading", 1f, (1f, "LoadIt"))).playAutomatically = true;
+        // A pause left time stopped: it sets time going, as the game's scenes do.
+        MenuGod();
+    }
+
+    // The menus only need GameGod's instance, volume and time scale: it is not enabled.
+    static void MenuGod()
+    {
+        var godObject = Obj("GameGod");
+        var god = Add<GameGod>(godObject);
+        god.menuVersion = true;
+        god.enabled = false;
+        god.audioSource = Audio(godObject);
     }
 
     static void MainMenu()
@@ -38,12 +50,7 @@ public static partial class Scenes
         var sun = Obj("Sun", null, -3, 2, 3.2f);
         Shadows(4, sun.transform);
 
-        // The menu only needs GameGod's instance, volume and time scale: it is not enabled.
-        var godObject = Obj("GameGod");
-        var god = Add<GameGod>(godObject);
-        god.menuVersion = true;
-        god.enabled = false;
-        god.audioSource = Audio(godObject);
+        MenuGod();
 
         var planet = Obj("Planet", null, 0, -1.5f, 3.2f, 2, 2, 2);
         var planetArt = Obj("PlanetArt", null, 0, -1.5f, 3.2f, 2, 2, 2);

@@ -119,6 +119,8 @@ namespace UnityEngine
             get => current;
             set
             {
+                // A null text shows as empty.
+                value ??= string.Empty;
                 var changed = current != value;
                 current = value;
                 if (changed) Engine.Log("text", name + ": " + value);

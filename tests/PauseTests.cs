@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Globalization;
 using UnityEngine;
 using Xunit;
@@ -69,18 +70,29 @@ public class PauseTests : GameTest
         Assert.False(God.pauseMenu.active);
 
         ClickPause();
-        Run("frames 5", "click Menu", "frames 40");
-        Assert.True(Logged("[scene] load 4"));
-        Assert.Equal(1, PlayerPrefs.GetInt("NextMenu"));
+        Run("frames 5", "click Menu");
+        ThroughLoadingTo("1");
         Assert.Equal(2, PlayerPrefs.GetInt("SP_player1Hearts"));
         Assert.Equal(6, PlayerPrefs.GetInt("SP_Section"));
+        // The top level's next title is none.
+        Run("set XP 600000", "load 1", "frames 5", "show");
 
         Run("load 2", "frames 20");
         ClickPause();
-        Run("frames 5", "click Retry", "frames 40");
-        Assert.Equal(2, PlayerPrefs.GetInt("NextMenu"));
+        Run("frames 5", "click Retry");
+        ThroughLoadingTo("2");
         Assert.Equal(0, PlayerPrefs.GetInt("SP_Section"));
+        Assert.Equal("3", Text("Hearts1"));
         Assert.Empty(Engine.Errors);
+    }
+
+    // A pause left time stopped; the loading screen still goes on to the scene.
+    void ThroughLoadingTo(string scene)
+    {
+        int from = Engine.History.Count;
+        bool Reached() => Engine.History.Skip(from).SkipWhile(l => l != "[scene] load 4").Contains("[scene] load " + scene);
+        for (int i = 0; i < 300 && !Reached(); i++) Run("frames 1");
+        Assert.True(Reached());
     }
 
     [Theory]
