@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 
 // Scene 2 (a run: GameGod, the players, their GUIs and the first section) and the section
-// scenes ("Section 0" to "Section 30", "Tutorial"), loaded on top of it.
+// scenes ("Section 0" to "Section 31", "Tutorial"), loaded on top of it, and the ship skins.
 public static partial class Scenes
 {
     public const int PlanetLayer = 18;
@@ -13,12 +13,18 @@ public static partial class Scenes
     static partial void RegisterGame()
     {
         Engine.RegisterScene(2, InWorld(Game));
-        for (int n = 0; n <= 30; n++)
+        for (int n = 0; n <= 31; n++)
         {
             var name = "Section " + n;
             Engine.RegisterScene(name, InWorld(() => BuildSection(name)));
         }
         Engine.RegisterScene("Tutorial", InWorld(() => BuildSection("Tutorial")));
+        // The ship skins a player owns take the section's ship's place.
+        for (int n = 2; n <= 3; n++)
+        {
+            int skin = n;
+            Engine.RegisterResource("Spaceship" + skin, () => BuildSpaceShip(null, 0, 0, skin).gameObject);
+        }
     }
 
     static void Game()
@@ -300,9 +306,9 @@ public static partial class Scenes
         section.planetChick = BuildPlanetChick(root.transform, planets[4].x, planets[4].y + planets[4].size / 2 + 0.3f);
         BuildSpaceShip(root.transform, 16.5f, 0);
         BuildProps(root.transform);
-        // The last section is the small test section: it puts the players at its start and adds
-        // the orbit tester.
-        if (name == "Section 30")
+        // The small test section, out of the random pool: it puts the players at its start and
+        // adds the orbit tester.
+        if (name == "Section 31")
         {
             Add<SmallSection>(root);
             Add<TestSectionScript>(root);
@@ -329,10 +335,10 @@ public static partial class Scenes
         return ship;
     }
 
-    static SpaceShip BuildSpaceShip(Transform parent, float x, float y)
+    static SpaceShip BuildSpaceShip(Transform parent, float x, float y, int skin = 1)
     {
-        var g = Obj("Spaceship", parent, x, y, 0, 0.8f, 0.4f, 0.4f);
-        Anim(g, Clip("spaceship1", 1f));
+        var g = Obj(skin == 1 ? "Spaceship" : "Spaceship" + skin, parent, x, y, 0, 0.8f, 0.4f, 0.4f);
+        Anim(g, Clip("spaceship" + skin, 1f));
         Add<BoxCollider>(g).isTrigger = true;
         var ship = Add<SpaceShip>(g);
         ship.myGameObject = g;

@@ -54,6 +54,7 @@ public class Player : MonoBehaviour
 	bool paused;
 	Vector3 pausedVelocity;
 	SpaceChick lastDropped;
+	bool leftShip;
 	int myShadow = 200;
 	GameGod gamegod;
 
@@ -66,7 +67,8 @@ public class Player : MonoBehaviour
 	public virtual void Start()
 	{
 		gamegod = GameGod.instance;
-		myShadow = gamegod.shadowGod.RequestShadow(myTransform, new Vector2(0.3f, 0.3f), false, false);
+		// Stable: the player lives through every section change.
+		myShadow = gamegod.shadowGod.RequestShadow(myTransform, new Vector2(0.3f, 0.3f), false, true);
 		UpdateHeartsGUI();
 		UpdateCoinsGUI();
 		UpdateChicksGUI();
@@ -206,6 +208,12 @@ public class Player : MonoBehaviour
 		myTransform.position = new Vector3(myPlanet.position.x + Mathf.Cos(orbitAngle) * orbitDistance, myPlanet.position.y + Mathf.Sin(orbitAngle) * orbitDistance, myTransform.position.z);
 		touchingPlanet = true;
 		gamegod.ReportEvent(7, (int)(Time.time - jumpTime));
+		// GameGod saves the run in the new section and counts the ride's coins.
+		if (leftShip)
+		{
+			leftShip = false;
+			gamegod.DeactivateSpaceShipMode();
+		}
 	}
 
 	public virtual void OnTriggerEnter(Collider c)
@@ -325,7 +333,7 @@ public class Player : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Out of the ship: it is left behind, and GameGod saves the run and counts the ride's coins.
+	/// Out of the ship: it is left behind. Landing in the next section ends the ride.
 	/// </summary>
 	public virtual void LowFuel()
 	{
@@ -340,7 +348,7 @@ public class Player : MonoBehaviour
 				spaceShip.myTransform.parent = null;
 		}
 		spaceShip = null;
-		gamegod.DeactivateSpaceShipMode();
+		leftShip = true;
 	}
 
 	public virtual void OneMoreChick()

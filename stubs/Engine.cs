@@ -17,6 +17,7 @@ namespace UnityEngine
         static readonly List<Object> toDestroy = new List<Object>();
         static readonly List<(object key, bool additive, AsyncOperation op)> loads = new List<(object, bool, AsyncOperation)>();
         static readonly Dictionary<object, Action> builders = new Dictionary<object, Action>();
+        static readonly Dictionary<string, Func<GameObject>> resources = new Dictionary<string, Func<GameObject>>();
         static readonly Dictionary<(Type, string), MethodInfo[]> methodCache = new Dictionary<(Type, string), MethodInfo[]>();
         static bool building;
         internal static bool creatingAsset;
@@ -56,6 +57,8 @@ namespace UnityEngine
         }
 
         public static void RegisterScene(object key, Action builder) => builders[key] = builder;
+        // A resource the scripts use as a working object, built as the host's scenes are.
+        public static void RegisterResource(string name, Func<GameObject> builder) => resources[name] = builder;
         public static IEnumerable<GameObject> LiveObjects() => objects.Where(g => !g.destroyed).ToList();
 
         internal static void Register(GameObject g) => objects.Add(g);
@@ -89,7 +92,7 @@ namespace UnityEngine
 
         internal static void ComponentAdded(Component c)
         {
-            if (!(c is MonoBehaviour mb)) return;
+            if (!(c is MonoBehaviour mb) || c.gameObject.asset) return;
             if (building) pendingAwake.Add(mb);
             else if (c.gameObject.active && !c.gameObject.asset) Awake(mb);
         }
@@ -293,20 +296,41 @@ namespace UnityEngine
         internal static GameObject Asset(string name)
         {
             creatingAsset = true;
-            try { return new GameObject(name); }
+            try { return resources.TryGetValue(name, out var build) ? build() : new GameObject(name); }
             finally { creatingAsset = false; }
         }
 
         internal static Object Instantiate(Object original)
         {
-            if (original is GameObject g) return Clone(g, null);
-            if (original is Component c) return Clone(c.gameObject, null).GetComponent(c.GetType());
-            return original;
+            var source = original is Component c ? c.gameObject : original as GameObject;
+            if (source == null) return original;
+            var copies = new Dictionary<object, object>();
+            var copy = Clone(source, null, copies);
+            // The copy's references into its own hierarchy point at the copy, as the engine's do;
+            // then it wakes, whole.
+            foreach (var mb in copies.Values.OfType<MonoBehaviour>())
+                for (var t = mb.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+                    foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    {
+                        var value = f.GetValue(mb);
+                        if (value != null && copies.TryGetValue(value, out var mapped)) f.SetValue(mb, mapped);
+                        else if (value is Object[] list)
+                        {
+                            var remapped = (Object[])list.Clone();
+                            for (int i = 0; i < list.Length; i++)
+                                if (list[i] != null && copies.TryGetValue(list[i], out mapped)) remapped[i] = (Object)mapped;
+                            f.SetValue(mb, remapped);
+                        }
+                    }
+            foreach (var clone in copies.Values.OfType<MonoBehaviour>()) ComponentAdded(clone);
+            return original is Component o ? copy.GetComponent(o.GetType()) : copy;
         }
 
-        static GameObject Clone(GameObject g, Transform parent)
+        static GameObject Clone(GameObject g, Transform parent, Dictionary<object, object> copies)
         {
             var copy = new GameObject(parent == null ? g.name + "(Clone)" : g.name) { layer = g.layer, tag = g.tag };
+            copies[g] = copy;
+            copies[g.transform] = copy.transform;
             copy.active = g.active;
             copy.transform.localPosition = g.transform.localPosition;
             copy.transform.localRotation = g.transform.localRotation;
@@ -318,9 +342,9 @@ namespace UnityEngine
                 clone.owner = copy;
                 if (clone is MonoBehaviour mb) { mb.awoken = false; mb.started = false; }
                 copy.components.Add(clone);
-                ComponentAdded(clone);
+                copies[c] = clone;
             }
-            foreach (Transform child in g.transform.Children()) Clone(child.gameObject, copy.transform);
+            foreach (Transform child in g.transform.Children()) Clone(child.gameObject, copy.transform, copies);
             return copy;
         }
 

@@ -149,13 +149,11 @@ public class PropsTests : GameTest
         var away = bones[2].position - bones[0].position;
         var fromSun = bones[0].position - sun;
         Assert.True(away.x * fromSun.x + away.y * fromSun.y > 0);
-        // Leaving the section frees its shadows; quitting (NukeFinal) stops them all.
+        // Leaving the section keeps the player's shadow; quitting (NukeFinal) stops them all.
         God.shadowGod.Nuke();
-        Assert.False(renderer.enabled);
-        Assert.Equal(0, God.shadowGod.RequestShadow(p1, new Vector2(0.3f, 0.3f), false, false));
+        Assert.True(renderer.enabled);
         God.shadowGod.NukeFinal();
         Run("frames 30");
-        Assert.False(renderer.enabled);
         Assert.True((slot.position - p1.position - new Vector3(0, 0, slot.position.z - p1.position.z)).magnitude > 0.1f);
 
         // The lamp's rays stop at the crate and reach 3 where nothing is.

@@ -22,15 +22,15 @@ public class RideTests : GameTest
 
     static string Text(string name) => GameObject.Find(name).GetComponent<TextMesh>().text;
 
-    // Into the section's ship, then steered at the nearest coin ahead until the next section
-    // comes; true when the UFO was seen beside the player.
-    bool RideToNextSection()
+    // Into the section's ship, then steered at the nearest coin ahead until the player lands in
+    // the next section; true when the UFO was seen beside the player.
+    bool RideToNextSection(string shipName = "Spaceship")
     {
-        var ship = God.section.transform.Find("Spaceship").position;
+        var ship = God.section.transform.Find(shipName).position;
         Run($"move Player1 {ship.x} {ship.y}", "frames 2");
         Assert.True(P1.spaceshipMode && God.spaceshipMode);
         bool ufoNear = false, pressed = false;
-        for (int frame = 0; frame < 2000 && (P1.spaceshipMode || God.section == null); frame++)
+        for (int frame = 0; frame < 2000 && God.spaceshipMode; frame++)
         {
             var p = P1.myTransform.position;
             var coin = Engine.LiveObjects().Where(g => g.active && g.name == "Coin" && g.transform.position.x > p.x + 0.3f)
@@ -57,8 +57,9 @@ public class RideTests : GameTest
         Assert.Equal(P1.coinsN.ToString(), Text("Coins1"));
         Assert.True(P1.heartsN > 3);
         Assert.Equal(P1.heartsN.ToString(), Text("Hearts1"));
-        Assert.Equal(2, PlayerPrefs.GetInt("SP_Section"));
-        Assert.NotNull(God.section);
+        // Saved in the section ridden to, which runs at full speed.
+        Assert.Equal((2, God.section.name), (PlayerPrefs.GetInt("SP_Section"), "Section " + PlayerPrefs.GetInt("SP_specificSection")));
+        Assert.Equal(2f, Time.timeScale);
         Assert.InRange(P1.myTransform.position.x, God.sectionStart.position.x - 2, God.sectionStart.position.x + 1);
 
         int hearts = P1.heartsN;
@@ -67,6 +68,9 @@ public class RideTests : GameTest
         // No hearts where enemies come, and the UFO's shots hit a steady course.
         Assert.InRange(P1.heartsN, 1, hearts - 1);
         Assert.Equal(P1.heartsN.ToString(), Text("Hearts1"));
+        var ridden = God.section.name;
+        Run("load 2", "frames 20");
+        Assert.Equal(ridden, God.section.name);
         Assert.Empty(Engine.Errors);
     }
 
@@ -120,20 +124,23 @@ public class RideTests : GameTest
     }
 
     [Fact]
-    public void AJustBoughtShipSkinTakesTheShipsPlaceOnce()
+    public void AJustBoughtShipSkinTakesTheShipsPlaceOnceAndFlies()
     {
         Run("set tutorial 1", "set JUSTspaceShip2 1", "load 2", "frames 5");
         var skin = God.section.transform.Find("Spaceship2(Clone)");
         Assert.Equal(new Vector3(16.5f, 0, Scenes.WorldZ), skin.position);
         Assert.Null(God.section.transform.Find("Spaceship"));
         Assert.Equal(0, PlayerPrefs.GetInt("JUSTspaceShip2"));
+        RideToNextSection("Spaceship2(Clone)");
+        Assert.True(P1.touchingPlanet);
+        Assert.Equal(1, PlayerPrefs.GetInt("SP_Section"));
         Assert.Empty(Engine.Errors);
     }
 
     [Fact]
     public void TheSmallTestSectionPutsThePlayersAtItsStartAndAddsTheOrbitTester()
     {
-        Run("set tutorial 1", "set SP_Section 3", "set SP_specificSection 30", "load 2", "frames 10");
+        Run("set tutorial 1", "set SP_Section 3", "set SP_specificSection 31", "load 2", "frames 10");
         Assert.Equal(-16f, P1.myTransform.position.x, 1);
         Assert.True(God.theCamera.position.x < -20);
         Assert.Contains("[scene] add orbitSectionTester", Engine.History);
