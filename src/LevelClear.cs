@@ -81,7 +81,8 @@ public class LevelClear : MonoBehaviour
 		audioSource2=(AudioSource)gameObject.AddComponent(typeof(AudioSource));
 		audioSource3=(AudioSource)gameObject.AddComponent(typeof(AudioSource));
 		
-		gamegod.ReportEvent(1, totalScore, 0);
+		// The points objectives choose the mode by the number of players.
+		gamegod.ReportEvent(1, totalScore, multiplayer ? 2 : 1);
 
 	}
 	

@@ -340,10 +340,6 @@ public class Missions : MonoBehaviour
 				{
 					ticket = false;
 				}
-				if (!ticket)
-				{
-					return;
-				}
 				// Var2 is always tested for equality, while Var1 uses the objective's goal type.
 				if (variable2ID[i] != 0 && !ValidateCondition(arg2, variable2ID[i], 0))
 				{

@@ -55,6 +55,7 @@ public class Player : MonoBehaviour
 	Vector3 pausedVelocity;
 	SpaceChick lastDropped;
 	bool leftShip;
+	bool jumped;
 	int myShadow = 200;
 	GameGod gamegod;
 
@@ -185,7 +186,9 @@ public class Player : MonoBehaviour
 		touchingPlanet = false;
 		myPlanet = null;
 		jumpTime = Time.time;
+		jumped = true;
 		myRigidbody.velocity = jumpNormal * jumpSpeed + tangent * runSpeed;
+		gamegod.ReportEvent(888, 4);
 	}
 
 	/// <summary>
@@ -195,6 +198,9 @@ public class Player : MonoBehaviour
 	{
 		if (Hurts(c.gameObject))
 			return;
+		SoccerBall ball = c.gameObject.GetComponent<SoccerBall>();
+		if (ball && !ball.parachute)
+			gamegod.ReportEvent(8);
 		if (touchingPlanet || paused || spaceshipMode || c.gameObject.layer != 18)
 			return;
 		myPlanet = c.transform;
@@ -207,7 +213,10 @@ public class Player : MonoBehaviour
 		myRigidbody.velocity = Vector3.zero;
 		myTransform.position = new Vector3(myPlanet.position.x + Mathf.Cos(orbitAngle) * orbitDistance, myPlanet.position.y + Mathf.Sin(orbitAngle) * orbitDistance, myTransform.position.z);
 		touchingPlanet = true;
-		gamegod.ReportEvent(7, (int)(Time.time - jumpTime));
+		// The seconds off the ground since it jumped off a planetoid.
+		if (jumped)
+			gamegod.ReportEvent(7, (int)(Time.time - jumpTime));
+		jumped = false;
 		// GameGod saves the run in the new section and counts the ride's coins.
 		if (leftShip)
 		{
@@ -253,7 +262,7 @@ public class Player : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The last heart ends the run; a player riding takes the ship down too.
+	/// The last heart ends the run, counted for the missions; a player riding takes the ship down too.
 	/// </summary>
 	public virtual void LoseHeart()
 	{
@@ -263,6 +272,10 @@ public class Player : MonoBehaviour
 		UpdateHeartsGUI();
 		if (heartsN > 0)
 			return;
+		if (spaceshipMode)
+			gamegod.ReportEvent(888, 3);
+		if (gamegod.ChicksSaved() == 0)
+			gamegod.ReportEvent(888, 1);
 		gamegod.StartCoroutine_Auto(gamegod.KillCam());
 		if (spaceshipMode && spaceShip)
 			spaceShip.BlowUp();

@@ -65,20 +65,13 @@ public class MissionTests : GameTest
     static string At(Vector3 v) => string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0} {1}", v.x, v.y);
 
     [Fact]
-    public void PlayReportsLandingsSwapsAndSavedChicksByHair()
+    public void PlayReportsSwapsAndSavedChicksByHair()
     {
         host = new Host(new[] { "--prefs", PrefsFile, "--seed", "5" });
         Engine.Quiet = true;
         host.Start();
-        Missions.MakeCurrent(7);
-        host.Execute("set tutorial 1");
-        host.Execute("load 2");
-        host.Execute("frames 60");
-        // "stay off the ground for 3 seconds" counts each landing.
-        Assert.True(GameGod.instance.player1.touchingPlanet);
-        Assert.Equal(1, PlayerPrefs.GetInt("currentMission_Obj1_numberOf"));
-
         Missions.MakeCurrent(4);
+        host.Execute("set tutorial 1");
         host.Execute("set SP_Section 6");
         host.Execute("load 2");
         host.Execute("frames 10");
@@ -96,6 +89,78 @@ public class MissionTests : GameTest
         Assert.Equal(hair == 1 ? 1 : 0, PlayerPrefs.GetInt("currentMission_Obj2_numberOf"));
         Assert.InRange(hair, 1, 3);
         Assert.Empty(Engine.Errors);
+    }
+
+    // A saved run in Section 2 with the given hearts and chicks saved.
+    void SavedRun(int mission, int hearts, int chicks)
+    {
+        Missions.MakeCurrent(mission);
+        foreach (var line in new[] { "set tutorial 1", "set SP_Section 6", "set SP_specificSection 2", "set SP_player1Hearts " + hearts,
+            "set SP_player1Chick " + chicks, "load 2", "frames 30" })
+            host.Execute(line);
+    }
+
+    void Until(System.Func<bool> done)
+    {
+        for (int i = 0; i < 600 && !done(); i++) host.Execute("frames 1");
+        Assert.True(done());
+    }
+
+    static int Row(int n) => PlayerPrefs.GetInt("currentMission_Obj" + n + "_numberOf");
+
+    [Fact]
+    public void ARunsJumpsLandingsBallDeathsAndScoreReachTheMissionRows()
+    {
+        host = new Host(new[] { "--prefs", PrefsFile, "--seed", "5" });
+        Engine.Quiet = true;
+        host.Start();
+        var god = GameGod.instance;
+        // Mission 7: landing after a jump, the basketball, a death with no chick saved. The first
+        // landing of a run follows no jump.
+        SavedRun(7, 1, 0);
+        god = GameGod.instance;
+        Assert.True(god.player1.touchingPlanet);
+        Assert.Equal(0, Row(1));
+        host.Execute("click 480 320");
+        Until(() => god.player1.touchingPlanet);
+        Assert.Equal(1, Row(1));
+        int touches = Row(4);
+        host.Execute("move Player1 " + At(GameObject.Find("Ball").transform.position));
+        host.Execute("frames 2");
+        Assert.Equal(touches + 1, Row(4));
+        host.Execute("move Player1 " + At(god.levelLimit[1].position));
+        // A one-run objective shows only its pop-up.
+        Until(() => Popups("dont save any chick for one run") == 1);
+
+        // Mission 13: a jump, a death in the ship.
+        SavedRun(13, 1, 1);
+        god = GameGod.instance;
+        host.Execute("click 480 320");
+        Assert.Equal(1, Row(4));
+        host.Execute("move Player1 " + At(god.section.transform.Find("Spaceship").position));
+        host.Execute("frames 2");
+        host.Execute("move Player1 " + At(god.levelLimit[1].position));
+        host.Execute("frames 2");
+        Assert.Equal(1, Row(1));
+
+        // Mission 12: the points of a one player run.
+        SavedRun(12, 1, 11);
+        host.Execute("move Player1 " + At(GameGod.instance.levelLimit[1].position));
+        Until(() => Engine.History.Any(l => l.StartsWith("[text] TotalScore: 11")));
+        Assert.Equal((1, 0), (Row(1), Row(2)));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void AnObjectiveWhoseConditionFailsLeavesTheNextOfItsTypeCounting()
+    {
+        StartRun();
+        Missions.MakeCurrent(8);
+        host.Execute("load 2");
+        host.Execute("frames 5");
+        // A caterpillar kill is no slime kill.
+        Report(4, 2);
+        Assert.Equal((0, 1), (PlayerPrefs.GetInt("currentMission_Obj1_numberOf"), PlayerPrefs.GetInt("currentMission_Obj2_numberOf")));
     }
 
     [Fact]
