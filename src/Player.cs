@@ -45,6 +45,7 @@ public class Player : MonoBehaviour
 	public float holdForce = 5f;
 	public float holdTime = 0.3f;
 	public float maxSpeed = 4f;
+	public float pushSpeed = 1.2f;
 	public SpaceChick carried;
 	Transform myPlanet;
 	float orbitAngle;
@@ -183,6 +184,7 @@ public class Player : MonoBehaviour
 	{
 		jumpNormal = new Vector3(Mathf.Cos(orbitAngle), Mathf.Sin(orbitAngle), 0);
 		Vector3 tangent = new Vector3(jumpNormal.y, -jumpNormal.x, 0);
+		Push();
 		touchingPlanet = false;
 		myPlanet = null;
 		jumpTime = Time.time;
@@ -213,6 +215,7 @@ public class Player : MonoBehaviour
 		myRigidbody.velocity = Vector3.zero;
 		myTransform.position = new Vector3(myPlanet.position.x + Mathf.Cos(orbitAngle) * orbitDistance, myPlanet.position.y + Mathf.Sin(orbitAngle) * orbitDistance, myTransform.position.z);
 		touchingPlanet = true;
+		Push();
 		// The seconds off the ground since it jumped off a planetoid.
 		if (jumped)
 			gamegod.ReportEvent(7, (int)(Time.time - jumpTime));
@@ -223,6 +226,16 @@ public class Player : MonoBehaviour
 			leftShip = false;
 			gamegod.DeactivateSpaceShipMode();
 		}
+	}
+
+	/// <summary>
+	/// Landing on or jumping off an asteroid ("a") or a rock ("b") pushes it away along the
+	/// contact; it flies on until it strikes something.
+	/// </summary>
+	public virtual void Push()
+	{
+		if (myPlanet.name == "a" || myPlanet.name == "b")
+			myPlanet.rigidbody.velocity = new Vector3(-Mathf.Cos(orbitAngle), -Mathf.Sin(orbitAngle), 0) * pushSpeed;
 	}
 
 	public virtual void OnTriggerEnter(Collider c)

@@ -75,6 +75,26 @@ public class PropsTests : GameTest
     }
 
     [Fact]
+    public void LandingOnAnAsteroidPushesItOntoAWalkerAndTheKillCounts()
+    {
+        // Objective: kills with an asteroid.
+        Run("set currentMission_Obj1 4", "set currentMission_Obj1_Var2 1", "set currentMission_Obj1_goal 5",
+            "set tutorial 1", "set SP_Section 6", "set SP_specificSection 2", "set SP_player1Hearts 1", "load 2", "frames 30",
+            "move HardSlime 40 0");
+        var a = Find("a").transform.position;
+        var away = (a - Find("Walker").transform.position).normalized * 0.35f;
+        Run("move Player1 " + At(a.x + away.x, a.y + away.y));
+        for (int i = 0; i < 300 && Find("Walker"); i++) Run("frames 1");
+        Assert.Null(Find("Walker"));
+        Assert.Equal(1, PlayerPrefs.GetInt("currentMission_Obj1_numberOf"));
+        // The run's end shows the kill.
+        Run("move Player1 " + At(0, God.levelLimit[1].position.y));
+        for (int i = 0; i < 600 && !Engine.History.Contains("[text] BadGuysDead: 1"); i++) Run("frames 1");
+        Assert.Contains("[text] BadGuysDead: 1", Engine.History);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
     public void ShopWrongPlanetCameraPointAndPurpleZoneAnswerThePlayer()
     {
         Run("load 2", "frames 30");
