@@ -209,12 +209,26 @@ public static partial class Scenes
         player.chicksText = Text("Chicks" + n, guiRoot, x, 1.6f);
         player.tutArrow = Inactive(Obj("TutArrow" + n, null, 0.5f, 1.6f, -1, 0.3f, 0.3f));
         Art(player.tutArrow);
+        // What the powers leave and carry: a mine on layer 22, weapons on layer 26 that reach
+        // past the player.
+        player.mine = Weapon("Mine" + n, 22);
+        player.weapons = new[] { "Chickhammer", "Car", "Blade" }.Select(w => Weapon(w + n, 26)).ToArray();
         if (n == 2)
         {
             Inactive(g);
             guiRoot.gameObject.SetActiveRecursively(false);
         }
         return player;
+    }
+
+    static GameObject Weapon(string name, int layer)
+    {
+        var g = Inactive(Obj(name, null, 0, 100, 0, 0.6f, 0.6f, 0.6f));
+        g.layer = layer;
+        Art(g);
+        Add<BoxCollider>(g);
+        Add<Rigidbody>(g).isKinematic = true;
+        return g;
     }
 
     // The supply crate: a parachuted ball (SoccerBall) carrying the help kit.

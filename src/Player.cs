@@ -23,6 +23,12 @@ public class Player : MonoBehaviour
 	// The power from a help kit (1 to 6, 0 none) and how long it lasts.
 	public int power;
 	public float powerTime = 10f;
+	// The magnet's reach and pull, the mine, and the weapons of powers 3 to 5 (chickhammer, car,
+	// blade).
+	public float magnetReach = 1.2f;
+	public float magnetSpeed = 3f;
+	public GameObject mine;
+	public GameObject[] weapons;
 	// 0 no press, 1 pressed this frame, 2 held.
 	public int jumpButton;
 	public bool multiplayer;
@@ -394,20 +400,56 @@ public class Player : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Only the cologne has an effect here: the chicks are drawn to this player while it lasts.
+	/// While it lasts: the magnet draws coins in, a mine is left where the player first stands,
+	/// the weapon is carried, the cologne draws the chicks to this player.
 	/// </summary>
 	public virtual IEnumerator ActivatePower(int power)
 	{
 		this.power = power;
 		if (power == 6)
 			gamegod.ChickDehodorant(myTransform);
+		if (power >= 3 && power <= 5)
+			weapons[power - 3].active = true;
 		float start = Time.time;
 		while (Time.time - start < powerTime)
+		{
+			if (power == 1)
+				Magnet();
+			if (power >= 3 && power <= 5)
+				weapons[power - 3].transform.position = myTransform.position;
+			if (power == 2 && touchingPlanet && !mine.active)
+			{
+				mine.transform.position = myTransform.position;
+				mine.active = true;
+			}
 			yield return null;
+		}
 		if (power == 6)
 			gamegod.ChickOffDehodorant();
+		if (power >= 3 && power <= 5)
+			weapons[power - 3].active = false;
+		if (power == 2)
+			mine.active = false;
 		if (this.power == power)
 			this.power = 0;
+	}
+
+	/// <summary>
+	/// The coin section's coins within reach move toward the player.
+	/// </summary>
+	public virtual void Magnet()
+	{
+		if (!gamegod.myCoinSection)
+			return;
+		Transform coins = gamegod.myCoinSection.transform;
+		for (int i = 0; i < coins.childCount; i++)
+		{
+			Transform coin = coins.GetChild(i);
+			Vector3 d = myTransform.position - coin.position;
+			d.z = 0;
+			if (coin.name == "Coin" && d.magnitude < magnetReach)
+				coin.position = coin.position + d.normalized * Mathf.Min(d.magnitude, magnetSpeed * Time.deltaTime);
+		}
 	}
 
 	public virtual IEnumerator DemoEnd()

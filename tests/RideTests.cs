@@ -101,6 +101,57 @@ public class RideTests : GameTest
         Assert.Empty(Engine.Errors);
     }
 
+    // A crate dropped as a section change drops it, opened with the power just bought.
+    void OpenCrate(string power)
+    {
+        Run("set " + power + " 1", "set JUST" + power + " 1");
+        God.parachute.myGameObject.SetActiveRecursively(true);
+        God.parachute.ParachuteRestart();
+        God.helpKit.Restart();
+        var crate = God.helpKit.transform.position;
+        Run($"move Player1 {crate.x} {crate.y}", "frames 2");
+    }
+
+    void Until(System.Func<bool> done)
+    {
+        for (int i = 0; i < 600 && !done(); i++) Run("frames 1");
+        Assert.True(done());
+    }
+
+    [Fact]
+    public void ACratesMineWeaponAndMagnetTakeEffect()
+    {
+        Run("set tutorial 1", "set SP_Section 6", "set SP_specificSection 2", "set SP_player1Hearts 9", "load 2", "frames 30");
+        // The mine is left where the player lands; a walker that touches it dies.
+        OpenCrate("mines");
+        Until(() => P1.mine.active && P1.touchingPlanet);
+        var mine = P1.mine.transform.position;
+        Run($"move Walker {mine.x} {mine.y}", "frames 2");
+        Assert.Null(GameObject.Find("Walker"));
+
+        // The blade reaches past the player and kills the caterpillar it touches.
+        OpenCrate("blade");
+        Assert.True(P1.weapons[2].active);
+        var worm = GameObject.Find("Minhoca").transform.position;
+        Run($"move Player1 {worm.x + 0.4f} {worm.y}", "frames 2");
+        Assert.Null(GameObject.Find("Minhoca"));
+        Assert.Equal(2, God.killCounter.myKills);
+
+        // The magnet draws the ride's coins within reach.
+        OpenCrate("magnet");
+        var ship = God.section.transform.Find("Spaceship").position;
+        Run($"move Player1 {ship.x} {ship.y}", "frames 2");
+        Until(() => God.myCoinSection);
+        var coins = God.myCoinSection.transform;
+        var laid = Scenes.Children(coins).Select(c => c.position).ToArray();
+        Until(() =>
+        {
+            Run(P1.myTransform.position.y < 0 ? "press 480 320" : "release 480 320");
+            return Scenes.Children(coins).Where((c, i) => c.position != laid[i]).Any();
+        });
+        Assert.Empty(Engine.Errors);
+    }
+
     [Fact]
     public void AWordsLettersAppearOneASectionAndTheLastClearsTheWordMission()
     {
