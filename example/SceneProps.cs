@@ -2,7 +2,8 @@ using System.Linq;
 using UnityEngine;
 
 // What lives in a section besides its planetoids: creatures, the ball, asteroids, a lamp with a
-// shadowed crate; the tutorial's parallax, shop, wrong planet and camera point; the UFOs' lasers.
+// shadowed crate, enemies in odd sections; the tutorial's parallax, shop, wrong planet and camera
+// point; the UFOs' lasers.
 public static partial class Scenes
 {
     static void BuildProps(Transform root)
@@ -24,13 +25,52 @@ public static partial class Scenes
         Rock("a", root, 7.8f, 1.9f, 0.35f, PlanetLayer);
         Rock("b", root, 11.2f, -1.8f, 0.4f, PlanetLayer);
         BuildLamp(root, 4.5f, -1.4f);
-        if (int.TryParse(root.name.Replace("Section ", ""), out int n) && n >= 20)
+        int.TryParse(root.name.Replace("Section ", ""), out int n);
+        BuildSectionEnemies(root, n);
+        if (n >= 20)
         {
             // Deep sections turn space purple on the way out.
             var purple = Obj("PurpleZone", root, 17.5f, 0, 0, 0.5f, 10);
             Add<BoxCollider>(purple).isTrigger = true;
             Add<SectionEnd>(purple).changeColor = true;
         }
+    }
+
+    // Odd sections hold enemies, by n % 6: 1 a rock octopus below the gap between planetoids 3
+    // and 4, 3 a sharkshooter above it, 5 a bombship above it and the octopus below, beyond its
+    // bombs' range: a rocket dodged between them hits the ship.
+    static void BuildSectionEnemies(Transform root, int n)
+    {
+        var section = root.GetComponent<Section>();
+        if (n % 6 == 1 || n % 6 == 5)
+            section.bazookas = new EnemyUFO[] { Enemy("RockOctopus", root, 3, 10.5f, -1.9f, "Rocket", 2) };
+        if (n % 6 == 3)
+            section.pirates = new EnemyUFO[] { Enemy("Sharkshooter", root, 5, 11.3f, 1.8f, "SharkShot", 3) };
+        if (n % 6 == 5)
+            section.bombships = new EnemyUFO[] { Enemy("Bombship", root, 8, 11.2f, 1.5f, "Bomb", 1.2f) };
+    }
+
+    // The bombship is round and on the planetoids' layer, to be run around. Each enemy fires copies
+    // of an inactive shot kept in the section.
+    static SectionEnemy Enemy(string name, Transform root, int kind, float x, float y, string shotName, float speed)
+    {
+        bool ship = kind == 8;
+        float size = ship ? 0.7f : 0.3f;
+        var g = Obj(name, root, x, y, ship ? 0 : -0.1f, size, size, size);
+        g.layer = ship ? PlanetLayer : EnemyLayer;
+        Art(g);
+        if (ship) Add<SphereCollider>(g);
+        else Add<BoxCollider>(g);
+        var enemy = Add<SectionEnemy>(g);
+        enemy.kind = kind;
+        var shot = Inactive(Obj(shotName, root, x, y, 0, 0.12f, 0.12f, 0.12f));
+        shot.layer = EnemyLayer;
+        Art(shot);
+        Add<SphereCollider>(shot).isTrigger = true;
+        Add<Rigidbody>(shot);
+        enemy.shot = Add<EnemyShot>(shot);
+        enemy.shot.speed = speed;
+        return enemy;
     }
 
     // A body that sleeps off screen: the ball and the asteroids "a" and "b".

@@ -9,7 +9,7 @@ using UnityEngine;
 public static partial class Scenes
 {
     public const int ButtonLayer = 28;
-    // What hurts a player: walkers, slimes and the UFOs' shots.
+    // What hurts a player: walkers, slimes, the sections' enemies and their shots, the UFOs' shots.
     public const int EnemyLayer = 25;
 
     public static void Register()
