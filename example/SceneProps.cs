@@ -38,14 +38,14 @@ public static partial class Scenes
 
     // Odd sections hold enemies, by n % 6: 1 a rock octopus below the gap between planetoids 3
     // and 4, 3 a sharkshooter above it, 5 a bombship above it and the octopus below, beyond its
-    // bombs' range: a rocket dodged between them hits the ship.
+    // bombs' range: a rocket dodged between them hits the ship. No shot reaches the purple zone.
     static void BuildSectionEnemies(Transform root, int n)
     {
         var section = root.GetComponent<Section>();
         if (n % 6 == 1 || n % 6 == 5)
             section.bazookas = new EnemyUFO[] { Enemy("RockOctopus", root, 3, 10.5f, -1.9f, "Rocket", 2) };
         if (n % 6 == 3)
-            section.pirates = new EnemyUFO[] { Enemy("Sharkshooter", root, 5, 11.3f, 1.8f, "SharkShot", 3) };
+            section.pirates = new EnemyUFO[] { Enemy("Sharkshooter", root, 5, 11.3f, 1.8f, "SharkShot", 2.5f) };
         if (n % 6 == 5)
             section.bombships = new EnemyUFO[] { Enemy("Bombship", root, 8, 11.2f, 1.5f, "Bomb", 1.2f) };
     }

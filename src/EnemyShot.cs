@@ -9,7 +9,7 @@ using UnityEngine;
 public class EnemyShot : MonoBehaviour
 {
 	public float speed = 2f;
-	public float life = 2.5f;
+	public float life = 2f;
 	float born;
 
 	public virtual void Start()
