@@ -16,13 +16,12 @@ public class EnemyTests : GameTest
     }
 
     // A saved run in section n (the intro seeds the missions) with mission m current.
-    void Play(int n, int m, params string[] prefs)
+    void Play(int n, int m)
     {
         host = new Host(new[] { "--prefs", PrefsFile, "--seed", "3" });
         Engine.Quiet = true;
         host.Start();
         Missions.MakeCurrent(m);
-        Run(prefs);
         Run("set tutorial 1", "set SP_Section 6", "set SP_specificSection " + n, "set SP_player1Hearts 9", "load 2", "frames 10");
     }
 
@@ -61,8 +60,7 @@ public class EnemyTests : GameTest
     [Fact]
     public void RockOctopusRocketsThePlayerAndDiesOfAnAsteroid()
     {
-        // "kill 3 rockoctopuses" counts once the mission's first two kill objectives are done.
-        Play(1, 8, "set currentMission_Obj1_complete 1", "set currentMission_Obj2_complete 1");
+        Play(1, 8);
         var octopus = God.section.bazookas[0].transform.position;
         HitBy("Rocket", octopus.x - 0.4f, octopus.y + 1.1f);
 
