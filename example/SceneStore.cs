@@ -85,12 +85,7 @@ public static partial class Scenes
         store.upgradesGroup = Group("UpgradesGroup", out store.upgrades);
         store.firstUpgrade = Item(store.upgradesGroup, "upgrade", "3hearts", 0, "1500", upgradeSlots).transform;
         Item(store.upgradesGroup, "upgrade", "bloodMoney", 1.5f, "3000", upgradeSlots);
-        var locked = Item(store.upgradesGroup, "upgrade", "airdropParadise", 3, "6000", upgradeSlots);
-        locked.requiresPromotion = true;
-        locked.requiredPromotion = 3;
-        locked.description1 = Text("airdropParadiseDescription1", locked.transform, Gui - 0.4f, -1.3f, "", -0.1f);
-        locked.description2 = Text("airdropParadiseDescription2", locked.transform, Gui - 0.4f, -1.6f, "", -0.1f);
-        store.lastUpgrade = locked.transform;
+        store.lastUpgrade = Item(store.upgradesGroup, "upgrade", "airdropParadise", 3, "6000", upgradeSlots).transform;
 
         store.costumesGroup = Group("CostumesGroup", out store.costumes);
         ShopItem Costume(string reference, float down, string price, bool bigHead)

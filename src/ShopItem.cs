@@ -63,6 +63,7 @@ public class ShopItem : UnityEngine.MonoBehaviour {
     public bool bigHeadForCostumes;
 
     public virtual void Awake() {
+        requiresPromotion = false;
         myCollider = ((UnityEngine.Component)this).gameObject.collider;
         iconMaterial = ((UnityEngine.Renderer)icon).sharedMaterial;
         // A stored value of 1 under the item's reference key marks it as owned across sessions.

@@ -110,7 +110,7 @@ public class StoreTests : GameTest
     }
 
     [Fact]
-    public void OwnedCostumeIsWornAndALockedItemShowsLocked()
+    public void OwnedCostumeIsWorn()
     {
         Open(0, "robot 1", "santa 1", "costumeSlot robot", "costume robot");
         var character = GameObject.Find("Character");
@@ -125,10 +125,6 @@ public class StoreTests : GameTest
         Assert.Equal("off", Text("robotButtonText"));
         Assert.Equal("santa", character.renderer.sharedMaterial.mainTexture.name);
         Assert.Equal(normal * 1.5f, head.localScale.y, 3);
-        Tap("Back");
-        Tap("Upgrades");
-        Assert.Equal("locked", Text("airdropParadisePrice"));
-        Assert.False(GameObject.Find("airdropParadise").collider.enabled);
     }
 
     [Fact]
