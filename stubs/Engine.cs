@@ -77,7 +77,6 @@ namespace UnityEngine
                 return;
             }
             Log("scene", (additive ? "add " : "load ") + key);
-            if (!additive) Application.SetLoaded(key);
             building = true;
             try { builder(); }
             finally { building = false; }

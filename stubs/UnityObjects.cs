@@ -86,7 +86,6 @@ namespace UnityEngine
             return c;
         }
 
-        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
         public Component GetComponent(string type) => components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type);
         public T GetComponent<T>() where T : Component => (T)GetComponent(typeof(T));
@@ -95,12 +94,9 @@ namespace UnityEngine
         public Collider collider => GetComponent<Collider>();
         public Rigidbody rigidbody => GetComponent<Rigidbody>();
         public Animation animation => GetComponent<Animation>();
-        public Camera camera => GetComponent<Camera>();
         public AudioSource audio => GetComponent<AudioSource>();
-        public ParticleSystem particleSystem => GetComponent<ParticleSystem>();
 
         public void SendMessage(string methodName) => Engine.SendMessage(this, methodName, null, false);
-        public void SendMessage(string methodName, object value) => Engine.SendMessage(this, methodName, value, true);
 
         public static GameObject Find(string name) => Engine.LiveObjects().FirstOrDefault(g => g.active && g.name == name);
     }
@@ -111,19 +107,13 @@ namespace UnityEngine
         public GameObject gameObject => owner;
         public Transform transform => owner.transform;
         public override string name { get => owner.name; set => owner.name = value; }
-        public string tag { get => owner.tag; set => owner.tag = value; }
         public Component GetComponent(Type type) => owner.GetComponent(type);
-        public Component GetComponent(string type) => owner.GetComponent(type);
         public T GetComponent<T>() where T : Component => owner.GetComponent<T>();
         public Renderer renderer => owner.renderer;
         public Collider collider => owner.collider;
         public Rigidbody rigidbody => owner.rigidbody;
         public Animation animation => owner.animation;
-        public Camera camera => owner.camera;
-        public AudioSource audio => owner.audio;
-        public ParticleSystem particleSystem => owner.particleSystem;
-        public void SendMessage(string methodName) => owner.SendMessage(methodName);
-        public void SendMessage(string methodName, object value) => owner.SendMessage(methodName, value);
+        public Camera camera => owner.GetComponent<Camera>();
     }
 
     public class Behaviour : Component
@@ -151,7 +141,7 @@ namespace UnityEngine
         internal bool done;
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         Vector3 localPos;
         Quaternion localRot = Quaternion.identity;
@@ -160,7 +150,6 @@ namespace UnityEngine
         readonly List<Transform> children = new List<Transform>();
 
         internal IEnumerable<Transform> Children() => children.ToList();
-        public IEnumerator GetEnumerator() => Children().GetEnumerator();
         public int childCount => children.Count;
         public Transform GetChild(int i) => children[i];
         public Transform Find(string name) => children.FirstOrDefault(c => c.name == name);

@@ -20,13 +20,11 @@ namespace UnityEngine
         public float distance;
         public Collider collider;
         public Transform transform => collider != null ? collider.transform : null;
-        public Rigidbody rigidbody => collider != null ? collider.attachedRigidbody : null;
     }
 
     public struct ContactPoint
     {
-        public Vector3 point, normal;
-        public Collider thisCollider, otherCollider;
+        public Vector3 normal;
     }
 
     public class Collision
@@ -36,14 +34,12 @@ namespace UnityEngine
         public Vector3 relativeVelocity;
         public ContactPoint[] contacts;
         public Transform transform => gameObject.transform;
-        public Rigidbody rigidbody => collider.attachedRigidbody;
     }
 
     public class Bounds
     {
         public Vector3 min, max;
         public Vector3 center => (min + max) * 0.5f;
-        public Vector3 size => max - min;
 
         public static Bounds Around(Transform t)
         {
@@ -164,11 +160,10 @@ namespace UnityEngine
         public Vector3 velocity;
         public Vector3 angularVelocity;
         public bool isKinematic;
-        public float mass = 1f;
 
         public void AddForce(Vector3 force)
         {
-            if (!isKinematic) velocity += force / mass * Time.fixedDeltaTime;
+            if (!isKinematic) velocity += force * Time.fixedDeltaTime;
         }
     }
 
@@ -270,7 +265,7 @@ namespace UnityEngine
                 gameObject = other.gameObject,
                 collider = other,
                 relativeVelocity = vOther - vSelf,
-                contacts = new[] { new ContactPoint { normal = normal, point = self.bounds.center - normal * 0.5f * self.bounds.size.x, thisCollider = self, otherCollider = other } },
+                contacts = new[] { new ContactPoint { normal = normal } },
             };
         }
     }

@@ -35,22 +35,16 @@ namespace UnityEngine
         }
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Stationary, Ended }
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
-        public Vector2 deltaPosition;
         public TouchPhase phase;
     }
 
-    public enum KeyCode
-    {
-        None, Escape, Space, Return, Backspace, Tab, UpArrow, DownArrow, LeftArrow, RightArrow,
-        A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9, Mouse0, Mouse1
-    }
+    // Escape, and the keys PlayerBall reads by name.
+    public enum KeyCode { Escape, A, D, S, W }
 
     // Fed by the host: the mouse, held keys and touches of this frame.
     public static class Input
@@ -65,7 +59,6 @@ namespace UnityEngine
         public static bool GetMouseButton(int b) => held[b];
         public static bool GetMouseButtonDown(int b) => down[b];
         public static bool GetMouseButtonUp(int b) => up[b];
-        public static bool GetKey(KeyCode k) => keys.Contains(k);
         public static bool GetKey(string name) => Enum.TryParse(name, true, out KeyCode k) && keys.Contains(k);
         public static bool GetKeyDown(KeyCode k) => keysDown.Contains(k);
 
@@ -105,13 +98,12 @@ namespace UnityEngine
         public static int height = 640;
     }
 
-    public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer }
-    public enum ThreadPriority { Low, BelowNormal, Normal, High }
+    public enum RuntimePlatform { OSXEditor, IPhonePlayer, Android, LinuxPlayer }
+    public enum ThreadPriority { High }
 
     public class AsyncOperation
     {
         public bool isDone;
-        public float progress => isDone ? 1f : 0f;
     }
 
     public static class Application
@@ -120,15 +112,11 @@ namespace UnityEngine
         public static int targetFrameRate;
         public static bool runInBackground;
         public static ThreadPriority backgroundLoadingPriority;
-        public static int loadedLevel { get; private set; }
-        public static string loadedLevelName { get; private set; }
 
         // Loads happen at the start of the next frame, through the host's scene builders.
         public static void LoadLevel(int index) => Engine.RequestLoad(index, false, null);
         public static void LoadLevel(string name) => Engine.RequestLoad(name, false, null);
-        public static void LoadLevelAdditive(int index) => Engine.RequestLoad(index, true, null);
         public static void LoadLevelAdditive(string name) => Engine.RequestLoad(name, true, null);
-        public static AsyncOperation LoadLevelAdditiveAsync(int index) => Async(index);
         public static AsyncOperation LoadLevelAdditiveAsync(string name) => Async(name);
 
         static AsyncOperation Async(object key)
@@ -140,16 +128,8 @@ namespace UnityEngine
 
         public static void OpenURL(string url) => Engine.Log("url", url);
 
-        internal static void SetLoaded(object key)
-        {
-            if (key is int i) { loadedLevel = i; loadedLevelName = key.ToString(); }
-            else { loadedLevel = -1; loadedLevelName = (string)key; }
-        }
-
         internal static void Reset()
         {
-            loadedLevel = 0;
-            loadedLevelName = null;
             iPhoneSettings.internetReachability = iPhoneNetworkReachability.ReachableViaWiFiNetwork;
         }
     }
@@ -244,7 +224,7 @@ namespace UnityEngine
         public static void Log(object message) => Engine.Log("log", message?.ToString() ?? "Null");
     }
 
-    public enum iPhoneNetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaWiFiNetwork }
+    public enum iPhoneNetworkReachability { NotReachable, ReachableViaWiFiNetwork }
 
     public static class iPhoneSettings
     {

@@ -3,7 +3,6 @@
 // pixels to the world; animations advance their states and call their clips' events; a text
 // mesh logs each change of its text, since that is what a player would read.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -71,8 +70,8 @@ namespace UnityEngine
 
     public struct BoneWeight
     {
-        public int boneIndex0, boneIndex1, boneIndex2, boneIndex3;
-        public float weight0, weight1, weight2, weight3;
+        public int boneIndex0;
+        public float weight0;
     }
 
     public class Mesh : Object
@@ -128,13 +127,12 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5f;
         public float depth;
         public bool useOcclusionCulling = true;
         public float aspect => (float)Screen.width / Screen.height;
 
-        public static Camera main => Engine.Components<Camera>().FirstOrDefault(c => c.enabled && c.tag == "MainCamera");
+        public static Camera main => Engine.Components<Camera>().FirstOrDefault(c => c.enabled && c.gameObject.tag == "MainCamera");
 
         // Screen pixels to the world on the camera's plane, plus z along its view.
         public Vector3 ScreenToWorldPoint(Vector3 p)
@@ -166,20 +164,17 @@ namespace UnityEngine
     {
         public float playbackSpeed = 1f;
         public bool isPlaying { get; private set; }
-        public float time;
         public void Play() => isPlaying = true;
         public void Play(bool withChildren) => isPlaying = true;
         public void Stop() => isPlaying = false;
-        public void Simulate(float t) => time += t;
-        public void Simulate(float t, bool withChildren) => time += t;
+        public void Simulate(float t, bool withChildren) { }
     }
 
     public class ParticleEmitter : Component
     {
         public bool emit;
         public Vector3 worldVelocity;
-        public float time;
-        public void Simulate(float t) => time += t;
+        public void Simulate(float t) { }
     }
 
     public class LensFlare : Behaviour { }
@@ -216,7 +211,6 @@ namespace UnityEngine
 
     public class AnimationState
     {
-        public string name;
         public AnimationClip clip;
         public float time, speed = 1f;
         public WrapMode wrapMode;
@@ -224,7 +218,7 @@ namespace UnityEngine
         public float length => clip.length;
     }
 
-    public class Animation : Behaviour, IEnumerable
+    public class Animation : Behaviour
     {
         readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
         public AnimationClip clip;
@@ -235,7 +229,7 @@ namespace UnityEngine
 
         public void AddClip(AnimationClip c, string clipName)
         {
-            states[clipName] = new AnimationState { name = clipName, clip = c, wrapMode = c.wrapMode };
+            states[clipName] = new AnimationState { clip = c, wrapMode = c.wrapMode };
             if (clip == null) clip = c;
         }
 
@@ -249,7 +243,6 @@ namespace UnityEngine
             }
         }
 
-        public IEnumerator GetEnumerator() => states.Values.ToList().GetEnumerator();
         public bool isPlaying => states.Values.Any(s => s.enabled);
 
         public bool Play() => clip != null && Play(clip.name);
@@ -271,11 +264,6 @@ namespace UnityEngine
         public void Stop()
         {
             foreach (var s in states.Values) { s.enabled = false; s.time = 0; }
-        }
-
-        public void Stop(string clipName)
-        {
-            if (states.TryGetValue(clipName, out var s)) { s.enabled = false; s.time = 0; }
         }
 
         internal void Advance(float dt)
