@@ -100,10 +100,14 @@ public class FacebookManager : MonoBehaviour
         Reply(() => instance.getFriendsToInviteSuccessfulEvent?.Invoke(invites.ToJsonString()));
     }
 
+    // Only someone on the account's invite list can be invited.
     public static void InviteFriendWithId(string id)
     {
         Engine.Log("facebook", "invite " + id);
-        Reply(() => instance.inviteSuccessfulEvent?.Invoke());
+        var account = Account();
+        if (account == null) Reply(() => instance.inviteFailedEvent?.Invoke("not logged in"));
+        else if (!List(account, "invite").Any(p => Id(p) == id)) Reply(() => instance.inviteFailedEvent?.Invoke("no one to invite with id " + id));
+        else Reply(() => instance.inviteSuccessfulEvent?.Invoke());
     }
 
     public static void ShareMyScore(int score) => Engine.Log("facebook", "share score " + score);
