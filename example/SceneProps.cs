@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 
 // What lives in a section besides its planetoids: creatures, the ball, asteroids, a lamp with a
-// shadowed crate; the tutorial's parallax, shop, wrong planet and camera point; the UFOs' lasers.
+// shadowed crate; the tutorial's parallax, shop, wrong planet and camera point; the pow.
 public static partial class Scenes
 {
     static void BuildProps(Transform root)
@@ -131,18 +131,9 @@ public static partial class Scenes
         Add<SecondaryAdjustableGUI>(hint);
     }
 
-    // The UFOs' beams (they fire them at the riders) and the pow a kill shows.
+    // The pow a kill shows.
     static void BuildGameProps(GameGod god)
     {
-        foreach (var ufo in god.enemyUFOs.Append(god.enemyBazookaUFO))
-        {
-            var beam = Inactive(Obj("Laser", ufo.transform, ufo.transform.position.x, ufo.transform.position.y, 0.1f));
-            var laser = Add<Laser>(beam);
-            laser.line = Add<LineRenderer>(beam);
-            laser.line.enabled = false;
-            laser.thisObject = ufo.transform;
-            laser.thisPlayer = god.player1.transform;
-        }
         god.powG.active = true;
         Anim(god.powG, Clip("pow", 0.5f));
     }
