@@ -16,9 +16,6 @@ public static partial class Scenes
     static void BuildCoinSection(int n)
     {
         var root = Obj("CoinSection " + n);
-        // GameGod destroys it when the next section comes.
-        if (GameGod.instance)
-            GameGod.instance.myCoinSection = root;
         // Each one waves differently; the ship comes in from the section's ship at x 16.5.
         for (int i = 0; i < 30; i++)
             Pickup("Coin", root.transform, 24 + i * 0.8f, Mathf.Sin(i * (0.15f + n * 0.005f) + n) * 0.8f);

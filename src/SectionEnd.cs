@@ -14,6 +14,8 @@ public class SectionEnd : MonoBehaviour
     {
         this.demoEnd = false;
         this.gamegod = GameGod.instance;
+        // A plain end sits in the coin section, which GameGod destroys when the next section comes.
+        if (!this.changeColor) this.gamegod.myCoinSection = this.transform.parent.gameObject;
     }
 
     /// <summary>
