@@ -51,7 +51,9 @@ public static partial class Scenes
         Art(g);
         Add<BoxCollider>(g);
         var art = Obj(name + "Art", g.transform, x, y, -0.1f);
-        Anim(art, Clip(minhoca ? "Take 001" : "walker", 1f));
+        var clip = Clip(minhoca ? "Take 001" : "walker", 1f);
+        clip.wrapMode = WrapMode.Loop;
+        Anim(art, clip);
         var walker = Add<Walker>(g);
         walker.minhoca = minhoca;
         walker.myAnimation = art;

@@ -7,11 +7,9 @@ using UnityEngine;
 public class PlanetChick : MonoBehaviour
 {
 	public TextMesh waitingText;
-	public int waiting;
 
 	public virtual void Initiate(int chicks)
 	{
-		waiting = chicks;
 		gameObject.SetActiveRecursively(true);
 		waitingText.text = chicks.ToString();
 	}

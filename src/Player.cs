@@ -187,7 +187,7 @@ public class Player : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The stand-in has no solver: landing stops the body and sticks it to the surface.
+	/// Landing on a planet stops the player and sets it on the surface, to run around the planet from there.
 	/// </summary>
 	public virtual void OnCollisionEnter(Collision c)
 	{
