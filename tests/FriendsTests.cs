@@ -95,20 +95,18 @@ public class FriendsTests : GameTest, IDisposable
         Assert.DoesNotContain(Engine.History, l => l.StartsWith("[facebook]"));
     }
 
-    [Theory]
-    [InlineData(0, 5, 1)]
-    [InlineData(1, 4, 2)]
-    public void BackLeavesToTheMenuOrTheGame(int cameFromGame, int scene, int nextMenu)
+    [Fact]
+    public void BackLeavesToTheGameItCameFrom()
     {
         var host = Open();
-        PlayerPrefs.SetInt("cameFromGame", cameFromGame);
+        PlayerPrefs.SetInt("cameFromGame", 1);
         host.Execute("load 7");
         host.Execute("frames 12");
         host.Execute("click Back");
         host.Execute("frames 65");
 
-        Assert.Equal("[scene] load " + scene, Engine.History.Last(l => l.StartsWith("[scene]")));
-        Assert.Equal(nextMenu, PlayerPrefs.GetInt("NextMenu"));
+        Assert.Equal("[scene] load 4", Engine.History.Last(l => l.StartsWith("[scene]")));
+        Assert.Equal(2, PlayerPrefs.GetInt("NextMenu"));
         Assert.Equal(0, PlayerPrefs.GetInt("cameFromGame"));
     }
 

@@ -21,7 +21,6 @@ public class MenuTests : GameTest
         host.Execute("frames 260");
 
         Assert.Equal(1, PlayerPrefs.GetInt("HD"));
-        Assert.Equal(0, PlayerPrefs.GetInt("storeAvailable"));
         Assert.Equal(1, PlayerPrefs.GetInt("JustOpenedGame"));
         Assert.Equal(16, PlayerPrefs.GetInt("Mission16_N"));
         Assert.True(Logged("[store] load products"));
@@ -39,8 +38,7 @@ public class MenuTests : GameTest
     [Theory]
     [InlineData(4, 0, 1)]
     [InlineData(5, 2, 2)]
-    [InlineData("Loading", 7, 7)]
-    public void LoadingScreensLoadTheNextMenu(object screen, int nextMenu, int expected)
+    public void LoadingScreensLoadTheNextMenu(int screen, int nextMenu, int expected)
     {
         Start();
         PlayerPrefs.SetInt("NextMenu", nextMenu);

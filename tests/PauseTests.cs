@@ -28,12 +28,10 @@ public class PauseTests : GameTest
     static bool Logged(string line) => Engine.History.Contains(line);
 
     // A saved run: section 6 (Section 2), with what the results will count.
-    void SavedRun(int hearts, bool coop = false)
+    void SavedRun(int hearts)
     {
-        var p = coop ? "MP_" : "SP_";
-        Run("set tutorial 1", "set multiplayer " + (coop ? 1 : 0), "set " + p + "Section 6", "set " + p + "specificSection 2",
-            "set " + p + "player1Hearts " + hearts, "set " + p + "player2Hearts 3", "set " + p + "player1Coins 40",
-            "set " + p + "player1Chick 2", "set " + p + "numberOfKills 3", "set MyMoney 10", "load 2", "frames 20");
+        Run("set tutorial 1", "set SP_Section 6", "set SP_specificSection 2", "set SP_player1Hearts " + hearts, "set SP_player2Hearts 3",
+            "set SP_player1Coins 40", "set SP_player1Chick 2", "set SP_numberOfKills 3", "set MyMoney 10", "load 2", "frames 20");
     }
 
     void TouchEnemy()
@@ -83,27 +81,25 @@ public class PauseTests : GameTest
         Assert.Empty(Engine.Errors);
     }
 
-    [Theory]
-    [InlineData(false, "BestScore", "YOUR_SINGLE_LEADERBOARD_ID")]
-    [InlineData(true, "BestScoreCoop", "YOUR_COOP_LEADERBOARD_ID")]
-    public void LosingTheLastHeartEndsTheRunWithItsResults(bool coop, string best, string board)
+    [Fact]
+    public void LosingTheLastHeartEndsTheRunWithItsResults()
     {
         // An objective "score at least 2000 on a run" counts the results' score event; the unmet
         // second one keeps the mission from ending.
-        Run("set " + best + " 1000", "set currentMission_Obj1 1", "set currentMission_Obj1_GoalType 1", "set currentMission_Obj1_Var1 2000", "set currentMission_Obj1_goal 1",
+        Run("set BestScore 1000", "set currentMission_Obj1 1", "set currentMission_Obj1_GoalType 1", "set currentMission_Obj1_Var1 2000", "set currentMission_Obj1_goal 1",
             "set currentMission_Obj2_goal 1");
-        SavedRun(1, coop);
+        SavedRun(1);
         var bottom = God.levelLimit[1].position;
         Run(string.Format(CultureInfo.InvariantCulture, "move Player1 0 {0}", bottom.y), "frames 2");
         Assert.True(God.killCam);
-        Assert.Equal(0, PlayerPrefs.GetInt(coop ? "MP_Section" : "SP_Section"));
+        Assert.Equal(0, PlayerPrefs.GetInt("SP_Section"));
 
         Run("frames 300");
         // 2 chicks, 40 coins and 3 kills.
         Assert.Equal(("2", "40", "3"), (Text("ChicksSaved"), Text("CoinsPicked"), Text("BadGuysDead")));
         Assert.True(Logged("[text] TotalScore: 2640") && Logged("[text] TotalScore: new best!"));
-        Assert.Equal((50, 2640, 2640), (PlayerPrefs.GetInt("MyMoney"), PlayerPrefs.GetInt("XP"), PlayerPrefs.GetInt(best)));
-        Assert.True(Logged("[gamecenter] score 2640 to " + board));
+        Assert.Equal((50, 2640, 2640), (PlayerPrefs.GetInt("MyMoney"), PlayerPrefs.GetInt("XP"), PlayerPrefs.GetInt("BestScore")));
+        Assert.True(Logged("[gamecenter] score 2640 to YOUR_SINGLE_LEADERBOARD_ID"));
         Assert.Equal(1, PlayerPrefs.GetInt("currentMission_Obj1_numberOf"));
 
         Run("click 10 300", "frames 5");

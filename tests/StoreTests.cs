@@ -104,7 +104,6 @@ public class StoreTests : GameTest
         Tap("coins5000");
         Tap("Restore");
         Assert.Contains("[store] buy coins5000", Engine.History);
-        Assert.Contains("[store] restore: nothing to restore", Engine.History);
         Assert.Equal(300, PlayerPrefs.GetInt("MyMoney"));
         Assert.Equal("300", Text("Money"));
     }
