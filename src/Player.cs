@@ -200,7 +200,7 @@ public class Player : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The stand-in has no solver: landing stops the body and sticks it to the surface.
+	/// Landing on a planetoid stops the player on its surface, to run around it from there.
 	/// </summary>
 	public virtual void OnCollisionEnter(Collision c)
 	{
