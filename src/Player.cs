@@ -408,15 +408,16 @@ public class Player : MonoBehaviour
 		this.power = power;
 		if (power == 6)
 			gamegod.ChickDehodorant(myTransform);
-		if (power >= 3 && power <= 5)
-			weapons[power - 3].active = true;
+		GameObject weapon = power >= 3 && power <= 5 ? weapons[power - 3] : null;
+		if (weapon)
+			weapon.active = true;
 		float start = Time.time;
 		while (Time.time - start < powerTime)
 		{
 			if (power == 1)
 				Magnet();
-			if (power >= 3 && power <= 5)
-				weapons[power - 3].transform.position = myTransform.position;
+			if (weapon)
+				weapon.transform.position = myTransform.position;
 			if (power == 2 && touchingPlanet && !mine.active)
 			{
 				mine.transform.position = myTransform.position;
@@ -426,8 +427,8 @@ public class Player : MonoBehaviour
 		}
 		if (power == 6)
 			gamegod.ChickOffDehodorant();
-		if (power >= 3 && power <= 5)
-			weapons[power - 3].active = false;
+		if (weapon)
+			weapon.active = false;
 		if (power == 2)
 			mine.active = false;
 		if (this.power == power)

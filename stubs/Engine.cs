@@ -93,7 +93,7 @@ namespace UnityEngine
         {
             if (!(c is MonoBehaviour mb) || c.gameObject.asset) return;
             if (building) pendingAwake.Add(mb);
-            else if (c.gameObject.active && !c.gameObject.asset) Awake(mb);
+            else if (c.gameObject.active) Awake(mb);
         }
 
         internal static void Activated(GameObject g)
