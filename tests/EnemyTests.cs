@@ -87,11 +87,9 @@ public class EnemyTests : GameTest
         Assert.Equal("kill 5 bad guys with fire or explosions 1/5", Row(3));
 
         Current(12);
-        var blade = Scenes.Obj("Blade", null, 0, 0, Scenes.WorldZ, 0.3f, 0.3f, 0.3f);
-        blade.layer = 26;
-        Scenes.Add<BoxCollider>(blade);
-        Scenes.Add<Rigidbody>(blade);
-        Run("move Blade " + At(shark.x, shark.y), "frames 2");
+        // The player's blade (layer 26).
+        P1.weapons[2].active = true;
+        Run("move Blade1 " + At(shark.x, shark.y), "frames 2");
         Assert.Null(Find("Sharkshooter"));
         Assert.Equal(2, God.killCounter.myKills);
         Assert.Equal("kill 5 sharkshooters  1/5", Row(3));

@@ -63,12 +63,9 @@ public class PropsTests : GameTest
         Assert.False(slime.active);
         Assert.Equal(2, God.killCounter.myKills);
         // A touch by a player's weapon (layer 26) kills wherever it is.
-        var blade = Scenes.Obj("Blade", null, 0, 0, Scenes.WorldZ, 0.3f, 0.3f, 0.3f);
-        blade.layer = 26;
-        Scenes.Add<BoxCollider>(blade);
-        Scenes.Add<Rigidbody>(blade);
+        God.player1.weapons[2].active = true;
         var worm = Find("Minhoca").transform.position;
-        Run("move Blade " + At(worm.x, worm.y), "frames 2");
+        Run("move Blade1 " + At(worm.x, worm.y), "frames 2");
         Assert.Null(Find("Minhoca"));
         Assert.Equal(3, God.killCounter.myKills);
         Assert.Empty(Engine.Errors);
