@@ -10,7 +10,8 @@ public class SpaceChick : MonoBehaviour
 	public bool attract;
 	public Transform p1;
 	public Transform hair;
-	public float walkSpeed = 0.5f;
+	// Faster than a player runs, so a chick the cologne draws reaches him.
+	public float walkSpeed = 1.2f;
 	GameGod gamegod;
 
 	public virtual void LoveIfVisible()

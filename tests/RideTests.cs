@@ -95,6 +95,12 @@ public class RideTests : GameTest
         Assert.All(God.spaceChicks, c => Assert.True(c.attract));
         Assert.Equal(1, PlayerPrefs.GetInt("currentMission_Obj4_numberOf"));
         Assert.Equal(0, PlayerPrefs.GetInt("JUSTcologne"));
+        // The chick it draws catches the running player up, and he carries her.
+        var chick = God.spaceChicks.First(c => c.gameObject.active && c.renderer.isVisible);
+        var spot = chick.transform.position;
+        Run($"move Player1 {spot.x + 1.4f} {spot.y}");
+        Until(() => P1.carried == chick);
+        Assert.Equal(6, P1.power);
         Run("frames 400");
         Assert.Equal(0, P1.power);
         Assert.All(God.spaceChicks, c => Assert.False(c.attract));
