@@ -41,6 +41,8 @@ public class Definitions : MonoBehaviour
         coins = PlayerPrefs.GetInt("MyMoney");
         singleScore = PlayerPrefs.GetInt("BestScore");
         coopScore = PlayerPrefs.GetInt("BestScoreCoop");		
+        // Read before the migration block, whose DefineMissions stores the table.
+        int missionTable = PlayerPrefs.GetInt("Mission1_N");
         // Runs on every launch, not only on upgrade, so a stored negative balance is written back
         // as 0. For example, -40 becomes 0 and 250 stays 250.
         PlayerPrefs.SetInt("MyMoney",Mathf.Max(coins,0));	
@@ -64,7 +66,7 @@ public class Definitions : MonoBehaviour
             PlayerPrefs.SetInt("hero", PlayerPrefs.GetInt("hero"));                    
             PlayerPrefs.SetInt("score", PlayerPrefs.GetInt("score"));                
             PlayerPrefs.SetInt("currentMission_N", PlayerPrefs.GetInt("currentMission_N")); 
-            PlayerPrefs.SetInt("chosenCostume", PlayerPrefs.GetInt("chosenCostume"));                    
+            PlayerPrefs.SetString("chosenCostume", PlayerPrefs.GetString("chosenCostume"));                    
             PlayerPrefs.SetInt("lowestPrice", PlayerPrefs.GetInt("lowestPrice"));        
             PlayerPrefs.SetInt("magnet", PlayerPrefs.GetInt("magnet"));                    
             PlayerPrefs.SetInt("elf", PlayerPrefs.GetInt("elf")); 
@@ -93,7 +95,7 @@ public class Definitions : MonoBehaviour
             PlayerPrefs.SetInt("spaceShip4", PlayerPrefs.GetInt("spaceShip4")); 
             PlayerPrefs.SetInt("spaceShip2", PlayerPrefs.GetInt("spaceShip2")); 
             PlayerPrefs.SetInt("3hearts", PlayerPrefs.GetInt("3hearts")); 
-            PlayerPrefs.SetInt("airDropParadise", PlayerPrefs.GetInt("airdropParadise")); 
+            PlayerPrefs.SetInt("airdropParadise", PlayerPrefs.GetInt("airdropParadise")); 
             PlayerPrefs.SetInt("chicks4life", PlayerPrefs.GetInt("chicks4life")); 
             PlayerPrefs.SetInt("doubleJump", PlayerPrefs.GetInt("doubleJump")); 
             PlayerPrefs.SetInt("menage", PlayerPrefs.GetInt("menage")); 
@@ -117,10 +119,8 @@ public class Definitions : MonoBehaviour
                     DefineMissions();
         }
 
-            // DefineMissions always sets "Mission1_N" to 1. This branch is therefore taken only
-            // when the block above was skipped and no mission table is stored, as when
-            // "buildVersion" is current but the mission keys are absent.
-            if (PlayerPrefs.GetInt("Mission1_N")==0)
+            // Taken when no mission table was stored before this launch, as on a fresh install.
+            if (missionTable==0)
             {
                 // Progress is cleared before the table is written. This makes the current-mission
                 // slots start empty rather than point at a mission from older data.
@@ -279,9 +279,9 @@ public class Definitions : MonoBehaviour
         // mission 2
         PlayerPrefs.SetInt("Mission2_N", 2); 
         PlayerPrefs.SetString("Mission2_Title", "a new hero is born");
-        // Letter-collection objectives, id 5, pair with this word. For words up to seven letters
-        // the goal equals the word length: "ufo" has 3 letters and Obj4 goal is 3, "love" 4 and 4,
-        // "rambo" 5 and 5, "galaxy" 6 and 6, "bananas" 7 and 7.
+        // Letter-collection objectives, id 5, pair with this word. The goal equals the word
+        // length: "ufo" has 3 letters and Obj4 goal is 3, "love" 4 and 4, "rambo" 5 and 5,
+        // "galaxy" 6 and 6, "bananas" 7 and 7, "abducted" 8 and 8.
         PlayerPrefs.SetString("Mission2_Word", "ufo");
         PlayerPrefs.SetInt("Mission2_Reward", 225);				
         // objective 1
@@ -342,7 +342,7 @@ public class Definitions : MonoBehaviour
         PlayerPrefs.SetInt("Mission3_Obj1_Resets", 1); 
         // objective 2
         PlayerPrefs.SetInt("Mission3_Obj2", 6); 
-        PlayerPrefs.SetInt("Mission3_Obj2_Var1", 125);
+        PlayerPrefs.SetInt("Mission3_Obj2_Var1", 150);
         PlayerPrefs.SetInt("Mission3_Obj2_Var2", 0); 		
         PlayerPrefs.SetString("Mission3_Obj2_Title", "collect 150 coins on one spaceship ride"); 
         PlayerPrefs.SetString("Mission3_Obj2_Tip", "spaceship rides. that is the place for coins.");
@@ -907,7 +907,7 @@ public class Definitions : MonoBehaviour
         PlayerPrefs.SetInt("Mission15_Obj4_Var1", 0);
         PlayerPrefs.SetInt("Mission15_Obj4_Var2", 0); 
         PlayerPrefs.SetString("Mission15_Obj4_Title", "collect the word a.b.d.u.c.t.e.d."); 
-        PlayerPrefs.SetInt("Mission15_Obj4_goal", 7); 
+        PlayerPrefs.SetInt("Mission15_Obj4_goal", 8); 
         PlayerPrefs.SetInt("Mission15_Obj4_GoalType", 0); 
         PlayerPrefs.SetInt("Mission15_Obj4_OneRun", 1); 
         PlayerPrefs.SetInt("Mission15_Obj4_Resets", 0); 

@@ -311,7 +311,7 @@ public class Friends : MonoBehaviour
 		while ( i < ((System.Array)(allInvites)).Length ) 
 		{
 			// The invite list wraps around, so 3 candidates in 8 slots are reused as
-			// 0,1,2,0,1,2,0,1; an empty list makes invites[0] the first read.
+			// 0,1,2,0,1,2,0,1; with an empty list every slot is an empty row.
 			if ( iu >= invites.Count ) 
 			{
 				iu = 0;
@@ -320,7 +320,7 @@ public class Friends : MonoBehaviour
 			currentFriend = currentInvite["user"];
 			id = currentFriend["id"];
 			// A photo is fetched only when DefineFriendCell returns true for the cell.
-			if ( allInvites[i].DefineFriendCell("zero","zero",id,invite) ) 
+			if ( allInvites[i].DefineFriendCell("zero","zero",id,invites.Count > 0 ? invite : 99) ) 
 			{
 				StartCoroutine(fb.GetFriendPhoto(id,allInvites[i].photo));
 			}
@@ -797,6 +797,27 @@ public class Friends : MonoBehaviour
 		Debug.Log("Failed to invite!");
 		fb.inviteFailedEvent -= OnInviteFailed;
 		setStatus("Invite failed " + message);
+	}
+	
+	/// <summary>
+	/// The shared manager can outlive this scene, so the handlers attached in Start come off here.
+	/// </summary>
+	public virtual  void  OnDestroy () 
+	{
+		if ( fb == null ) return;
+		fb.loginSuccessfulEvent -= OnLoginSuccess;
+		fb.loginFailedEvent -= OnLoginFailed;
+		fb.infoSuccessfulEvent -= OnInfoSuccess;
+		fb.infoFailedEvent -= OnInfoFailed;
+		fb.friendsFetchSuccessfulEvent -= OnFriendsSuccess;
+		fb.friendsFetchFailedEvent -= OnFriendsFailure;
+		fb.scoresFetchSuccessfulEvent -= OnScoresSuccess;
+		fb.scoresFetchFailedEvent -= OnScoresFailed;
+		fb.inviteSuccessfulEvent -= OnInviteSuccess;
+		fb.inviteFailedEvent -= OnInviteFailed;
+		fb.postSuccessfulEvent -= OnPostScoreSuccess;
+		fb.postFailedEvent -= OnPostScoreFailed;
+		fb.getFriendsToInviteSuccessfulEvent -= OnFriendsToInviteSuccess;
 	}
 	
 	public virtual  void  Main () 

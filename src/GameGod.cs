@@ -169,6 +169,7 @@ public class GameGod : MonoBehaviour
 	private float starsOffset = 0;
 	private float sizeRatio;
 	private Color lastColor;
+	private Color nebulaColor;
 	public Color[] spaceColors;
 	private int currentSpaceColor;
 	
@@ -513,6 +514,7 @@ public class GameGod : MonoBehaviour
         this.nebulaParallaxSun = this.nebulaParallaxRenderer.material;
         this.arrowVector.z = this.arrowT.position.z;
         this.thisColor = this.nebulaParallaxSun.color;
+        this.nebulaColor = this.thisColor;
         this.directionGoing = 0.5f;
         this.currentSpaceColor = 0;
 
@@ -972,15 +974,13 @@ public class GameGod : MonoBehaviour
 		thisVector2.y = OffsetControl(thisVector2.y);
 		atmosphere.mainTextureOffset = thisVector2;
 		
-		// Eases the added tint 0.6% per frame toward the chosen difference color. The sum is added
-		// onto the nebula material's own color every frame.
+		// Eases the added tint 0.6% per frame toward the chosen difference color, which is added
+		// onto the nebula material's starting color.
 		if(this.lastColor != this.spaceColors[currentSpaceColor]) {
 			this.lastColor = Color.Lerp(this.lastColor, this.spaceColors[currentSpaceColor], 0.006f);
 		}
 		
-		// The offset is added on top of the material's current color each frame instead of a
-		// stored base color, so any nonzero lastColor builds up over frames.
-		nebulaParallaxSun.color = nebulaParallaxSun.color + this.lastColor;
+		nebulaParallaxSun.color = this.nebulaColor + this.lastColor;
 		thisColor = nebulaParallaxSun.color;
 		
 		// Splits work across alternating frames. Even frames move the far parallax layer and set

@@ -42,7 +42,7 @@ public class InGameMenus : MonoBehaviour
 			if (iControls)
 			{
 				
-				if (Input.touchCount>0)
+				if (Input.touchCount>0 && Input.GetTouch(0).phase==TouchPhase.Began)
 				{
 					
 					clicked=true;
@@ -56,8 +56,6 @@ public class InGameMenus : MonoBehaviour
 				inputPos = Input.mousePosition;
 			}
 		
-			// Any touch counts as a click on every frame it is held, so a held finger keeps
-			// starting MenuActions.
 			if (clicked)Interact();
 			
 			// Escape toggles pause only while the pause menu is current.

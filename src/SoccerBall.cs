@@ -59,9 +59,10 @@ public class SoccerBall : MonoBehaviour
 		visibleNow = true;
 		alive = true;
 		myAudioSource.clip = ballSound;
-		// Squared once so it can be compared with SqrMagnitude2d without a square root (3 becomes
-		// 9). minFollowDistance is compared as given.
+		// Squared once so they can be compared with SqrMagnitude2d without a square root (3
+		// becomes 9).
 		maxFollowDistance *= maxFollowDistance;
+		minFollowDistance *= minFollowDistance;
 		
 		gamegod = GameGod.instance;
 		myGameObject = gameObject;

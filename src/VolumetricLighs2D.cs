@@ -120,7 +120,7 @@ public class VolumetricLighs2D : MonoBehaviour
 					this.angleChecked[this.thisInt] = true;
 					this.otherInt = this.thisInt - 1;
 					this.anotherInt = this.otherInt - this.raysPerFrame + 2;
-					if (this.otherInt > 0 && this.anotherInt < 0)
+					if (this.otherInt > 0 && this.anotherInt >= 0)
 					{
 						for (; this.otherInt >= this.anotherInt; this.otherInt--)
 						{

@@ -24,6 +24,10 @@ public class DefinitionsTests : GameTest
         Assert.Equal("beat lars", PlayerPrefs.GetString("Ach12_name"));
         Assert.Equal(0, PlayerPrefs.GetInt("tutorial"));
         Assert.Equal(1, PlayerPrefs.GetInt("magnet"));
+        // A new player owns the hero, wears it and is told of the store from 1000 coins.
+        Assert.Equal(1, PlayerPrefs.GetInt("hero"));
+        Assert.Equal("hero", PlayerPrefs.GetString("chosenCostume"));
+        Assert.Equal(1000, PlayerPrefs.GetInt("lowestPrice"));
     }
 
     [Fact]
@@ -34,6 +38,7 @@ public class DefinitionsTests : GameTest
         PlayerPrefs.SetInt("BestScore", 3200);
         PlayerPrefs.SetInt("BestScoreCoop", 1500);
         PlayerPrefs.SetInt("robot", 1);
+        PlayerPrefs.SetString("chosenCostume", "robot");
         PlayerPrefs.SetInt("Mission1_N", 1);
         PlayerPrefs.SetInt("currentMission_N", 4);
 
@@ -44,6 +49,7 @@ public class DefinitionsTests : GameTest
         Assert.Equal(3200, PlayerPrefs.GetInt("BestScore"));
         Assert.Equal(1500, PlayerPrefs.GetInt("BestScoreCoop"));
         Assert.Equal(1, PlayerPrefs.GetInt("robot"));
+        Assert.Equal("robot", PlayerPrefs.GetString("chosenCostume"));
         Assert.Equal(4, PlayerPrefs.GetInt("currentMission_N"));
         Assert.Equal("abducted", PlayerPrefs.GetString("Mission15_Word"));
     }

@@ -123,6 +123,8 @@ public class PropsTests : GameTest
         Assert.Equal((before.r, before.g), (nebula.color.r, nebula.color.g));
         Run("move PurpleZone " + At(God.player1.transform.position.x, 0), "frames 30");
         Assert.True(nebula.color.r > before.r && nebula.color.g > before.g);
+        // The tint eases toward purple and does not pile up beyond it.
+        Assert.True(nebula.color.r < before.r + God.spaceColors[3].r);
 
         Assert.Empty(Engine.Errors);
     }
@@ -178,6 +180,8 @@ public class PropsTests : GameTest
         var fan = Find("LightFan").GetComponent<MeshFilter>().mesh.vertices;
         Assert.Equal(129, fan.Length);
         Assert.InRange(fan[44].magnitude, 0.5f, 1f);
+        // Ray 39, the crate's edge just before the probed ray 40, stops at it too.
+        Assert.InRange(fan[39].magnitude, 0.5f, 1f);
         Assert.Equal(3, fan[96].magnitude, 2);
         var shadow = Find("CrateShadow").GetComponent<MeshFilter>().mesh;
         var before = shadow.vertices;
