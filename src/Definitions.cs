@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Object=UnityEngine.Object;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Startup component that migrates and seeds the saved data kept in PlayerPrefs, then removes
@@ -958,8 +957,8 @@ public class Definitions : MonoBehaviour
 
     /// <summary>
     /// Writes 12 achievements under "Ach1" to "Ach12". Each one stores a kind (3, 4 or 999), _Var1,
-    /// _Var2, an _ID string and a display _name. RuntimeServices.op_Addition joins the strings, so
-    /// ach + "_Var1" gives "Ach1_Var1". The counter i must be raised once per achievement, because
+    /// _Var2, an _ID string and a display _name. Each key joins ach and a suffix, so ach + "_Var1"
+    /// gives "Ach1_Var1". The counter i must be raised once per achievement, because
     /// its final value becomes "AchNumber", and Awake treats 0 as "no achievements defined".
     /// </summary>
     public virtual void DefineAchievements ()
@@ -973,104 +972,104 @@ string 		ach;
             // Kind 999 entries all have goal 1, and Var1 from 1 to 6 is the only value that tells
             // them apart.
             PlayerPrefs.SetInt(ach,3);	
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition(ach,"_Var1"),0);	
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition(ach,"_Var2"),0);	
-            PlayerPrefs.SetString(RuntimeServices.op_Addition(ach,"_ID"),"com.galledex.spacechicks.romeo");	
-            PlayerPrefs.SetString(RuntimeServices.op_Addition(ach,"_name"),"romeo");	
+            PlayerPrefs.SetInt(ach + "_Var1",0);	
+            PlayerPrefs.SetInt(ach + "_Var2",0);	
+            PlayerPrefs.SetString(ach + "_ID","com.galledex.spacechicks.romeo");	
+            PlayerPrefs.SetString(ach + "_name","romeo");	
             // The goal is not stored under "Ach1_goal". It is stored under the achievement's ID
             // string with "_goal" appended, read back from the key written on line 855. This line
             // must therefore come after the _ID write, and changing an ID also moves its goal key.
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition(PlayerPrefs.GetString(RuntimeServices.op_Addition(ach,"_ID")),"_goal"),50);	
+            PlayerPrefs.SetInt(PlayerPrefs.GetString(ach + "_ID") + "_goal",50);	
             i++;
             ach = "Ach2";
             PlayerPrefs.SetInt(ach,3);
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition(ach,"_Var1"),0);	
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition(ach,"_Var2"),0);	
-            PlayerPrefs.SetString(RuntimeServices.op_Addition(ach,"_ID"),"com.galledex.spacechicks.gigolo");	
-            PlayerPrefs.SetString(RuntimeServices.op_Addition(ach,"_name"),"gigolo");	
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition(PlayerPrefs.GetString(RuntimeServices.op_Addition(ach,"_ID")),"_goal"),100);
+            PlayerPrefs.SetInt(ach + "_Var1",0);	
+            PlayerPrefs.SetInt(ach + "_Var2",0);	
+            PlayerPrefs.SetString(ach + "_ID","com.galledex.spacechicks.gigolo");	
+            PlayerPrefs.SetString(ach + "_name","gigolo");	
+            PlayerPrefs.SetInt(PlayerPrefs.GetString(ach + "_ID") + "_goal",100);
             i++;
             ach = "Ach3";
             PlayerPrefs.SetInt(ach,3);	
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition(ach,"_Var1"),0);	
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition(ach,"_Var2"),0);	
-            PlayerPrefs.SetString(RuntimeServices.op_Addition(ach,"_ID"),"com.galledex.spacechicks.spacestreetboy");	
-            PlayerPrefs.SetString(RuntimeServices.op_Addition(ach,"_name"),"spacestreet boy");	
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition(PlayerPrefs.GetString(RuntimeServices.op_Addition(ach,"_ID")),"_goal"),250);
+            PlayerPrefs.SetInt(ach + "_Var1",0);	
+            PlayerPrefs.SetInt(ach + "_Var2",0);	
+            PlayerPrefs.SetString(ach + "_ID","com.galledex.spacechicks.spacestreetboy");	
+            PlayerPrefs.SetString(ach + "_name","spacestreet boy");	
+            PlayerPrefs.SetInt(PlayerPrefs.GetString(ach + "_ID") + "_goal",250);
             i++;
             ach = "Ach4";
             PlayerPrefs.SetInt(ach,4);	
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition(ach,"_Var1"),0);	
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition(ach,"_Var2"),0);	
-            PlayerPrefs.SetString(RuntimeServices.op_Addition(ach,"_ID"),"com.galledex.spacechicks.boogieman");	
-            PlayerPrefs.SetString(RuntimeServices.op_Addition(ach,"_name"),"boogie man");	
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition(PlayerPrefs.GetString(RuntimeServices.op_Addition(ach,"_ID")),"_goal"),50);
+            PlayerPrefs.SetInt(ach + "_Var1",0);	
+            PlayerPrefs.SetInt(ach + "_Var2",0);	
+            PlayerPrefs.SetString(ach + "_ID","com.galledex.spacechicks.boogieman");	
+            PlayerPrefs.SetString(ach + "_name","boogie man");	
+            PlayerPrefs.SetInt(PlayerPrefs.GetString(ach + "_ID") + "_goal",50);
             i++;
             ach = "Ach5";
             PlayerPrefs.SetInt(ach,4);	
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition(ach,"_Var1"),0);	
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition(ach,"_Var2"),0);	
-            PlayerPrefs.SetString(RuntimeServices.op_Addition(ach,"_ID"),"com.galledex.spacechicks.halfsparta");	
-            PlayerPrefs.SetString(RuntimeServices.op_Addition(ach,"_name"),"half sparta");	
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition(PlayerPrefs.GetString(RuntimeServices.op_Addition(ach,"_ID")),"_goal"),150);
+            PlayerPrefs.SetInt(ach + "_Var1",0);	
+            PlayerPrefs.SetInt(ach + "_Var2",0);	
+            PlayerPrefs.SetString(ach + "_ID","com.galledex.spacechicks.halfsparta");	
+            PlayerPrefs.SetString(ach + "_name","half sparta");	
+            PlayerPrefs.SetInt(PlayerPrefs.GetString(ach + "_ID") + "_goal",150);
             i++;
             ach = "Ach6";
             PlayerPrefs.SetInt(ach,4);	
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition(ach,"_Var1"),0);	
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition(ach,"_Var2"),0);	
-            PlayerPrefs.SetString(RuntimeServices.op_Addition(ach,"_ID"),"com.galledex.spacechicks.sparta");	
-            PlayerPrefs.SetString(RuntimeServices.op_Addition(ach,"_name"),"sparta");	
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition(PlayerPrefs.GetString(RuntimeServices.op_Addition(ach,"_ID")),"_goal"),300);
+            PlayerPrefs.SetInt(ach + "_Var1",0);	
+            PlayerPrefs.SetInt(ach + "_Var2",0);	
+            PlayerPrefs.SetString(ach + "_ID","com.galledex.spacechicks.sparta");	
+            PlayerPrefs.SetString(ach + "_name","sparta");	
+            PlayerPrefs.SetInt(PlayerPrefs.GetString(ach + "_ID") + "_goal",300);
             i++;
             ach = "Ach7";
             // Var1 on the 999 entries runs 1 to 6 across Ach7 to Ach12. A new entry of this kind
             // needs the next unused Var1.
             PlayerPrefs.SetInt(ach,999);	
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition(ach,"_Var1"),1);	
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition(ach,"_Var2"),0);	
-            PlayerPrefs.SetString(RuntimeServices.op_Addition(ach,"_ID"),"com.galledex.spacechicks.ridiculous");	
-            PlayerPrefs.SetString(RuntimeServices.op_Addition(ach,"_name"),"ridiculous!");	
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition(PlayerPrefs.GetString(RuntimeServices.op_Addition(ach,"_ID")),"_goal"),1);
+            PlayerPrefs.SetInt(ach + "_Var1",1);	
+            PlayerPrefs.SetInt(ach + "_Var2",0);	
+            PlayerPrefs.SetString(ach + "_ID","com.galledex.spacechicks.ridiculous");	
+            PlayerPrefs.SetString(ach + "_name","ridiculous!");	
+            PlayerPrefs.SetInt(PlayerPrefs.GetString(ach + "_ID") + "_goal",1);
             i++;
             ach = "Ach8";
             PlayerPrefs.SetInt(ach,999);	
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition(ach,"_Var1"),2);	
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition(ach,"_Var2"),0);	
-            PlayerPrefs.SetString(RuntimeServices.op_Addition(ach,"_ID"),"com.galledex.spacechicks.bromance");	
-            PlayerPrefs.SetString(RuntimeServices.op_Addition(ach,"_name"),"bromance");	
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition(PlayerPrefs.GetString(RuntimeServices.op_Addition(ach,"_ID")),"_goal"),1);
+            PlayerPrefs.SetInt(ach + "_Var1",2);	
+            PlayerPrefs.SetInt(ach + "_Var2",0);	
+            PlayerPrefs.SetString(ach + "_ID","com.galledex.spacechicks.bromance");	
+            PlayerPrefs.SetString(ach + "_name","bromance");	
+            PlayerPrefs.SetInt(PlayerPrefs.GetString(ach + "_ID") + "_goal",1);
             i++;
             ach = "Ach9";
             PlayerPrefs.SetInt(ach,999);	
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition(ach,"_Var1"),3);	
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition(ach,"_Var2"),0);	
-            PlayerPrefs.SetString(RuntimeServices.op_Addition(ach,"_ID"),"com.galledex.spacechicks.beatdorian");	
-            PlayerPrefs.SetString(RuntimeServices.op_Addition(ach,"_name"),"beat dorian");	
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition(PlayerPrefs.GetString(RuntimeServices.op_Addition(ach,"_ID")),"_goal"),1);
+            PlayerPrefs.SetInt(ach + "_Var1",3);	
+            PlayerPrefs.SetInt(ach + "_Var2",0);	
+            PlayerPrefs.SetString(ach + "_ID","com.galledex.spacechicks.beatdorian");	
+            PlayerPrefs.SetString(ach + "_name","beat dorian");	
+            PlayerPrefs.SetInt(PlayerPrefs.GetString(ach + "_ID") + "_goal",1);
             i++;
             ach = "Ach10";
             PlayerPrefs.SetInt(ach,999);	
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition(ach,"_Var1"),4);	
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition(ach,"_Var2"),0);	
-            PlayerPrefs.SetString(RuntimeServices.op_Addition(ach,"_ID"),"com.galledex.spacechicks.beatfelix");	
-            PlayerPrefs.SetString(RuntimeServices.op_Addition(ach,"_name"),"beat felix");	
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition(PlayerPrefs.GetString(RuntimeServices.op_Addition(ach,"_ID")),"_goal"),1);
+            PlayerPrefs.SetInt(ach + "_Var1",4);	
+            PlayerPrefs.SetInt(ach + "_Var2",0);	
+            PlayerPrefs.SetString(ach + "_ID","com.galledex.spacechicks.beatfelix");	
+            PlayerPrefs.SetString(ach + "_name","beat felix");	
+            PlayerPrefs.SetInt(PlayerPrefs.GetString(ach + "_ID") + "_goal",1);
             i++;
             ach = "Ach11";
             PlayerPrefs.SetInt(ach,999);	
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition(ach,"_Var1"),5);	
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition(ach,"_Var2"),0);	
-            PlayerPrefs.SetString(RuntimeServices.op_Addition(ach,"_ID"),"com.galledex.spacechicks.beativo");	
-            PlayerPrefs.SetString(RuntimeServices.op_Addition(ach,"_name"),"beat ivo");	
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition(PlayerPrefs.GetString(RuntimeServices.op_Addition(ach,"_ID")),"_goal"),1);
+            PlayerPrefs.SetInt(ach + "_Var1",5);	
+            PlayerPrefs.SetInt(ach + "_Var2",0);	
+            PlayerPrefs.SetString(ach + "_ID","com.galledex.spacechicks.beativo");	
+            PlayerPrefs.SetString(ach + "_name","beat ivo");	
+            PlayerPrefs.SetInt(PlayerPrefs.GetString(ach + "_ID") + "_goal",1);
             i++;
             ach = "Ach12";
             PlayerPrefs.SetInt(ach,999);	
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition(ach,"_Var1"),6);	
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition(ach,"_Var2"),0);	
-            PlayerPrefs.SetString(RuntimeServices.op_Addition(ach,"_ID"),"com.galledex.spacechicks.beatlars");	
-            PlayerPrefs.SetString(RuntimeServices.op_Addition(ach,"_name"),"beat lars");	
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition(PlayerPrefs.GetString(RuntimeServices.op_Addition(ach,"_ID")),"_goal"),1);
+            PlayerPrefs.SetInt(ach + "_Var1",6);	
+            PlayerPrefs.SetInt(ach + "_Var2",0);	
+            PlayerPrefs.SetString(ach + "_ID","com.galledex.spacechicks.beatlars");	
+            PlayerPrefs.SetString(ach + "_name","beat lars");	
+            PlayerPrefs.SetInt(PlayerPrefs.GetString(ach + "_ID") + "_goal",1);
             i++;
 
             // Stores the count written above, which is 12. Callers can use it to iterate "Ach1"

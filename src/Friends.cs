@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections;
 
 using System.Collections.Generic;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 
 using UnityScript.Lang;
 using SimpleJSON;
@@ -265,7 +263,7 @@ public class Friends : MonoBehaviour
 			{
 				mode = remind;
 			}
-			else if ( RuntimeServices.EqualityOperator(System.Convert.ToInt64(sco),string.Empty) ) 
+			else if ( sco == string.Empty ) 
 			{
 				mode = 99;
 			}

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [System.Serializable]
@@ -185,19 +184,19 @@ public class Missions : MonoBehaviour
 		// Missing keys read as 0.
 		while (i < 4)
 		{
-			objectiveID[i] = PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("currentMission_Obj", i + 1), string.Empty));
-			goalType[i] = PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("currentMission_Obj", i + 1), "_GoalType"));
-			resets[i] = PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("currentMission_Obj", i + 1), "_Resets"));
-			title[i] = PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition("currentMission_Obj", i + 1), "_Title"));
-			variable1ID[i] = PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("currentMission_Obj", i + 1), "_Var1"));
-			variable2ID[i] = PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("currentMission_Obj", i + 1), "_Var2"));
-			complete[i] = PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("currentMission_Obj", i + 1), "_complete"));
-			goal[i] = PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("currentMission_Obj", i + 1), "_goal"));
-			numberOf[i] = PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("currentMission_Obj", i + 1), "_numberOf"));
+			objectiveID[i] = PlayerPrefs.GetInt("currentMission_Obj" + (i + 1));
+			goalType[i] = PlayerPrefs.GetInt("currentMission_Obj" + (i + 1) + "_GoalType");
+			resets[i] = PlayerPrefs.GetInt("currentMission_Obj" + (i + 1) + "_Resets");
+			title[i] = PlayerPrefs.GetString("currentMission_Obj" + (i + 1) + "_Title");
+			variable1ID[i] = PlayerPrefs.GetInt("currentMission_Obj" + (i + 1) + "_Var1");
+			variable2ID[i] = PlayerPrefs.GetInt("currentMission_Obj" + (i + 1) + "_Var2");
+			complete[i] = PlayerPrefs.GetInt("currentMission_Obj" + (i + 1) + "_complete");
+			goal[i] = PlayerPrefs.GetInt("currentMission_Obj" + (i + 1) + "_goal");
+			numberOf[i] = PlayerPrefs.GetInt("currentMission_Obj" + (i + 1) + "_numberOf");
 			// This reads the same key as numberOf, so resets fall back to the count saved when the
 			// mission was loaded.
-			initialNumberOf[i] = PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("currentMission_Obj", i + 1), "_numberOf"));
-			oneRun[i] = PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("currentMission_Obj", i + 1), "_OneRun"));
+			initialNumberOf[i] = PlayerPrefs.GetInt("currentMission_Obj" + (i + 1) + "_numberOf");
+			oneRun[i] = PlayerPrefs.GetInt("currentMission_Obj" + (i + 1) + "_OneRun");
 			i++;
 		}
 	}
@@ -212,11 +211,11 @@ public class Missions : MonoBehaviour
 			// load.
 			if (oneRun[i] != 1)
 			{
-				thisInt = PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("currentMission_Obj", i + 1), "_numberOf"));
+				thisInt = PlayerPrefs.GetInt("currentMission_Obj" + (i + 1) + "_numberOf");
 				// Stored progress only ever grows; a lower in-memory count never overwrites it.
 				if (thisInt < numberOf[i])
 				{
-					PlayerPrefs.SetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("currentMission_Obj", i + 1), "_numberOf"), numberOf[i]);
+					PlayerPrefs.SetInt("currentMission_Obj" + (i + 1) + "_numberOf", numberOf[i]);
 				}
 			}
 		}
@@ -229,7 +228,7 @@ public class Missions : MonoBehaviour
 		if (numberOf[e] >= goal[e] && complete[e] == 0)
 		{
 			complete[e] = 1;
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("currentMission_Obj", e + 1), "_complete"), 1);
+			PlayerPrefs.SetInt("currentMission_Obj" + (e + 1) + "_complete", 1);
 			missionsPopText.text = title[e];
 			missionsPopup.animation.Play();
 			gamegod.LegendTurnOff();
@@ -380,10 +379,10 @@ public class Missions : MonoBehaviour
 		{
 			ticket = true;
 			achComplete = false;
-			achName = RuntimeServices.op_Addition("Ach", i);
+			achName = "Ach" + i;
 			ach = PlayerPrefs.GetInt(achName);
-			ach1 = PlayerPrefs.GetInt(RuntimeServices.op_Addition(achName, "_Var1"));
-			achComplete = (PlayerPrefs.GetInt(RuntimeServices.op_Addition(achName, "_complete")) == 1) ? true : false;
+			ach1 = PlayerPrefs.GetInt(achName + "_Var1");
+			achComplete = (PlayerPrefs.GetInt(achName + "_complete") == 1) ? true : false;
 			if (ach == typeOf && !achComplete)
 			{
 				if (ach1 != 0 && !ValidateCondition(arg1, ach1, 0))
@@ -392,7 +391,7 @@ public class Missions : MonoBehaviour
 				}
 				if (ticket)
 				{
-					ach2 = PlayerPrefs.GetInt(RuntimeServices.op_Addition(achName, "_Var2"));
+					ach2 = PlayerPrefs.GetInt(achName + "_Var2");
 					if (ach2 != 0 && !ValidateCondition(arg2, ach2, 0))
 					{
 						ticket = false;
@@ -400,19 +399,19 @@ public class Missions : MonoBehaviour
 				}
 				if (ticket)
 				{
-					achID = PlayerPrefs.GetString(RuntimeServices.op_Addition(achName, "_ID"));
+					achID = PlayerPrefs.GetString(achName + "_ID");
 					// The counter is keyed by the achievement's _ID, not its Ach name, so
 					// achievements sharing an ID share one count. Each match adds 1 whatever
 					// howMuch is.
-					someint = PlayerPrefs.GetInt(RuntimeServices.op_Addition(achID, "_numberOf")) + 1;
-					PlayerPrefs.SetInt(RuntimeServices.op_Addition(achID, "_numberOf"), (int)someint);
-					if (PlayerPrefs.GetInt(RuntimeServices.op_Addition(achID, "_numberOf")) >= PlayerPrefs.GetInt(RuntimeServices.op_Addition(achID, "_goal")))
+					someint = PlayerPrefs.GetInt(achID + "_numberOf") + 1;
+					PlayerPrefs.SetInt(achID + "_numberOf", (int)someint);
+					if (PlayerPrefs.GetInt(achID + "_numberOf") >= PlayerPrefs.GetInt(achID + "_goal"))
 					{
-						achPopText.text = PlayerPrefs.GetString(RuntimeServices.op_Addition(achName, "_name"));
+						achPopText.text = PlayerPrefs.GetString(achName + "_name");
 						achPopup.animation.Play();
-						PlayerPrefs.SetInt(RuntimeServices.op_Addition(achName, "_complete"), 1);
+						PlayerPrefs.SetInt(achName + "_complete", 1);
 					}
-					print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Achievement - ", someint), " "), achID));
+					print("Achievement - " + someint + " " + achID);
 				}
 			}
 			i++;

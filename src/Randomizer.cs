@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Picks indices in [0, numberOfItems) so an item just picked is skipped for the next
@@ -51,15 +50,15 @@ public class Randomizer : object
     {
         this.forLife = true;
         this.forLifeID = lifeID;
-        if (PlayerPrefs.HasKey(RuntimeServices.op_Addition(lifeID, "1")))
+        if (PlayerPrefs.HasKey(lifeID + "1"))
         {
             // When the interval changed, every stored counter is shifted by the difference so its
             // remaining wait is unchanged. For example, Max 3 to 5 turns a counter of 2 into 4,
             // still one call short.
-            if (PlayerPrefs.GetInt(RuntimeServices.op_Addition(lifeID, "Max")) != interval)
+            if (PlayerPrefs.GetInt(lifeID + "Max") != interval)
             {
-                this.intervalDif = interval - PlayerPrefs.GetInt(RuntimeServices.op_Addition(lifeID, "Max"));
-                PlayerPrefs.SetInt(RuntimeServices.op_Addition(lifeID, "Max"), interval);
+                this.intervalDif = interval - PlayerPrefs.GetInt(lifeID + "Max");
+                PlayerPrefs.SetInt(lifeID + "Max", interval);
             }
             this.numberOfItems = numberItems;
             this.itemsUse = new int[this.numberOfItems];
@@ -68,21 +67,21 @@ public class Randomizer : object
             while (this.thisInt < this.numberOfItems)
             {
                 // An index with no stored key reads as 0, so it gets just the shift.
-                PlayerPrefs.SetInt(RuntimeServices.op_Addition(lifeID, this.thisInt), PlayerPrefs.GetInt(RuntimeServices.op_Addition(lifeID, this.thisInt)) + this.intervalDif);
-                this.itemsUse[this.thisInt] = PlayerPrefs.GetInt(RuntimeServices.op_Addition(lifeID, this.thisInt));
+                PlayerPrefs.SetInt(lifeID + this.thisInt, PlayerPrefs.GetInt(lifeID + this.thisInt) + this.intervalDif);
+                this.itemsUse[this.thisInt] = PlayerPrefs.GetInt(lifeID + this.thisInt);
                 this.thisInt++;
             }
         }
         else
         {
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition(lifeID, "Max"), interval);
+            PlayerPrefs.SetInt(lifeID + "Max", interval);
             this.numberOfItems = numberItems;
             this.itemsUse = new int[this.numberOfItems];
             this.repetitionInterval = interval;
             this.thisInt = 0;
             for (; this.thisInt < this.numberOfItems; this.thisInt++)
             {
-                PlayerPrefs.SetInt(RuntimeServices.op_Addition(lifeID, this.thisInt), interval);
+                PlayerPrefs.SetInt(lifeID + this.thisInt, interval);
                 this.itemsUse[this.thisInt] = interval;
             }
         }
@@ -105,7 +104,7 @@ public class Randomizer : object
                 this.itemsUse[this.thisInt] = -1;
                 if (this.forLife)
                 {
-                    PlayerPrefs.SetInt(RuntimeServices.op_Addition(this.forLifeID, this.thisInt), this.itemsUse[this.thisInt]);
+                    PlayerPrefs.SetInt(this.forLifeID + this.thisInt, this.itemsUse[this.thisInt]);
                 }
             }
         }
@@ -115,7 +114,7 @@ public class Randomizer : object
             this.itemsUse[this.thisInt] = this.itemsUse[this.thisInt] + 1;
             if (this.forLife)
             {
-                PlayerPrefs.SetInt(RuntimeServices.op_Addition(this.forLifeID, this.thisInt), this.itemsUse[this.thisInt]);
+                PlayerPrefs.SetInt(this.forLifeID + this.thisInt, this.itemsUse[this.thisInt]);
             }
         }
         return this.chosen;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityScript.Lang;
 
 /// <summary>
@@ -61,33 +60,33 @@ public class SpaceShip : UnityEngine.MonoBehaviour
 		this.thisName = this.myGameObject.animation.clip.name;
 		// Only the base skin rolls a replacement, so the spawned Spaceship2/3 objects never swap
 		// again.
-		if (RuntimeServices.EqualityOperator(this.thisName, "spaceship1"))
+		if (this.thisName == "spaceship1")
 		{
 			// The int overload excludes the upper bound, so num is 1, 2 or 3.
 			int num = UnityEngine.Random.Range(1, 4);
 			// The JUST flags force one skin a single time and are cleared as soon as they are
 			// read.
-			if (RuntimeServices.EqualityOperator(UnityEngine.PlayerPrefs.GetInt("JUSTspaceShip2"), 1))
+			if (UnityEngine.PlayerPrefs.GetInt("JUSTspaceShip2") == 1)
 			{
 				UnityEngine.PlayerPrefs.SetInt("JUSTspaceShip2", 0);
 				this.SwitchShip(2);
 			}
 			else
 			{
-				if (RuntimeServices.EqualityOperator(UnityEngine.PlayerPrefs.GetInt("JUSTspaceShip3"), 1))
+				if (UnityEngine.PlayerPrefs.GetInt("JUSTspaceShip3") == 1)
 				{
 					UnityEngine.PlayerPrefs.SetInt("JUSTspaceShip3", 0);
 					this.SwitchShip(3);
 					return;
 				}
 				// A roll of 1 keeps the current ship.
-				if (RuntimeServices.EqualityOperator(num, 1))
+				if (num == 1)
 				{
 					return;
 				}
 				// The key is built from num, e.g. 2 gives "spaceShip2". A skin is used only if its
 				// key holds 1; otherwise the current ship stays.
-				if (RuntimeServices.EqualityOperator(UnityEngine.PlayerPrefs.GetInt(RuntimeServices.op_Addition("spaceShip", num)), 1))
+				if (UnityEngine.PlayerPrefs.GetInt("spaceShip" + num) == 1)
 				{
 					this.SwitchShip(num);
 				}
@@ -101,7 +100,7 @@ public class SpaceShip : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void SwitchShip(int i)
 	{
-		this.myGameObject = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(UnityEngine.Resources.Load(RuntimeServices.op_Addition("Spaceship", i), typeof(UnityEngine.GameObject)));
+		this.myGameObject = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("Spaceship" + i, typeof(UnityEngine.GameObject)));
 		this.otherTransform = this.myGameObject.transform;
 		this.otherTransform.parent = this.myTransform.parent;
 		float x = this.myTransform.position.x;
@@ -135,14 +134,14 @@ public class SpaceShip : UnityEngine.MonoBehaviour
 		this.myTransform.position = position;
 		// The idle clip loops until Fly sets it to Once or LowFuel restores Loop.
 		this.myGameObject.animation[this.thisName].wrapMode = UnityEngine.WrapMode.Loop;
-		if (RuntimeServices.EqualityOperator(this.thisName, "spaceship2"))
+		if (this.thisName == "spaceship2")
 		{
 			this.myGameObject.animation[this.thisName].speed = 0.65f;
 		}
 		this.myGameObject.animation.Play();
 		this.gamegod = GameGod.instance;
 		// Section count 0 marks the tutorial run, and only then does Fly show the sign.
-		if (RuntimeServices.EqualityOperator(this.gamegod.numberOfSections, 0))
+		if (this.gamegod.numberOfSections == 0)
 		{
 			this.tutorialSpaceShip = true;
 		}
@@ -181,7 +180,7 @@ public class SpaceShip : UnityEngine.MonoBehaviour
 	{
 		this.myParticles.Play();
 		// spaceship3 keeps looping its clip in flight. The other skins play it once more and stop.
-		if (!RuntimeServices.EqualityOperator(this.thisName, "spaceship3"))
+		if (this.thisName != "spaceship3")
 		{
 			this.myGameObject.animation[this.thisName].wrapMode = UnityEngine.WrapMode.Once;
 		}

@@ -1,6 +1,5 @@
 using System;
 using UnityScript.Lang;
-using Boo.Lang;
 using UnityEngine;
 
 [Serializable]

@@ -1,29 +1,8 @@
-// Small replacements for the runtimes that the scripts converted from Boo and UnityScript call:
-// Boo.Lang.Runtime.RuntimeServices, UnityScript.Lang.UnityBuiltins and UnityRuntimeServices.
+// Small replacement for the runtime that the scripts converted from UnityScript call:
+// UnityScript.Lang.UnityBuiltins and UnityRuntimeServices.
 using System;
 using System.Collections;
 using System.Globalization;
-
-namespace Boo.Lang.Runtime
-{
-    public static class RuntimeServices
-    {
-        // Boo's "+" on a string joins the other operand's text.
-        public static string op_Addition(string a, object b) => a + Convert.ToString(b, CultureInfo.InvariantCulture);
-
-        // Boo's "==": numbers compare by value whatever their types, anything else by Equals.
-        public static bool EqualityOperator(object a, object b)
-        {
-            if (a == null || b == null) return a == null && b == null;
-            if (IsNumber(a) && IsNumber(b)) return Convert.ToDouble(a) == Convert.ToDouble(b);
-            return a.Equals(b);
-        }
-
-        static bool IsNumber(object o) => o is int || o is long || o is float || o is double || o is short || o is byte || o is decimal;
-    }
-}
-
-namespace Boo.Lang { }
 
 namespace UnityScript.Lang
 {
