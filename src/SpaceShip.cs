@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using UnityScript.Lang;
 
 /// <summary>
 /// Stands in for the player ship. On Awake it may swap itself for another unlocked skin, then

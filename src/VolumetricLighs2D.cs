@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Draws a light as a fan mesh: raysToShoot rim vertices plus one centre vertex at the last index.
