@@ -63,7 +63,7 @@ public class Friends : MonoBehaviour
 	public virtual  new  void Awake () 
 	{
 		currentMenu = friendsMenu;
-		cellCount = ((System.Array)(allFriends)).Length;
+		cellCount = allFriends.Length;
 	}
 	
 	/// <summary>
@@ -218,13 +218,13 @@ public class Friends : MonoBehaviour
 		i = scores.Count;
 		// Slots beyond the fetched scores are filled with placeholder mode 99 cells, so no slot is
 		// left showing stale data.
-		while ( i < ((System.Array)(allFriends)).Length ) 
+		while ( i < allFriends.Length ) 
 		{
 			allFriends[i].DefineFriendCell("xupa","xupa","xupa",99);
 			i++;
 		}
 		i = 0;
-		int limit = ((System.Array)(allFriends)).Length;
+		int limit = allFriends.Length;
 		// limit is the smaller of the slot count and the score count, e.g. 10 slots and 4 scores
 		// fill 4 rows.
 		if ( scores.Count < limit ) 
@@ -286,7 +286,7 @@ public class Friends : MonoBehaviour
 		int i = 0;
 		int a = 0;
 		int b = 1;
-		while ( i < ((System.Array)(allFriends)).Length ) 
+		while ( i < allFriends.Length ) 
 		{
 			a = b;
 			b++;
@@ -304,7 +304,7 @@ public class Friends : MonoBehaviour
 		JSONNode currentInvite ;
 		JSONNode currentFriend ;
 		string id ;
-		while ( i < ((System.Array)(allInvites)).Length ) 
+		while ( i < allInvites.Length ) 
 		{
 			// The invite list wraps around, so 3 candidates in 8 slots are reused as
 			// 0,1,2,0,1,2,0,1; with an empty list every slot is an empty row.
@@ -495,7 +495,7 @@ public class Friends : MonoBehaviour
 							// vertically between press and release, and only while the list is at
 							// rest (placeToGo is exactly 0), so the end of a drag never fires the
 							// button.
-							if ( !(Mathf.Abs((float)(clickPos - unclickPos)) >= 10) ) 
+							if ( !(Mathf.Abs(clickPos - unclickPos) >= 10) ) 
 							{
 								currentButton.animation.Play();
 								disableButtons = true;
@@ -523,7 +523,7 @@ public class Friends : MonoBehaviour
 					{
 						if ( placeToGo == 0 ) 
 						{
-							if ( !(Mathf.Abs((float)(clickPos - unclickPos)) >= 10) ) 
+							if ( !(Mathf.Abs(clickPos - unclickPos) >= 10) ) 
 							{
 								currentButton.animation.Play();
 								disableButtons = true;
@@ -548,7 +548,7 @@ public class Friends : MonoBehaviour
 					{
 						if ( placeToGo == 0 ) 
 						{
-							if ( !(Mathf.Abs((float)(clickPos - unclickPos)) >= 10) ) 
+							if ( !(Mathf.Abs(clickPos - unclickPos) >= 10) ) 
 							{
 								currentButton.animation.Play();
 								disableButtons = true;
@@ -573,7 +573,7 @@ public class Friends : MonoBehaviour
 					{
 						if ( placeToGo == 0 ) 
 						{
-							if ( !(Mathf.Abs((float)(clickPos - unclickPos)) >= 10) ) 
+							if ( !(Mathf.Abs(clickPos - unclickPos) >= 10) ) 
 							{
 								currentButton.animation.Play();
 								disableButtons = true;
@@ -598,7 +598,7 @@ public class Friends : MonoBehaviour
 					{
 						if ( placeToGo == 0 ) 
 						{
-							if ( !(Mathf.Abs((float)(clickPos - unclickPos)) >= 10) ) 
+							if ( !(Mathf.Abs(clickPos - unclickPos) >= 10) ) 
 							{
 								currentButton.animation.Play();
 								disableButtons = true;
@@ -629,7 +629,7 @@ public class Friends : MonoBehaviour
 		{
 			return to;
 		}
-		return ((float)(to - from)) * howMuch + from;
+		return (to - from) * howMuch + from;
 	}
 	
 	public virtual  void  setStatus (string s) 

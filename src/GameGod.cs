@@ -503,8 +503,8 @@ public class GameGod : MonoBehaviour
         
 		if (this.multiplayer == true)
         {
-            ((Component)this.player2).gameObject.SetActiveRecursively(true);
-            ((Component)this.player2GUI).gameObject.SetActiveRecursively(true);
+            this.player2.gameObject.SetActiveRecursively(true);
+            this.player2GUI.gameObject.SetActiveRecursively(true);
             this.multiCam = true;
         }
         
@@ -1592,7 +1592,7 @@ public class GameGod : MonoBehaviour
         int i;
         i = Mathf.Min(Mathf.Max(this.numberOfSections, 0), 8);
         this.difText.text = this.difScale[i];
-        ((Renderer)this.difMat).material.color = this.difColors[i];
+        this.difMat.material.color = this.difColors[i];
         ReportEvent(13, i);
     }
 	
@@ -1604,7 +1604,7 @@ public class GameGod : MonoBehaviour
     {
         if (this.changedSection == false)
         {
-            Object.Destroy((Object)myCoinSection);
+            Object.Destroy(myCoinSection);
             myCoinSection = null;
             this.changedSection = true;
             this.ClearRotationMaterials();

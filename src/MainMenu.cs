@@ -254,7 +254,7 @@ public class MainMenu : MonoBehaviour
 	public virtual float OffsetControl(float f)
 	{
 		thisInt = (int)f;
-		f -= (float)thisInt;
+		f -= thisInt;
 		return f;
 	}
 

@@ -32,7 +32,7 @@ public class ShadowGod : UnityEngine.MonoBehaviour {
     public virtual void Awake() 
     {
         instance = this;
-        numberOfShadows = ((System.Array)shadowSlots).Length;
+        numberOfShadows = shadowSlots.Length;
         qualitySetting = UnityEngine.QualitySettings.GetQualityLevel();
         qualitySetting = 1;
         run = false;
@@ -51,8 +51,8 @@ public class ShadowGod : UnityEngine.MonoBehaviour {
         if (!run) return;
         // In faster mode only the first 9 slots are used, but the flag array still covers the
         // whole list.
-        if (!fasterMode) numberOfShadows = ((System.Array)shadowSlots).Length; else numberOfShadows = 9;
-        shadowSlotsBool = new bool[((System.Array)shadowSlots).Length];
+        if (!fasterMode) numberOfShadows = shadowSlots.Length; else numberOfShadows = 9;
+        shadowSlotsBool = new bool[shadowSlots.Length];
         thisInt = 0;
         // Hides each used slot and marks it free before any object can request it.
         for (; thisInt < numberOfShadows; shadowSlots[thisInt].Hide(), thisInt++) shadowSlotsBool[thisInt] = true;

@@ -64,40 +64,40 @@ public class ShopItem : UnityEngine.MonoBehaviour {
 
     public virtual void Awake() {
         requiresPromotion = false;
-        myCollider = ((UnityEngine.Component)this).gameObject.collider;
-        iconMaterial = ((UnityEngine.Renderer)icon).sharedMaterial;
+        myCollider = gameObject.collider;
+        iconMaterial = icon.sharedMaterial;
         // A stored value of 1 under the item's reference key marks it as owned across sessions.
-        if (UnityEngine.PlayerPrefs.GetInt(((System.Convert.ToString(((object)(string.Empty))))+(reference))) == 1) bought = true;
+        if (UnityEngine.PlayerPrefs.GetInt(reference) == 1) bought = true;
         // For an owned item, no slots means it is always on; otherwise it is on only while one of
         // its slots holds this reference. The trailing else belongs to the outer bought check.
-        if (bought) if (((System.Array)slots).Length == 0) {
+        if (bought) if (slots.Length == 0) {
             buttonText.text = "on";
-            ((UnityEngine.Renderer)buttonRenderer).material = greenMaterial;
+            buttonRenderer.material = greenMaterial;
             myCollider.enabled = false;
         }
         else if (VerifyChoice()) {
             buttonText.text = "on";
-            ((UnityEngine.Renderer)buttonRenderer).material = greenMaterial;
+            buttonRenderer.material = greenMaterial;
             myCollider.enabled = false;
         }
         else {
             buttonText.text = "off";
-            ((UnityEngine.Renderer)buttonRenderer).material = redMaterial;
+            buttonRenderer.material = redMaterial;
             myCollider.enabled = true;
         }
         else if (requiresPromotion) {
             heroLevel = UnityEngine.PlayerPrefs.GetInt("heroLevel");
             if (heroLevel < requiredPromotion) {
                 description1.text = "this item is locked! to unlock it you must";
-                description2.text = ((System.Convert.ToString(((object)("first be promoted to \"")))+(levelToTitle.LevelToTitle(requiredPromotion))+("\"")));
-                ((UnityEngine.Renderer)buttonRenderer).material = greyMaterial;
+                description2.text = "first be promoted to \"" + levelToTitle.LevelToTitle(requiredPromotion) + "\"";
+                buttonRenderer.material = greyMaterial;
                 price.text = "locked";
                 myCollider.enabled = false;
                 locked = true;
             }
         }
         // Moves the marker out from under this item, so it can be toggled on its own in Refresh.
-        if (!bought) redExclamation.transform.parent = ((UnityEngine.Component)this).transform.parent;
+        if (!bought) redExclamation.transform.parent = transform.parent;
         // Only uses the store's localized price when the store is flagged on; otherwise the price
         // text stays as set on the object.
         if (inApp && UnityEngine.PlayerPrefs.GetInt("storeOn") == 1) price.text = StoreManager.GetPriceStringForProduct(inAppReference);
@@ -111,7 +111,7 @@ public class ShopItem : UnityEngine.MonoBehaviour {
         theresChoice = true;
         // Any slot whose saved string equals this reference counts as chosen, so the result is
         // true when the item is equipped in at least one slot.
-        for (; slotIndex < ((System.Array)slots).Length; slotIndex++) if (reference == UnityEngine.PlayerPrefs.GetString(((System.Convert.ToString(((object)(string.Empty))))+(slots[slotIndex])))) chosen = true;
+        for (; slotIndex < slots.Length; slotIndex++) if (reference == UnityEngine.PlayerPrefs.GetString(slots[slotIndex])) chosen = true;
         return chosen;
     }
     /// <summary>
@@ -120,23 +120,23 @@ public class ShopItem : UnityEngine.MonoBehaviour {
     /// </summary>
     public virtual void Refresh(string s) {
         if (s == string.Empty) s = type;
-        if (bought) if (((System.Array)slots).Length == 0) {
+        if (bought) if (slots.Length == 0) {
             buttonText.text = "on";
-            ((UnityEngine.Renderer)buttonRenderer).material = greenMaterial;
+            buttonRenderer.material = greenMaterial;
             myCollider.enabled = false;
         }
         else if (VerifyChoice()) {
             buttonText.text = "on";
-            ((UnityEngine.Renderer)buttonRenderer).material = greenMaterial;
+            buttonRenderer.material = greenMaterial;
             myCollider.enabled = false;
             // Keeps the saved "_Flag" in step with the on or off state just shown.
-            UnityEngine.PlayerPrefs.SetInt(((System.Convert.ToString(((object)(reference)))+("_Flag"))), 1);
+            UnityEngine.PlayerPrefs.SetInt(reference + "_Flag", 1);
         }
         else {
             buttonText.text = "off";
-            ((UnityEngine.Renderer)buttonRenderer).material = redMaterial;
+            buttonRenderer.material = redMaterial;
             myCollider.enabled = true;
-            UnityEngine.PlayerPrefs.SetInt(((System.Convert.ToString(((object)(reference)))+("_Flag"))), 0);
+            UnityEngine.PlayerPrefs.SetInt(reference + "_Flag", 0);
         }
         // Free items and items of other types keep their marker as it is.
         if (price.text == "free" || type != s) return;
@@ -149,16 +149,16 @@ public class ShopItem : UnityEngine.MonoBehaviour {
         // Coin packs store the coin amount in reference and grant it right away without saving
         // ownership; other consumables only save their keys.
         if (consumable) if (packOfCoins) ShopMenu.instance.MakeItRain(UnityScript.Lang.UnityBuiltins.parseInt(reference)); else {
-            UnityEngine.PlayerPrefs.SetInt(((System.Convert.ToString(((object)(string.Empty))))+(reference)), 1);
+            UnityEngine.PlayerPrefs.SetInt(reference, 1);
             // The "JUST" key is saved next to the ownership key on each non-pack purchase.
-            UnityEngine.PlayerPrefs.SetInt(((System.Convert.ToString(((object)("JUST")))+(reference))), 1);
+            UnityEngine.PlayerPrefs.SetInt("JUST" + reference, 1);
         }
         else {
-            UnityEngine.PlayerPrefs.SetInt(((System.Convert.ToString(((object)(string.Empty))))+(reference)), 1);
-            UnityEngine.PlayerPrefs.SetInt(((System.Convert.ToString(((object)("JUST")))+(reference))), 1);
+            UnityEngine.PlayerPrefs.SetInt(reference, 1);
+            UnityEngine.PlayerPrefs.SetInt("JUST" + reference, 1);
             buttonText.text = "on";
             bought = true;
-            ((UnityEngine.Renderer)buttonRenderer).material = greenMaterial;
+            buttonRenderer.material = greenMaterial;
             myCollider.enabled = false;
             // Assigns a slot only after VerifyChoice has run on this object.
             if (theresChoice) SetChoice();
@@ -173,10 +173,10 @@ public class ShopItem : UnityEngine.MonoBehaviour {
         slotCounter = UnityEngine.PlayerPrefs.GetInt("lastSlot");
         // Wraps a stored index that is past the end of this item's slot list, which can happen
         // because other items with more slots share the counter.
-        if (slotCounter >= ((System.Array)slots).Length) slotCounter = 0;
-        UnityEngine.PlayerPrefs.SetString(((System.Convert.ToString(((object)(string.Empty))))+(slots[slotCounter])), reference);
-        if (slotCounter < ((System.Array)slots).Length) slotCounter++;
+        if (slotCounter >= slots.Length) slotCounter = 0;
+        UnityEngine.PlayerPrefs.SetString(slots[slotCounter], reference);
+        if (slotCounter < slots.Length) slotCounter++;
         UnityEngine.PlayerPrefs.SetInt("lastSlot", slotCounter);
-        UnityEngine.PlayerPrefs.SetInt(((System.Convert.ToString(((object)(reference)))+("_Flag"))), 1);
+        UnityEngine.PlayerPrefs.SetInt(reference + "_Flag", 1);
     }
 }

@@ -210,10 +210,10 @@ public class ShopMenu : UnityEngine.MonoBehaviour
 			{
 				storeManager = StoreManager.GetInstance();
 				StoreManager.LoadProducts(0);
-				storeManager.purchaseSuccessfulEvent += new PurchaseSuccessful(OnPurchaseSuccessful);
-				storeManager.purchaseFailedEvent += new PurchaseFailed(OnPurchaseFailed);
-				storeManager.productsFetchedEvent += new ProductsFetched(OnProductsFetched);
-				storeManager.restoreSuccessfulEvent += new RestoreSuccessful(OnRestoreSuccessful);
+				storeManager.purchaseSuccessfulEvent += OnPurchaseSuccessful;
+				storeManager.purchaseFailedEvent += OnPurchaseFailed;
+				storeManager.productsFetchedEvent += OnProductsFetched;
+				storeManager.restoreSuccessfulEvent += OnRestoreSuccessful;
 			}
 		}
 		blocked = false;
@@ -256,17 +256,17 @@ public class ShopMenu : UnityEngine.MonoBehaviour
 				else if (UnityEngine.Input.GetMouseButtonDown(0))
 				{
 					clicked = true;
-					inputPos = ((UnityEngine.Vector2)UnityEngine.Input.mousePosition);
+					inputPos = UnityEngine.Input.mousePosition;
 				}
 				else if (UnityEngine.Input.GetMouseButton(0))
 				{
 					moved = true;
-					inputPos = ((UnityEngine.Vector2)UnityEngine.Input.mousePosition);
+					inputPos = UnityEngine.Input.mousePosition;
 				}
 				else if (UnityEngine.Input.GetMouseButtonUp(0))
 				{
 					unclicked = true;
-					inputPos = ((UnityEngine.Vector2)UnityEngine.Input.mousePosition);
+					inputPos = UnityEngine.Input.mousePosition;
 				}
 			}
 			if (clicked || moved || unclicked)
@@ -821,7 +821,7 @@ public class ShopMenu : UnityEngine.MonoBehaviour
 
 	public virtual void OnProductsFetched(string message)
 	{
-		storeManager.productsFetchedEvent -= new ProductsFetched(OnProductsFetched);
+		storeManager.productsFetchedEvent -= OnProductsFetched;
 		UnityEngine.Debug.Log(("Products fetched!!!"));
 		UnityEngine.PlayerPrefs.SetInt("storeAvailable", 1);
 	}
@@ -868,7 +868,7 @@ public class ShopMenu : UnityEngine.MonoBehaviour
 
 	public virtual void OnPurchaseFailed(string message)
 	{
-		storeManager.purchaseFailedEvent -= new PurchaseFailed(OnPurchaseFailed);
+		storeManager.purchaseFailedEvent -= OnPurchaseFailed;
 		UnityEngine.Debug.Log(message);
 	}
 

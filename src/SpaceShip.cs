@@ -48,7 +48,7 @@ public class SpaceShip : UnityEngine.MonoBehaviour
 	public SpaceShip()
 	{
 		this.handlingg = 0.025f;
-		this.coinDelay = new UnityEngine.Vector3(0.3f, (float)0, (float)0);
+		this.coinDelay = new UnityEngine.Vector3(0.3f, 0, 0);
 	}
 
 	public virtual void Awake()
@@ -167,9 +167,9 @@ public class SpaceShip : UnityEngine.MonoBehaviour
 		this.myGameObject.animation.Stop();
 		for (int i = 0; i < this.spaceShipParts.Length; i++)
 		{
-			((UnityEngine.Renderer)this.spaceShipParts[i]).sharedMaterial = this.blackMaterial;
+			this.spaceShipParts[i].sharedMaterial = this.blackMaterial;
 		}
-		((UnityEngine.Renderer)this.spaceShipParts[1]).enabled = false;
+		this.spaceShipParts[1].enabled = false;
 		this.myParticles.Stop();
 		UnityEngine.Object.Destroy(this);
 	}
@@ -202,13 +202,13 @@ public class SpaceShip : UnityEngine.MonoBehaviour
 		{
 			yield return null;
 		}
-		((UnityEngine.Renderer)this.tutorialSign).enabled = true;
+		this.tutorialSign.enabled = true;
 		this.thisTime = UnityEngine.Time.time;
 		while (UnityEngine.Time.time - this.thisTime < 9)
 		{
 			yield return null;
 		}
-		((UnityEngine.Renderer)this.tutorialSign).enabled = false;
+		this.tutorialSign.enabled = false;
 	}
 
 	public virtual System.Collections.IEnumerator DropCoins()
@@ -216,7 +216,7 @@ public class SpaceShip : UnityEngine.MonoBehaviour
 		// An empty object at the origin becomes the parent of every coin dropped.
 		this.thisCoin = new UnityEngine.GameObject("CoinPrefab");
 		this.coinParent = this.thisCoin.transform;
-		this.coinParent.position = new UnityEngine.Vector3((float)0, (float)0, (float)0);
+		this.coinParent.position = new UnityEngine.Vector3(0, 0, 0);
 		this.thisCoin = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("Coin", typeof(UnityEngine.GameObject)));
 		this.lastCoin = this.myTransform.position;
 		this.thisCoin.transform.position = this.lastCoin - this.coinDelay;

@@ -96,10 +96,10 @@ public class VolumetricLighs2D : MonoBehaviour
 		this.thisInt = 0;
 		while (this.thisInt < this.raysToShoot)
 		{
-			this.dir = new Vector3(this.myAngles[this.thisInt].x, this.myAngles[this.thisInt].y, (float)0);
+			this.dir = new Vector3(this.myAngles[this.thisInt].x, this.myAngles[this.thisInt].y, 0);
 			this.tmp2 = this.thisTransform.InverseTransformPoint(this.thisTransform.position + this.dir);
 			ref Vector3 reference = ref this.vertices[this.thisInt];
-			reference = new Vector3(this.tmp2.x * 3, this.tmp2.y * 3, (float)0);
+			reference = new Vector3(this.tmp2.x * 3, this.tmp2.y * 3, 0);
 			this.angleChecked[this.thisInt] = false;
 			this.touched[this.thisInt] = false;
 			this.thisInt++;
@@ -111,8 +111,8 @@ public class VolumetricLighs2D : MonoBehaviour
 		{
 			if (!this.angleChecked[this.thisInt])
 			{
-				this.dir = new Vector3(this.myAngles[this.thisInt].x, this.myAngles[this.thisInt].y, (float)0);
-				if (Physics.Raycast(this.physicsPos.position, this.dir, out this.hit, (float)this.distance))
+				this.dir = new Vector3(this.myAngles[this.thisInt].x, this.myAngles[this.thisInt].y, 0);
+				if (Physics.Raycast(this.physicsPos.position, this.dir, out this.hit, this.distance))
 				{
 					this.CreateVert(this.thisInt);
 					this.angleChecked[this.thisInt] = true;
@@ -124,8 +124,8 @@ public class VolumetricLighs2D : MonoBehaviour
 						{
 							if (!this.angleChecked[this.otherInt])
 							{
-								this.dir = new Vector3(this.myAngles[this.otherInt].x, this.myAngles[this.otherInt].y, (float)0);
-								if (Physics.Raycast(this.physicsPos.position, this.dir, out this.hit, (float)this.distance))
+								this.dir = new Vector3(this.myAngles[this.otherInt].x, this.myAngles[this.otherInt].y, 0);
+								if (Physics.Raycast(this.physicsPos.position, this.dir, out this.hit, this.distance))
 								{
 									this.CreateVert(this.otherInt);
 								}
@@ -142,8 +142,8 @@ public class VolumetricLighs2D : MonoBehaviour
 						{
 							if (!this.angleChecked[this.otherInt])
 							{
-								this.dir = new Vector3(this.myAngles[this.otherInt].x, this.myAngles[this.otherInt].y, (float)0);
-								if (Physics.Raycast(this.physicsPos.position, this.dir, out this.hit, (float)this.distance))
+								this.dir = new Vector3(this.myAngles[this.otherInt].x, this.myAngles[this.otherInt].y, 0);
+								if (Physics.Raycast(this.physicsPos.position, this.dir, out this.hit, this.distance))
 								{
 									this.CreateVert(this.otherInt);
 								}
@@ -169,7 +169,7 @@ public class VolumetricLighs2D : MonoBehaviour
 	{
 		this.tmp = this.thisTransform.InverseTransformPoint(this.lightmeshholder.transform.position + this.dir * this.hit.distance);
 		ref Vector3 reference = ref this.vertices[i];
-		reference = new Vector3(this.tmp.x, this.tmp.y, (float)0);
+		reference = new Vector3(this.tmp.x, this.tmp.y, 0);
 		this.touched[i] = true;
 	}
 
@@ -192,9 +192,9 @@ public class VolumetricLighs2D : MonoBehaviour
 			num2 = Mathf.Sin(num);
 			num3 = Mathf.Cos(num);
 			num += 6.2831855f / this.raysToShoot;
-			dir = new Vector3(num2, num3, (float)0);
+			dir = new Vector3(num2, num3, 0);
 			raycastHit = default(RaycastHit);
-			if (Physics.Raycast(this.physicsPos.position, dir, out raycastHit, (float)this.distance))
+			if (Physics.Raycast(this.physicsPos.position, dir, out raycastHit, this.distance))
 			{
 				vector = this.lightmeshholder.transform.InverseTransformPoint(raycastHit.point);
 				ref Vector2 reference = ref this.vertices2d[i];
@@ -214,7 +214,7 @@ public class VolumetricLighs2D : MonoBehaviour
 		for (; j < vector4.Length - 1; j++)
 		{
 			ref Vector3 reference3 = ref vector4[j];
-			reference3 = new Vector3(this.vertices2d[j].x, this.vertices2d[j].y, (float)(-1));
+			reference3 = new Vector3(this.vertices2d[j].x, this.vertices2d[j].y, -1);
 		}
 		this.triangles = new int[vector4.Length * 3];
 		i = -1;
@@ -235,7 +235,7 @@ public class VolumetricLighs2D : MonoBehaviour
 		}
 		i++;
 		ref Vector3 reference4 = ref vector4[vector4.Length - 1];
-		reference4 = new Vector3((float)0, (float)0, (float)0);
+		reference4 = new Vector3(0, 0, 0);
 		// The last triangle (centre, 0, last rim) closes the fan. For 128 rays that makes 387
 		// indices.
 		this.triangles[this.triangles.Length - 3] = vector4.Length - 1;

@@ -97,7 +97,7 @@ public class Walker : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		this.planetNormal = new Vector3((float)0, (float)(-1), (float)0);
+		this.planetNormal = new Vector3(0, -1, 0);
 		this.myTransform = this.transform;
 		if (!this.minhoca)
 		{
@@ -130,7 +130,7 @@ public class Walker : MonoBehaviour
 			this.myPlanet.rotation = this.myTransform.rotation;
 			// Nudges the copy 0.05 along its own x and -0.07 along its own y before its local z is
 			// fixed.
-			this.myPlanet.position = this.myPlanet.position + this.myPlanet.TransformDirection(new Vector3(0.05f, -0.07f, (float)0));
+			this.myPlanet.position = this.myPlanet.position + this.myPlanet.TransformDirection(new Vector3(0.05f, -0.07f, 0));
 			this.myPlanet.parent = this.myTransform.parent;
 			Vector3 localPosition = this.myPlanet.localPosition;
 			localPosition.z = 0.01525545f;
@@ -151,16 +151,16 @@ public class Walker : MonoBehaviour
 			}
 			else
 			{
-				this.myTransform.position = this.hit.point + this.hit.normal * this.myTransform.lossyScale.y * (float)1;
+				this.myTransform.position = this.hit.point + this.hit.normal * this.myTransform.lossyScale.y * 1;
 			}
 			this.myTransform.parent = this.myPlanet;
 			this.myGravity = this.Subtract2d(this.myTransform.position, this.myPlanet.position);
 			// Orbit radius is measured in the xy plane only. Update restores it periodically.
 			this.distanceToPlanet = this.myGravity.magnitude;
 			this.liquidParticles = this.gamegod.liquidParticles;
-			this.liquidParticlesT = ((Component)this.liquidParticles).transform;
+			this.liquidParticlesT = this.liquidParticles.transform;
 			this.powT = this.gamegod.powT;
-			this.powG = ((Component)this.powT).gameObject;
+			this.powG = this.powT.gameObject;
 		}
 	}
 
@@ -185,7 +185,7 @@ public class Walker : MonoBehaviour
 				// exceeds 0.3 and the walker is visible and not fading out.
 				if (!(Vector3.Dot(c.contacts[0].normal, c.relativeVelocity) <= 0.3f) && !this.turningInvisible && this.visibleNow)
 				{
-					this.gamegod.StartCoroutine_Auto(this.gamegod.CameraFocus(this.myTransform.position, (float)3));
+					this.gamegod.StartCoroutine_Auto(this.gamegod.CameraFocus(this.myTransform.position, 3));
 					this.gamegod.StartCoroutine_Auto(this.gamegod.SlowMotionMoment());
 					this.Die();
 					if (this.minhoca)
@@ -289,11 +289,11 @@ public class Walker : MonoBehaviour
 		if (!this.minhoca)
 		{
 			// Walkers move 0.6 units/s, minhoca 0.25 units/s.
-			this.myTransform.position = this.myTransform.position + this.myTransform.TransformDirection(new Vector3((float)(-1), (float)0, (float)0)) * 0.6f * Time.deltaTime;
+			this.myTransform.position = this.myTransform.position + this.myTransform.TransformDirection(new Vector3(-1, 0, 0)) * 0.6f * Time.deltaTime;
 		}
 		else
 		{
-			this.myTransform.position = this.myTransform.position + this.myTransform.TransformDirection(new Vector3((float)(-1), (float)0, (float)0)) * 0.25f * Time.deltaTime;
+			this.myTransform.position = this.myTransform.position + this.myTransform.TransformDirection(new Vector3(-1, 0, 0)) * 0.25f * Time.deltaTime;
 		}
 	}
 
@@ -305,7 +305,7 @@ public class Walker : MonoBehaviour
 
 	public virtual Vector3 Subtract2d(Vector3 v, Vector3 v2)
 	{
-		return new Vector3(v.x - v2.x, v.y - v2.y, (float)0);
+		return new Vector3(v.x - v2.x, v.y - v2.y, 0);
 	}
 
 	public virtual float MathAbs(float f)
