@@ -647,19 +647,16 @@ public class GameGod : MonoBehaviour
     /// </summary>
     public void CalculatePauseAndInformPlayers()
     {
-        Vector3 local;
-        local.x = pauseButton.position.x - pauseButton.lossyScale.x * 0.5f;
-        local.z = pauseButton.position.x + pauseButton.lossyScale.x * 0.5f;
-        local.y = pauseButton.position.y - pauseButton.lossyScale.y * 0.5f;
-        Vector3 local2 = new Vector3(0, 0, 0);
-        Vector3 local3 = new Vector3(0, 0, 0);
-        Vector3 local4 = new Vector3(0, 0, 0);
-        local2 = guiCamera.WorldToScreenPoint(new Vector3(local.x, pauseButton.position.y, pauseButton.position.z));
-        local3 = guiCamera.WorldToScreenPoint(new Vector3(pauseButton.position.x, local.y, pauseButton.position.z));
-        local4 = guiCamera.WorldToScreenPoint(new Vector3(local.z, pauseButton.position.y, pauseButton.position.z));
-        local = new Vector3(local2.x, local3.y, local4.x);
-        this.player1.pausePos = local;
-        this.player2.pausePos = local;
+        Vector3 edges;
+        edges.x = pauseButton.position.x - pauseButton.lossyScale.x * 0.5f;
+        edges.z = pauseButton.position.x + pauseButton.lossyScale.x * 0.5f;
+        edges.y = pauseButton.position.y - pauseButton.lossyScale.y * 0.5f;
+        Vector3 leftEdge = guiCamera.WorldToScreenPoint(new Vector3(edges.x, pauseButton.position.y, pauseButton.position.z));
+        Vector3 bottomEdge = guiCamera.WorldToScreenPoint(new Vector3(pauseButton.position.x, edges.y, pauseButton.position.z));
+        Vector3 rightEdge = guiCamera.WorldToScreenPoint(new Vector3(edges.z, pauseButton.position.y, pauseButton.position.z));
+        edges = new Vector3(leftEdge.x, bottomEdge.y, rightEdge.x);
+        this.player1.pausePos = edges;
+        this.player2.pausePos = edges;
     }
 
     public void InformDirection(float f)
@@ -1203,7 +1200,6 @@ public class GameGod : MonoBehaviour
 		audioSource.pitch = 0.85f;
 		audioSource.loop = false;
 		audioSource.Play();
-		float killTime = Time.time;
 		
 		player1GUI.gameObject.SetActiveRecursively(false);
 		player2GUI.gameObject.SetActiveRecursively(false);
@@ -1344,15 +1340,11 @@ public class GameGod : MonoBehaviour
 
     public Vector3 SNVector3Lerp(Vector3 from, Vector3 to, float howMuch)
     {
-        Vector3 local;
-        local = new Vector3((to.x - from.x) * howMuch + from.x, (to.y - from.y) * howMuch + from.y, from.z);
-        return local;
+        return new Vector3((to.x - from.x) * howMuch + from.x, (to.y - from.y) * howMuch + from.y, from.z);
     }
     public Vector3 Subtract2d(Vector3 v, Vector3 v2)
     {
-        Vector3 local;
-        local = new Vector3(v.x - v2.x, v.y - v2.y, 0f);
-        return local;
+        return new Vector3(v.x - v2.x, v.y - v2.y, 0f);
     }
 
     public float SqrMagnitude2d(Vector3 v)
@@ -1486,9 +1478,6 @@ public class GameGod : MonoBehaviour
         this.section.planetChick.Implode();
         this.chicksInGame = 0;
 
-		bool p1Stealth = false;
-		bool p2Stealth = false;
-		
 		player1.RemovePartsBeforeDestroy();
         if (multiplayer == true)
             player2.RemovePartsBeforeDestroy();
@@ -1808,8 +1797,6 @@ public class GameGod : MonoBehaviour
 		if (multiplayer == true)
             player2.RemovePartsBeforeDestroy();
         
-        float local = 0.0f;
-        
 		this.section.Die();
        
         this.blackLayer.active = true;
@@ -1844,8 +1831,6 @@ public class GameGod : MonoBehaviour
         
 		if (multiplayer == true)
             this.player2.RemovePartsBeforeDestroy();
-        
-        float local = 0.0f;
         
 		this.section.Die();
        
@@ -2080,23 +2065,18 @@ public class GameGod : MonoBehaviour
 
     public int ChicksSaved()
     {
-        int num;
-
         if (multiplayer == true)
-            num = player1.chicksN + player2.chicksN;
+            return player1.chicksN + player2.chicksN;
         else
-            num = player1.chicksN;
-        return num;
+            return player1.chicksN;
     }
 
     public int CoinsPicked()
     {
-        int num;
         if (multiplayer == true)
-            num = player1.coinsN + player2.coinsN;
+            return player1.coinsN + player2.coinsN;
         else
-            num = player1.coinsN;
-        return num;
+            return player1.coinsN;
     }
 
     public void AdditionalKill()

@@ -28,7 +28,6 @@ public class InGameMenus : MonoBehaviour
 	public virtual void Start () 
 	{
 		if (Application.platform==RuntimePlatform.IPhonePlayer || Application.platform==RuntimePlatform.Android)iControls=true;
-		Camera gameCamera=Camera.main;
 		blocked=false;
 		gamegod=GameGod.instance;
 	}

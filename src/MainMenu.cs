@@ -142,9 +142,7 @@ public class MainMenu : MonoBehaviour
 		{
 			calculations = 0.01f;
 		}
-		float x = calculations;
-		Vector3 localScale = bar.localScale;
-		Vector3 vector = (bar.localScale = new Vector3(x, localScale.y, localScale.z));
+		bar.localScale = new Vector3(calculations, bar.localScale.y, bar.localScale.z);
 		// Shows the store badge once the saved money covers the cheapest price.
 		if (PlayerPrefs.GetInt("MyMoney") >= PlayerPrefs.GetInt("lowestPrice"))
 		{

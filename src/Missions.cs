@@ -16,27 +16,27 @@ public class Missions : MonoBehaviour
 
 	private GameGod gamegod;
 
-	private bool truth = default(bool);
+	private bool truth;
 
-	private int thisInt = default(int);
+	private int thisInt;
 
-	public Objective[] objectivesUI = default(Objective[]);
+	public Objective[] objectivesUI;
 
-	public int ach = default(int);
+	public int ach;
 
-	public int ach1 = default(int);
+	public int ach1;
 
-	public int ach2 = default(int);
+	public int ach2;
 
-	public int achGoal = default(int);
+	public int achGoal;
 
-	public bool achComplete = default(bool);
+	public bool achComplete;
 
-	public float someint = default(float);
+	public float someint;
 
-	public string achName = default(string);
+	public string achName;
 
-	public string achID = default(string);
+	public string achID;
 
 	private int currentMissionN;
 
@@ -62,41 +62,41 @@ public class Missions : MonoBehaviour
 
 	private int[] initialNumberOf;
 
-	private int nothing = default(int);
+	private int nothing;
 
-	private int score = default(int);
+	private int score;
 
-	private int coins = default(int);
+	private int coins;
 
-	private int chicks = default(int);
+	private int chicks;
 
-	private int kills = default(int);
+	private int kills;
 
-	private int letters = default(int);
+	private int letters;
 
-	private int shipCoins = default(int);
+	private int shipCoins;
 
-	private int offGroundTime = default(int);
+	private int offGroundTime;
 
-	private int basketBall = default(int);
+	private int basketBall;
 
-	private int purchase = default(int);
+	private int purchase;
 
-	private int swapChick = default(int);
+	private int swapChick;
 
-	private int tutorial = default(int);
+	private int tutorial;
 
-	private int airdrop = default(int);
+	private int airdrop;
 
-	private int i = default(int);
+	private int i;
 
-	private float interval = default(float);
+	private float interval;
 
-	private int lastObj = default(int);
+	private int lastObj;
 
-	private bool ticket = default(bool);
+	private bool ticket;
 
-	public bool run = default(bool);
+	public bool run;
 
 	public TextMesh thetitle;
 
@@ -178,7 +178,6 @@ public class Missions : MonoBehaviour
 	public virtual void GetCurrentMission()
 	{
 		thetitle.text = PlayerPrefs.GetString("currentMission_Title");
-		int num = PlayerPrefs.GetInt("currentMission_N");
 		i = 0;
 		// Missing keys read as 0.
 		while (i < 4)
@@ -310,9 +309,8 @@ public class Missions : MonoBehaviour
 	{
 		missionsPopup.animation.Stop();
 		// Each call moves the pop-up a further 100 units down, so repeated calls add up.
-		float num = missionsPopupT.position.y - 100f;
 		Vector3 position = missionsPopupT.position;
-		position.y = num;
+		position.y = missionsPopupT.position.y - 100f;
 		missionsPopupT.position = position;
 	}
 
@@ -381,7 +379,7 @@ public class Missions : MonoBehaviour
 			achName = "Ach" + i;
 			ach = PlayerPrefs.GetInt(achName);
 			ach1 = PlayerPrefs.GetInt(achName + "_Var1");
-			achComplete = (PlayerPrefs.GetInt(achName + "_complete") == 1) ? true : false;
+			achComplete = PlayerPrefs.GetInt(achName + "_complete") == 1;
 			if (ach == typeOf && !achComplete)
 			{
 				if (ach1 != 0 && !ValidateCondition(arg1, ach1, 0))

@@ -39,17 +39,15 @@ public class SecondaryAdjustableGUI : MonoBehaviour
         if (this.adjustLeft)
         {
             this.thisFloat = this.newSize - this.iPhoneSize;
-            float x = this.myTransform.position.x - this.thisFloat;
             Vector3 position = this.myTransform.position;
-            position.x = x;
+            position.x = this.myTransform.position.x - this.thisFloat;
             this.myTransform.position = position;
         }
         else
         {
             this.thisFloat = this.newSize - this.iPhoneSize;
-            float x2 = this.myTransform.position.x + this.thisFloat;
             Vector3 position2 = this.myTransform.position;
-            position2.x = x2;
+            position2.x = this.myTransform.position.x + this.thisFloat;
             this.myTransform.position = position2;
         }
         // Only this component is removed once the one-time shift is done.

@@ -171,13 +171,11 @@ public class ShadowCaster : MonoBehaviour
             this.size = myScale.y;
         }
         this.size = Mathf.Abs(this.size);
-        float x = this.transformToFollow.position.x;
         Vector3 position = this.meshTransform.position;
-        position.x = x;
+        position.x = this.transformToFollow.position.x;
         this.meshTransform.position = position;
-        float y = this.transformToFollow.position.y;
         Vector3 position2 = this.meshTransform.position;
-        position2.y = y;
+        position2.y = this.transformToFollow.position.y;
         this.meshTransform.position = position2;
         this.meshRenderer.enabled = true;
         this.precise = isPrecise;
@@ -224,9 +222,8 @@ public class ShadowCaster : MonoBehaviour
         this.meshTransform.rotation = Quaternion.LookRotation(new Vector3(0f, 0f, -1f), -this.tmp2);
         // Depth follows the horizontal offset to the sun. A sun 2 units to the right puts the quad
         // at myZ - 0.2.
-        float num2 = this.myZ - this.tmp2.x * 0.1f;
         Vector3 position2 = this.meshTransform.position;
-        position2.z = num2;
+        position2.z = this.myZ - this.tmp2.x * 0.1f;
         this.meshTransform.position = position2;
         if (this.precise || this.justSet)
         {
@@ -342,11 +339,7 @@ public class ShadowCaster : MonoBehaviour
     /// </summary>
     public virtual Vector3 SNVector3Lerp(Vector3 from, Vector3 to, float howMuch)
     {
-        float x = (to.x - from.x) * howMuch + from.x;
-        float y = (to.y - from.y) * howMuch + from.y;
-        float z = from.z;
-        Vector3 result = new Vector3(x, y, z);
-        return result;
+        return new Vector3((to.x - from.x) * howMuch + from.x, (to.y - from.y) * howMuch + from.y, from.z);
     }
 
     /// <summary>
@@ -354,11 +347,7 @@ public class ShadowCaster : MonoBehaviour
     /// </summary>
     public virtual Vector3 Subtract2d(Vector3 v, Vector3 v2)
     {
-        float x = v.x - v2.x;
-        float y = v.y - v2.y;
-        float z = 0f;
-        Vector3 result = new Vector3(x, y, z);
-        return result;
+        return new Vector3(v.x - v2.x, v.y - v2.y, 0f);
     }
 
     /// <summary>

@@ -86,16 +86,13 @@ public class ShadowGod : UnityEngine.MonoBehaviour {
     /// use; the free methods ignore it.
     /// </summary>
     public virtual int RequestShadow(UnityEngine.Transform t, UnityEngine.Vector2 v, bool e, bool s) {
-        int b = 0;
         if (!run) return 0;
         thisInt = 0;
-        b = 0;
         thisBool = false;
         while (thisInt < numberOfShadows) {
             thisBool = shadowSlotsBool[thisInt];
             if (thisBool) {
-                b = thisInt;
-                shadowSlotsBool[b] = false;
+                shadowSlotsBool[thisInt] = false;
                 shadowSlots[thisInt].SetTransformToFollow(t, v, e, s);
                 return thisInt;
             }

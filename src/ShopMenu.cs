@@ -125,7 +125,7 @@ public class ShopMenu : UnityEngine.MonoBehaviour
 
 	public virtual void LookForItems()
 	{
-		int index = default(int);
+		int index = 0;
 		redExclamationHelpKits.active = false;
 		redExclamationBooleanHelpKits = false;
 		redExclamationShips.active = false;
@@ -166,10 +166,9 @@ public class ShopMenu : UnityEngine.MonoBehaviour
 
 	public virtual void FindLowestPrice()
 	{
-		int index = default(int);
-		int price = default(int);
-		int lowestPrice = default(int);
-		lowestPrice = 999999;
+		int index = 0;
+		int price;
+		int lowestPrice = 999999;
 		for (; index < allShopItems.Length; index++)
 		{
 			if (!allShopItems[index].bought && !allShopItems[index].locked)
@@ -186,7 +185,7 @@ public class ShopMenu : UnityEngine.MonoBehaviour
 
 	public virtual void RefreshItems(string s)
 	{
-		int index = default(int);
+		int index = 0;
 		for (; index < allShopItems.Length; index++)
 		{
 			allShopItems[index].Refresh(s);
@@ -318,21 +317,17 @@ public class ShopMenu : UnityEngine.MonoBehaviour
 
 	public virtual void WorldFunctions()
 	{
-		float offsetX = bgPattern.mainTextureOffset.x + (UnityEngine.Time.deltaTime * 0.1f);
 		UnityEngine.Vector2 mainTextureOffset = bgPattern.mainTextureOffset;
-		mainTextureOffset.x = offsetX;
+		mainTextureOffset.x = bgPattern.mainTextureOffset.x + (UnityEngine.Time.deltaTime * 0.1f);
 		bgPattern.mainTextureOffset = mainTextureOffset;
-		float offsetY = bgPattern.mainTextureOffset.y + (UnityEngine.Time.deltaTime * 0.1f);
 		mainTextureOffset = bgPattern.mainTextureOffset;
-		mainTextureOffset.y = offsetY;
+		mainTextureOffset.y = bgPattern.mainTextureOffset.y + (UnityEngine.Time.deltaTime * 0.1f);
 		bgPattern.mainTextureOffset = mainTextureOffset;
-		offsetX = OffsetControl(bgPattern.mainTextureOffset.x);
 		mainTextureOffset = bgPattern.mainTextureOffset;
-		mainTextureOffset.x = offsetX;
+		mainTextureOffset.x = OffsetControl(bgPattern.mainTextureOffset.x);
 		bgPattern.mainTextureOffset = mainTextureOffset;
-		offsetY = OffsetControl(bgPattern.mainTextureOffset.y);
 		mainTextureOffset = bgPattern.mainTextureOffset;
-		mainTextureOffset.y = offsetY;
+		mainTextureOffset.y = OffsetControl(bgPattern.mainTextureOffset.y);
 		bgPattern.mainTextureOffset = mainTextureOffset;
 		if (currentMenu == categoryMenu)
 		{
@@ -352,16 +347,14 @@ public class ShopMenu : UnityEngine.MonoBehaviour
 				{
 					placeToGo = SNFloatLerp(placeToGo, 0f, 0.04f);
 				}
-				float newY = SNFloatLerp(currentItems.position.y, currentItems.position.y + placeToGo, 0.1f);
 				UnityEngine.Vector3 position = currentItems.position;
-				position.y = newY;
+				position.y = SNFloatLerp(currentItems.position.y, currentItems.position.y + placeToGo, 0.1f);
 				currentItems.position = position;
 			}
 			else if (moved)
 			{
-				float newY2 = SNFloatLerp(currentItems.position.y, currentItems.position.y + placeToGo, 0.5f);
 				UnityEngine.Vector3 position2 = currentItems.position;
-				position2.y = newY2;
+				position2.y = SNFloatLerp(currentItems.position.y, currentItems.position.y + placeToGo, 0.5f);
 				currentItems.position = position2;
 			}
 		}
@@ -653,7 +646,6 @@ public class ShopMenu : UnityEngine.MonoBehaviour
 				}
 				disableButtons = false;
 				int exitDoor;
-				exitDoor = default(int);
 				if (UnityEngine.PlayerPrefs.GetInt("cameFromGame") == 1)
 				{
 					UnityEngine.PlayerPrefs.SetInt("cameFromGame", 0);
@@ -837,14 +829,11 @@ public class ShopMenu : UnityEngine.MonoBehaviour
 
 	public virtual void OnRestoreSuccessful(string message)
 	{
-		int index = default(int);
-		string reference = default(string);
-		reference = message;
-		index = 0;
+		int index = 0;
 		for (; index < inApps.Length; index++)
 		{
-			UnityEngine.MonoBehaviour.print("Checking if " + inApps[index].inAppReference + " is the same as " + reference);
-			if (inApps[index].inAppReference == reference)
+			UnityEngine.MonoBehaviour.print("Checking if " + inApps[index].inAppReference + " is the same as " + message);
+			if (inApps[index].inAppReference == message)
 			{
 				inApps[index].Buy();
 				UnityEngine.MonoBehaviour.print("Yes, it is");

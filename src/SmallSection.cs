@@ -5,8 +5,7 @@ public class SmallSection : MonoBehaviour
     public virtual void Start()
     {
         // Needs GameGod.instance already set before this Start runs.
-        GameGod gameGodScript = null;
-        gameGodScript = GameGod.instance;
+        GameGod gameGodScript = GameGod.instance;
         // Asks the controller to place the smaller section.
         gameGodScript.SmallerSectionPosition();
     }

@@ -101,17 +101,14 @@ public class SpaceShip : UnityEngine.MonoBehaviour
 		this.myGameObject = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("Spaceship" + i, typeof(UnityEngine.GameObject)));
 		this.otherTransform = this.myGameObject.transform;
 		this.otherTransform.parent = this.myTransform.parent;
-		float x = this.myTransform.position.x;
 		UnityEngine.Vector3 position = this.otherTransform.position;
-		position.x = x;
+		position.x = this.myTransform.position.x;
 		this.otherTransform.position = position;
-		float y = this.myTransform.position.y;
 		position = this.otherTransform.position;
-		position.y = y;
+		position.y = this.myTransform.position.y;
 		this.otherTransform.position = position;
-		float z = this.myTransform.position.z;
 		position = this.otherTransform.position;
-		position.z = z;
+		position.z = this.myTransform.position.z;
 		this.otherTransform.position = position;
 		UnityEngine.Object.Destroy(this.gameObject);
 	}
@@ -125,10 +122,8 @@ public class SpaceShip : UnityEngine.MonoBehaviour
 		}
 		this.myTransform = this.transform;
 		// Every ship is pinned to z = 3.1586 whatever depth it spawned at.
-		float num = 3.1586f;
 		UnityEngine.Vector3 position = this.myTransform.position;
-		float num2;
-		position.z = num2 = num;
+		position.z = 3.1586f;
 		this.myTransform.position = position;
 		// The idle clip loops until Fly sets it to Once or LowFuel restores Loop.
 		this.myGameObject.animation[this.thisName].wrapMode = UnityEngine.WrapMode.Loop;

@@ -42,16 +42,14 @@ public class TutorialParallax : UnityEngine.MonoBehaviour
 		this.myTransform.localPosition = this.myLocalPos;
 		// Shifts away from the camera by ratio of the x gap. A camera 2 units right with ratio 0.3
 		// gives 0.6 left.
-		float num = this.myTransform.position.x - (this.myCamera.position.x - this.myTransform.position.x) * this.ratio;
 		UnityEngine.Vector3 position = this.myTransform.position;
-		position.x = num;
+		position.x = this.myTransform.position.x - (this.myCamera.position.x - this.myTransform.position.x) * this.ratio;
 		this.myTransform.position = position;
 		if (this.worldObject)
 		{
 			// World objects turn 9° per unit of x gap, e.g. a gap of 2 gives 198°.
-			float num2 = 180 + (this.myCamera.position.x - this.myTransform.position.x) * 0.1f * 90;
 			UnityEngine.Vector3 eulerAngles = this.myTransform.eulerAngles;
-			eulerAngles.y = num2;
+			eulerAngles.y = 180 + (this.myCamera.position.x - this.myTransform.position.x) * 0.1f * 90;
 			this.myTransform.eulerAngles = eulerAngles;
 		}
 	}

@@ -98,8 +98,7 @@ public class VolumetricLighs2D : MonoBehaviour
 		{
 			this.dir = new Vector3(this.myAngles[this.thisInt].x, this.myAngles[this.thisInt].y, 0);
 			this.tmp2 = this.thisTransform.InverseTransformPoint(this.thisTransform.position + this.dir);
-			ref Vector3 reference = ref this.vertices[this.thisInt];
-			reference = new Vector3(this.tmp2.x * 3, this.tmp2.y * 3, 0);
+			this.vertices[this.thisInt] = new Vector3(this.tmp2.x * 3, this.tmp2.y * 3, 0);
 			this.angleChecked[this.thisInt] = false;
 			this.touched[this.thisInt] = false;
 			this.thisInt++;
@@ -154,9 +153,8 @@ public class VolumetricLighs2D : MonoBehaviour
 				}
 			}
 		}
-		ref Vector3 reference2 = ref this.vertices[this.raysToShoot];
 		// The centre vertex follows this object's position in the mesh holder's space.
-		reference2 = this.thisTransform.InverseTransformPoint(this.transform.position);
+		this.vertices[this.raysToShoot] = this.thisTransform.InverseTransformPoint(this.transform.position);
 		this.myMesh.vertices = this.vertices;
 		this.frameCounter++;
 	}
@@ -168,8 +166,7 @@ public class VolumetricLighs2D : MonoBehaviour
 	public virtual void CreateVert(int i)
 	{
 		this.tmp = this.thisTransform.InverseTransformPoint(this.lightmeshholder.transform.position + this.dir * this.hit.distance);
-		ref Vector3 reference = ref this.vertices[i];
-		reference = new Vector3(this.tmp.x, this.tmp.y, 0);
+		this.vertices[i] = new Vector3(this.tmp.x, this.tmp.y, 0);
 		this.touched[i] = true;
 	}
 
@@ -193,18 +190,15 @@ public class VolumetricLighs2D : MonoBehaviour
 			num3 = Mathf.Cos(num);
 			num += 6.2831855f / this.raysToShoot;
 			dir = new Vector3(num2, num3, 0);
-			raycastHit = default(RaycastHit);
 			if (Physics.Raycast(this.physicsPos.position, dir, out raycastHit, this.distance))
 			{
 				vector = this.lightmeshholder.transform.InverseTransformPoint(raycastHit.point);
-				ref Vector2 reference = ref this.vertices2d[i];
-				reference = new Vector2(vector.x, vector.y);
+				this.vertices2d[i] = new Vector2(vector.x, vector.y);
 			}
 			else
 			{
 				vector2 = this.lightmeshholder.transform.InverseTransformPoint(this.lightmeshholder.transform.position + dir);
-				ref Vector2 reference2 = ref this.vertices2d[i];
-				reference2 = new Vector2(vector2.x, vector2.y);
+				this.vertices2d[i] = new Vector2(vector2.x, vector2.y);
 			}
 		}
 		// The zero UVs only fill the slot until the x/z projection below replaces them.
@@ -213,8 +207,7 @@ public class VolumetricLighs2D : MonoBehaviour
 		int j = 0;
 		for (; j < vector4.Length - 1; j++)
 		{
-			ref Vector3 reference3 = ref vector4[j];
-			reference3 = new Vector3(this.vertices2d[j].x, this.vertices2d[j].y, -1);
+			vector4[j] = new Vector3(this.vertices2d[j].x, this.vertices2d[j].y, -1);
 		}
 		this.triangles = new int[vector4.Length * 3];
 		i = -1;
@@ -234,8 +227,7 @@ public class VolumetricLighs2D : MonoBehaviour
 			this.triangles[j + 2] = i;
 		}
 		i++;
-		ref Vector3 reference4 = ref vector4[vector4.Length - 1];
-		reference4 = new Vector3(0, 0, 0);
+		vector4[vector4.Length - 1] = new Vector3(0, 0, 0);
 		// The last triangle (centre, 0, last rim) closes the fan. For 128 rays that makes 387
 		// indices.
 		this.triangles[this.triangles.Length - 3] = vector4.Length - 1;
@@ -248,9 +240,8 @@ public class VolumetricLighs2D : MonoBehaviour
 		Vector2[] array = new Vector2[this.myMesh.vertices.Length];
 		for (int k = 0; k < array.Length; k++)
 		{
-			ref Vector2 reference5 = ref array[k];
 			// UVs take x and z, so rim vertices get v = -1 and the centre v = 0.
-			reference5 = new Vector2(this.myMesh.vertices[k].x, this.myMesh.vertices[k].z);
+			array[k] = new Vector2(this.myMesh.vertices[k].x, this.myMesh.vertices[k].z);
 		}
 		this.myMesh.uv = array;
 	}

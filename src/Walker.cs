@@ -119,13 +119,11 @@ public class Walker : MonoBehaviour
 		{
 			GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("Walker", typeof(GameObject)));
 			this.myPlanet = gameObject.transform;
-			float x = this.myTransform.position.x;
 			Vector3 position = this.myPlanet.position;
-			position.x = x;
+			position.x = this.myTransform.position.x;
 			this.myPlanet.position = position;
-			float y = this.myTransform.position.y;
 			position = this.myPlanet.position;
-			position.y = y;
+			position.y = this.myTransform.position.y;
 			this.myPlanet.position = position;
 			this.myPlanet.rotation = this.myTransform.rotation;
 			// Nudges the copy 0.05 along its own x and -0.07 along its own y before its local z is
@@ -233,23 +231,19 @@ public class Walker : MonoBehaviour
 	public virtual void Die()
 	{
 		this.visibleNow = false;
-		float x = this.myTransform.position.x;
 		Vector3 position = this.liquidParticlesT.position;
-		position.x = x;
+		position.x = this.myTransform.position.x;
 		this.liquidParticlesT.position = position;
-		float y = this.myTransform.position.y;
 		position = this.liquidParticlesT.position;
-		position.y = y;
+		position.y = this.myTransform.position.y;
 		this.liquidParticlesT.position = position;
 		this.liquidParticles.Simulate(0.005f, true);
 		this.liquidParticles.Play(true);
-		x = this.myTransform.position.x;
 		position = this.powT.position;
-		position.x = x;
+		position.x = this.myTransform.position.x;
 		this.powT.position = position;
-		y = this.myTransform.position.y;
 		position = this.powT.position;
-		position.y = y;
+		position.y = this.myTransform.position.y;
 		this.powT.position = position;
 		this.powG.animation.Play();
 		this.gamegod.AdditionalKill();

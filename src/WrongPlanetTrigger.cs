@@ -14,7 +14,6 @@ public class WrongPlanetTrigger : MonoBehaviour
 	
 	public void  Start (){
 		gamegod = GameGod.instance;
-		var	multiplayer = gamegod.multiplayer;
 		player1 = gamegod.player1;
 		player2 = gamegod.player2;
 	}	
