@@ -1077,12 +1077,4 @@ string 		ach;
             PlayerPrefs.SetInt("AchNumber",i);	
 
         }
-	
-    public virtual void Main ()
-    {
-    }
-	
-    public Definitions ()
-    {
-    }
 }

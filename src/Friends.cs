@@ -7,7 +7,6 @@ using SimpleJSON;
 [System.Serializable]
 public class Friends : MonoBehaviour
 {
-	public Friends() {}
 	public Material bgPattern ;
 	public TextMesh status ;
 	private  RaycastHit  hit ;
@@ -814,10 +813,6 @@ public class Friends : MonoBehaviour
 		fb.postSuccessfulEvent -= OnPostScoreSuccess;
 		fb.postFailedEvent -= OnPostScoreFailed;
 		fb.getFriendsToInviteSuccessfulEvent -= OnFriendsToInviteSuccess;
-	}
-	
-	public virtual  void  Main () 
-	{
 	}
 	
 }

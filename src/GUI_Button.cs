@@ -11,6 +11,4 @@ public class GUI_Button : UnityEngine.MonoBehaviour {
     /// </summary>
     public void Update() {
     }
-    public void Main() {
-    }
 }

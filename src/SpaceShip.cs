@@ -257,8 +257,4 @@ public class SpaceShip : UnityEngine.MonoBehaviour
 		this.myGameObject.animation.Play();
 		this.myParticles.Stop();
 	}
-
-	public virtual void Main()
-	{
-	}
 }

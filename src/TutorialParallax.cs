@@ -15,10 +15,6 @@ public class TutorialParallax : UnityEngine.MonoBehaviour
 
 	private float myLocalScale;
 
-	public TutorialParallax()
-	{
-	}
-
 	public virtual void Awake()
 	{
 		this.myTransform = this.transform;
@@ -52,9 +48,5 @@ public class TutorialParallax : UnityEngine.MonoBehaviour
 			eulerAngles.y = 180 + (this.myCamera.position.x - this.myTransform.position.x) * 0.1f * 90;
 			this.myTransform.eulerAngles = eulerAngles;
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

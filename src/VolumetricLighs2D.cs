@@ -245,8 +245,4 @@ public class VolumetricLighs2D : MonoBehaviour
 		}
 		this.myMesh.uv = array;
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -54,10 +54,6 @@ public class Walker : MonoBehaviour
 
 	public bool destroying;
 
-	public Walker()
-	{
-	}
-
 	public virtual void OnBecameVisible()
 	{
 		// Cancels a pending TurnInvisible, so the animation keeps playing.
@@ -318,9 +314,5 @@ public class Walker : MonoBehaviour
 	{
 		this.destroying = true;
 		this.StopAllCoroutines();
-	}
-
-	public virtual void Main()
-	{
 	}
 }
