@@ -45,19 +45,19 @@ public class Definitions : MonoBehaviour
         // Runs on every launch, not only on upgrade, so a stored negative balance is written back
         // as 0. For example, -40 becomes 0 and 250 stays 250.
         PlayerPrefs.SetInt("MyMoney",Mathf.Max(coins,0));	
-        // A missing "buildVersion" reads as 0, so a fresh install also enters this block. After
-        // line 27 the stored value equals version, so the block runs once per version bump.
+        // A missing "buildVersion" reads as 0, so a fresh install also enters this block. After its
+        // first write the stored value equals version, so the block runs once per version bump.
         if (PlayerPrefs.GetInt("buildVersion") < version)
         {                
             // Written first, so the block is not entered again on the next launch even if later
             // steps change.
             PlayerPrefs.SetInt("buildVersion", version);
-            // Writes the same clamped value as line 24 again.
+            // Writes the same clamped value as above again.
             PlayerPrefs.SetInt("MyMoney",Mathf.Max(coins,0));	
             PlayerPrefs.SetInt("BestScore",singleScore);	
             PlayerPrefs.SetInt("BestScoreCoop",coopScore);	
-            // Sets the continues count to 3 on every upgrade. Line 59 rewrites the key with the
-            // value it has at that moment.
+            // Sets the continues count to 3 on every upgrade. A line below rewrites the key with
+            // the value it has at that moment.
             PlayerPrefs.SetInt("continues",3);
             // Each line from here on writes a key back with its own current value. For a key
             // already present, the value is unchanged. For a missing key, 0 is written, so the key
@@ -105,8 +105,8 @@ public class Definitions : MonoBehaviour
             PlayerPrefs.SetInt("car", PlayerPrefs.GetInt("car")); 
             PlayerPrefs.SetInt("BestScore", PlayerPrefs.GetInt("BestScore")); 
             PlayerPrefs.SetInt("BestScoreCoop", PlayerPrefs.GetInt("BestScoreCoop")); 
-            // A missing "Mission1_N" is written as 0 here. DefineMissions on line 78 then sets it
-            // to 1 in the same pass.
+            // A missing "Mission1_N" is written as 0 here. DefineMissions at the end of the block
+            // then sets it to 1 in the same pass.
             PlayerPrefs.SetInt("Mission1_N", PlayerPrefs.GetInt("Mission1_N")); 
             // Only "currentMission_N" and "currentMission_Reward" of the current-mission progress
             // keys are touched in this block. The objective counters are left as stored.
@@ -126,7 +126,7 @@ public class Definitions : MonoBehaviour
                 ResetMissions();
                 DefineMissions();
                 // Seeds starting values for a player with no mission table. "magnet" is also set
-                // to 1 inside DefineMissions, so line 87 repeats that value.
+                // to 1 inside DefineMissions, so the "magnet" line below repeats that value.
                 PlayerPrefs.SetInt("tutorial",0);
                 PlayerPrefs.SetInt("lowestPrice",1000);
                 PlayerPrefs.SetInt("magnet",1);
@@ -963,7 +963,7 @@ public class Definitions : MonoBehaviour
     /// </summary>
     public virtual void DefineAchievements ()
     {
-// Ends at 12 after the last i++, which is stored on line 948.
+// Ends at 12 after the last i++, which is stored as "AchNumber" at the end.
 int 		i=0;
 string 		ach;
 
@@ -977,7 +977,7 @@ string 		ach;
             PlayerPrefs.SetString(ach + "_ID","com.galledex.spacechicks.romeo");	
             PlayerPrefs.SetString(ach + "_name","romeo");	
             // The goal is not stored under "Ach1_goal". It is stored under the achievement's ID
-            // string with "_goal" appended, read back from the key written on line 855. This line
+            // string with "_goal" appended, read back from the _ID key written above. This line
             // must therefore come after the _ID write, and changing an ID also moves its goal key.
             PlayerPrefs.SetInt(PlayerPrefs.GetString(ach + "_ID") + "_goal",50);	
             i++;
