@@ -402,7 +402,7 @@ public class Friends : MonoBehaviour
 		return f;
 	}
 	
-	public virtual  IEnumerator MenuActions (string i) 
+	public virtual  IEnumerator MenuActions (string button) 
 	{
 		if ( clicked ) 
 		{
@@ -413,7 +413,7 @@ public class Friends : MonoBehaviour
 		buttonAction = currentMenu;
 		if ( buttonAction == friendsMenu ) 
 		{
-			switch (i)
+			switch (button)
 			{
 				case "nothing":
 				{

@@ -435,15 +435,14 @@ public class GameGod : MonoBehaviour
     /// </summary>
     public void SmallerSectionPosition()
     {
-        Vector3 local;
-        local = new Vector3(-15.99618f, 0.1377544f, 0f);
-        player1.StartCoroutine_Auto(player1.OverridePosition(local));
+        Vector3 startPosition = new Vector3(-15.99618f, 0.1377544f, 0f);
+        player1.StartCoroutine_Auto(player1.OverridePosition(startPosition));
         if (multiplayer)
-            player2.StartCoroutine_Auto(player2.OverridePosition(local));
+            player2.StartCoroutine_Auto(player2.OverridePosition(startPosition));
         Vector3 cameraPosition = theCamera.position;
-        cameraPosition.x = local.x - 10f;
+        cameraPosition.x = startPosition.x - 10f;
         theCamera.position = cameraPosition;
-        this.lastCamPos.x = local.x - 10f;
+        this.lastCamPos.x = startPosition.x - 10f;
     }
 
     /// <summary>
@@ -1617,7 +1616,7 @@ public class GameGod : MonoBehaviour
 
             this.chicksCounter = 0;
 
-            float local = 0.0f;
+            float waited = 0.0f;
 			shadowGod.Nuke();
 
             // A bazooka ship delays the next section by 25 seconds of game time while it attacks.
@@ -1625,9 +1624,9 @@ public class GameGod : MonoBehaviour
             {
                 this.enemyBazookaUFO.StartCoroutine_Auto(this.enemyBazookaUFO.Activate(this.theCamera.position + new Vector3(6f, 0f, 0f)));
 
-                while (local < 25f)
+                while (waited < 25f)
                 {
-                    local = local + Time.deltaTime;
+                    waited = waited + Time.deltaTime;
                     yield return null;
                 }
             }
@@ -1644,10 +1643,10 @@ public class GameGod : MonoBehaviour
             redAlert.active = true;
             this.redAlertRenderer.enabled = true;
             redAlert.animation.Play();
-            local = 0;
-            while (local < 5f)
+            waited = 0;
+            while (waited < 5f)
             {
-                local = local + Time.deltaTime;
+                waited = waited + Time.deltaTime;
                 yield return null;
             }
             redAlert.animation.Stop();
@@ -1658,10 +1657,10 @@ public class GameGod : MonoBehaviour
             if (multiplayer == true)
                 player2.LowFuel();
 
-            local = 0;
-            while (local < 2f)
+            waited = 0;
+            while (waited < 2f)
             {
-                local = local + Time.deltaTime;
+                waited = waited + Time.deltaTime;
                 yield return null;
             }
             redAlert.active = false;
@@ -1699,7 +1698,6 @@ public class GameGod : MonoBehaviour
 			
 		    Resources.UnloadUnusedAssets();
             System.GC.Collect();
-            local = 0;
 
 			this.RandomColor();
 
@@ -1736,20 +1734,20 @@ public class GameGod : MonoBehaviour
             // Shifts the camera and players by the same x offset to the new section start, so
             // their positions relative to the camera stay the same. lastCamPos moves too, so the
             // parallax does not jump.
-            float local2 = this.sectionStart.position.x - theCamera.position.x;
+            float shift = this.sectionStart.position.x - theCamera.position.x;
 
             Vector3 newPosition = theCamera.position;
             newPosition.x = this.sectionStart.position.x;
             theCamera.position = newPosition;
             lastCamPos.x = this.sectionStart.position.x;
             newPosition = player1.myTransform.position;
-            newPosition.x = player1.myTransform.position.x + local2;
+            newPosition.x = player1.myTransform.position.x + shift;
             player1.myTransform.position = newPosition;
 
             if (multiplayer == true)
             {
                 newPosition = player2.myTransform.position;
-                newPosition.x = player2.myTransform.position.x + local2;
+                newPosition.x = player2.myTransform.position.x + shift;
                 player2.myTransform.position = newPosition;
             }
             System.GC.Collect();
@@ -1866,8 +1864,8 @@ public class GameGod : MonoBehaviour
 	/// </summary>
 	public void InsertChicks()
 	{
-		Vector3 local = new Vector3();
-		int num = 0;
+		Vector3 chickPosition = new Vector3();
+		int chick = 0;
 	    // Stops once chicksInGame reaches chicksToSave, so at most three chicks are placed.
 	    // chicksInGame is reset only when the coin section starts.
 	    while (this.chicksInGame < this.chicksToSave)
@@ -1876,27 +1874,27 @@ public class GameGod : MonoBehaviour
 	        {
 	            if (this.chickPositions[0].x < this.chickPositions[2].x)
 	            {
-	                local = this.chickPositions[0];
+	                chickPosition = this.chickPositions[0];
 	                this.chickPositions[0].x = 5000f;
             	}
 	            else
 	            {
-	                local = this.chickPositions[2];
+	                chickPosition = this.chickPositions[2];
 	                this.chickPositions[2].x = 5000f;
 	            }
 	        }
 		    else if (this.chickPositions[1].x < this.chickPositions[2].x)
 	        {
-	            local = this.chickPositions[1];
+	            chickPosition = this.chickPositions[1];
 	            this.chickPositions[1].x = 5000f;
 	        }
 	        else
 	        {
-	            local = this.chickPositions[2];
+	            chickPosition = this.chickPositions[2];
 	            this.chickPositions[2].x = 5000f;
 	        }
-		    num = this.chickRandomizer.Randomize();
-		    this.spaceChicks[num].TurnOn(local);
+		    chick = this.chickRandomizer.Randomize();
+		    this.spaceChicks[chick].TurnOn(chickPosition);
 		    this.chicksInGame++;
 		}
 	}
@@ -1940,12 +1938,12 @@ public class GameGod : MonoBehaviour
 		if(menuVersion == true) 
 			return 0;
 		
-	    for (int num = 0; num < this.rotationMaterials.Length; num++)
+	    for (int i = 0; i < this.rotationMaterials.Length; i++)
 	    {
-	        if (this.rotationMaterials[num] == m)
+	        if (this.rotationMaterials[i] == m)
 	        {
-	            this.rotationMaterialN[num] = e;
-	            return num;
+	            this.rotationMaterialN[i] = e;
+	            return i;
 	        }
 	    }
 		

@@ -92,12 +92,12 @@ public class InGameMenus : MonoBehaviour
 	/// Dispatches on the hit button's name within the current menu. The waits use real time so the
 	/// 0.4 s button animation still plays while the game is paused.
 	/// </summary>
-	public virtual IEnumerator MenuActions (string i) 
+	public virtual IEnumerator MenuActions (string button) 
 	{
 		switch (currentMenu)
 		{
 			case 1:
-				switch (i)
+				switch (button)
 				{
 					case "Resume":
 						currentButton.animation.Play();
@@ -141,7 +141,7 @@ public class InGameMenus : MonoBehaviour
 			break;
 			
 			case 2:
-				switch (i)
+				switch (button)
 				{
 					// On the results menu a tap on no button continues to the retry route
 					// (NextMenu 2).

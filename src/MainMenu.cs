@@ -256,15 +256,14 @@ public class MainMenu : MonoBehaviour
 		return f;
 	}
 
-	public virtual IEnumerator MenuActions(string i)
+	public virtual IEnumerator MenuActions(string button)
 	{
 		// Presses are ignored while a button animation is still playing.
 		if (!controlsAvailable)
 		{
 			yield break;
 		}
-		string a = i;
-		if (a == "Music")
+		if (button == "Music")
 		{
 			currentButton.animation.Play();
 			controlsAvailable = false;
@@ -291,7 +290,7 @@ public class MainMenu : MonoBehaviour
 				musicOff = false;
 			}
 		}
-		else if (a == "Sound")
+		else if (button == "Sound")
 		{
 			currentButton.animation.Play();
 			controlsAvailable = false;
@@ -316,7 +315,7 @@ public class MainMenu : MonoBehaviour
 				soundOff = false;
 			}
 		}
-		else if (a == "Friends")
+		else if (button == "Friends")
 		{
 			currentButton.animation.Play();
 			controlsAvailable = false;
@@ -330,7 +329,7 @@ public class MainMenu : MonoBehaviour
 			PlayerPrefs.SetInt("NextMenu", 7);
 			Application.LoadLevel(5);
 		}
-		else if (a == "Gamecenter")
+		else if (button == "Gamecenter")
 		{
 			currentButton.animation.Play();
 			controlsAvailable = false;
@@ -342,7 +341,7 @@ public class MainMenu : MonoBehaviour
 			controlsAvailable = true;
 			GameCenterSingleton.Instance.ShowAchievementUI();
 		}
-		else if (a == "Achievements")
+		else if (button == "Achievements")
 		{
 			currentButton.animation.Play();
 			controlsAvailable = false;
@@ -354,7 +353,7 @@ public class MainMenu : MonoBehaviour
 			controlsAvailable = true;
 			GameCenterSingleton.Instance.ShowLeaderboardUI();
 		}
-		else if (a == "Store")
+		else if (button == "Store")
 		{
 			currentButton.animation.Play();
 			controlsAvailable = false;
@@ -370,10 +369,9 @@ public class MainMenu : MonoBehaviour
 		}
 		// The shared buttons above run in every menu. Their names never match a case below, so no
 		// press triggers two actions.
-		int num = currentMenu;
-		if (num == logoscreen)
+		if (currentMenu == logoscreen)
 		{
-			if (a == "nothing")
+			if (button == "nothing")
 			{
 				// On touch devices with protection set, leaving the logo screen takes five
 				// simultaneous touches. Mouse input always passes.
@@ -396,7 +394,7 @@ public class MainMenu : MonoBehaviour
 					currentMenu = playMenu;
 				}
 			}
-			else if (a == "NotNow")
+			else if (button == "NotNow")
 			{
 				currentButton.animation.Play();
 				controlsAvailable = false;
@@ -411,7 +409,7 @@ public class MainMenu : MonoBehaviour
 				PlayerPrefs.SetInt("HasRated", 0);
 				waitForRate = false;
 			}
-			else if (a == "Never")
+			else if (button == "Never")
 			{
 				currentButton.animation.Play();
 				controlsAvailable = false;
@@ -424,7 +422,7 @@ public class MainMenu : MonoBehaviour
 				PlayerPrefs.SetInt("HasRated", 1);
 				waitForRate = false;
 			}
-			else if (a == "Yeah")
+			else if (button == "Yeah")
 			{
 				currentButton.animation.Play();
 				controlsAvailable = false;
@@ -439,9 +437,9 @@ public class MainMenu : MonoBehaviour
 				Application.OpenURL("http://itunes.apple.com/WebObjects/MZStore.woa/wa/viewContentsUserReviews?id=YOUR_APP_ID&pageNumber=0&sortOrdering=1&type=Purple+Software&mt=8");
 			}
 		}
-		else if (num == playMenu)
+		else if (currentMenu == playMenu)
 		{
-			if (a == "1player")
+			if (button == "1player")
 			{
 				currentButton.animation.Play();
 				controlsAvailable = false;
@@ -466,7 +464,7 @@ public class MainMenu : MonoBehaviour
 					StartGame();
 				}
 			}
-			else if (a == "2players")
+			else if (button == "2players")
 			{
 				currentButton.animation.Play();
 				controlsAvailable = false;
@@ -491,13 +489,13 @@ public class MainMenu : MonoBehaviour
 				}
 			}
 		}
-		else if (num == continueMenu)
+		else if (currentMenu == continueMenu)
 		{
-			if (a == "nothing")
+			if (button == "nothing")
 			{
 				print("Nothing");
 			}
-			else if (a == "continue")
+			else if (button == "continue")
 			{
 				currentButton.animation.Play();
 				controlsAvailable = false;
@@ -509,7 +507,7 @@ public class MainMenu : MonoBehaviour
 				controlsAvailable = true;
 				StartGame();
 			}
-			else if (a == "new")
+			else if (button == "new")
 			{
 				// Clears only the saved section for the mode chosen earlier, leaving the other
 				// mode's progress intact.
@@ -531,7 +529,7 @@ public class MainMenu : MonoBehaviour
 				controlsAvailable = true;
 				StartGame();
 			}
-			else if (a == "back")
+			else if (button == "back")
 			{
 				currentButton.animation.Play();
 				controlsAvailable = false;

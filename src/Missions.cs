@@ -32,7 +32,7 @@ public class Missions : MonoBehaviour
 
 	public bool achComplete;
 
-	public float someint;
+	public float achCount;
 
 	public string achName;
 
@@ -369,7 +369,7 @@ public class Missions : MonoBehaviour
 		ach2 = 0;
 		achGoal = 0;
 		achComplete = false;
-		someint = 0f;
+		achCount = 0f;
 		achName = string.Empty;
 		achID = string.Empty;
 		while (i < num)
@@ -400,15 +400,15 @@ public class Missions : MonoBehaviour
 					// The counter is keyed by the achievement's _ID, not its Ach name, so
 					// achievements sharing an ID share one count. Each match adds 1 whatever
 					// howMuch is.
-					someint = PlayerPrefs.GetInt(achID + "_numberOf") + 1;
-					PlayerPrefs.SetInt(achID + "_numberOf", (int)someint);
+					achCount = PlayerPrefs.GetInt(achID + "_numberOf") + 1;
+					PlayerPrefs.SetInt(achID + "_numberOf", (int)achCount);
 					if (PlayerPrefs.GetInt(achID + "_numberOf") >= PlayerPrefs.GetInt(achID + "_goal"))
 					{
 						achPopText.text = PlayerPrefs.GetString(achName + "_name");
 						achPopup.animation.Play();
 						PlayerPrefs.SetInt(achName + "_complete", 1);
 					}
-					print("Achievement - " + someint + " " + achID);
+					print("Achievement - " + achCount + " " + achID);
 				}
 			}
 			i++;

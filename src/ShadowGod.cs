@@ -85,7 +85,7 @@ public class ShadowGod : UnityEngine.MonoBehaviour {
     /// Hands out the lowest free slot and marks it taken. 200 is returned when every slot is in
     /// use; the free methods ignore it.
     /// </summary>
-    public virtual int RequestShadow(UnityEngine.Transform t, UnityEngine.Vector2 v, bool e, bool s) {
+    public virtual int RequestShadow(UnityEngine.Transform target, UnityEngine.Vector2 scale, bool precise, bool stable) {
         if (!run) return 0;
         thisInt = 0;
         thisBool = false;
@@ -93,7 +93,7 @@ public class ShadowGod : UnityEngine.MonoBehaviour {
             thisBool = shadowSlotsBool[thisInt];
             if (thisBool) {
                 shadowSlotsBool[thisInt] = false;
-                shadowSlots[thisInt].SetTransformToFollow(t, v, e, s);
+                shadowSlots[thisInt].SetTransformToFollow(target, scale, precise, stable);
                 return thisInt;
             }
             thisInt++;

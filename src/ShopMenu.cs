@@ -367,18 +367,16 @@ public class ShopMenu : UnityEngine.MonoBehaviour
 		return f;
 	}
 
-	public virtual System.Collections.IEnumerator MenuActions(string i)
+	public virtual System.Collections.IEnumerator MenuActions(string button)
 	{
 		if (clicked)
 		{
 			lastFingerY = UnityEngine.Camera.main.ScreenToWorldPoint(inputPos).y;
 			placeToGo = 0;
 		}
-		int menu = this.currentMenu;
-		if (menu == categoryMenu)
+		if (currentMenu == categoryMenu)
 		{
-			string a = i;
-			if (a == "nothing")
+			if (button == "nothing")
 			{
 				if (moved)
 				{
@@ -400,9 +398,9 @@ public class ShopMenu : UnityEngine.MonoBehaviour
 					lastFingerY = UnityEngine.Camera.main.ScreenToWorldPoint(inputPos).y;
 				}
 			}
-			else if (a == "Back" || a == "BackButton")
+			else if (button == "Back" || button == "BackButton")
 			{
-				if (a == "Back")
+				if (button == "Back")
 				{
 					if (!clicked)
 						yield break;
@@ -420,7 +418,7 @@ public class ShopMenu : UnityEngine.MonoBehaviour
 				currentMenu = storeMenu;
 				LookForItems();
 			}
-			else if (a == "Restore")
+			else if (button == "Restore")
 			{
 				if (!clicked)
 					yield break;
@@ -503,11 +501,10 @@ public class ShopMenu : UnityEngine.MonoBehaviour
 				}
 			}
 		}
-		else if (menu == storeMenu)
+		else if (currentMenu == storeMenu)
 		{
 			costumeRequired = false;
-			string a = i;
-			if (a == "HelpKits")
+			if (button == "HelpKits")
 			{
 				if (!clicked)
 					yield break;
@@ -531,7 +528,7 @@ public class ShopMenu : UnityEngine.MonoBehaviour
 				helpKits.position = position;
 				RefreshItems("helpkit");
 			}
-			else if (a == "Upgrades")
+			else if (button == "Upgrades")
 			{
 				if (!clicked)
 					yield break;
@@ -555,7 +552,7 @@ public class ShopMenu : UnityEngine.MonoBehaviour
 				upgrades.position = position2;
 				RefreshItems("upgrade");
 			}
-			else if (a == "Coins")
+			else if (button == "Coins")
 			{
 				thisShopItem = null;
 				if (!clicked)
@@ -580,7 +577,7 @@ public class ShopMenu : UnityEngine.MonoBehaviour
 				coins.position = position3;
 				RefreshItems("coin");
 			}
-			else if (a == "Costumes")
+			else if (button == "Costumes")
 			{
 				if (!clicked)
 					yield break;
@@ -605,7 +602,7 @@ public class ShopMenu : UnityEngine.MonoBehaviour
 				RefreshItems("costume");
 				costumeRequired = true;
 			}
-			else if (a == "Ships")
+			else if (button == "Ships")
 			{
 				if (!clicked)
 					yield break;
@@ -629,9 +626,9 @@ public class ShopMenu : UnityEngine.MonoBehaviour
 				ships.position = position5;
 				RefreshItems("ship");
 			}
-			else if (a == "Back" || a == "BackButton")
+			else if (button == "Back" || button == "BackButton")
 			{
-				if (a == "Back")
+				if (button == "Back")
 				{
 					if (!clicked)
 						yield break;
@@ -660,10 +657,9 @@ public class ShopMenu : UnityEngine.MonoBehaviour
 				UnityEngine.Application.LoadLevel(exitDoor);
 			}
 		}
-		else if (menu == confirmMenu)
+		else if (currentMenu == confirmMenu)
 		{
-			string a = i;
-			if (a == "No")
+			if (button == "No")
 			{
 				currentButton.animation.Play();
 				disableButtons = true;
@@ -682,7 +678,7 @@ public class ShopMenu : UnityEngine.MonoBehaviour
 					defaultCostume.mainTexture = initialCostume;
 				}
 			}
-			else if (a == "Coins")
+			else if (button == "Coins")
 			{
 				currentButton.animation.Play();
 				disableButtons = true;
@@ -712,7 +708,7 @@ public class ShopMenu : UnityEngine.MonoBehaviour
 				costumeRequired = false;
 				RefreshItems("coin");
 			}
-			else if (a == "Yes")
+			else if (button == "Yes")
 			{
 				if (costumeRequired)
 				{
@@ -763,20 +759,19 @@ public class ShopMenu : UnityEngine.MonoBehaviour
 				}
 			}
 		}
-		else if (menu == shipsMenu)
+		else if (currentMenu == shipsMenu)
 		{
-			string a = i;
-			if (a == "nothing")
+			if (button == "nothing")
 			{
 				UnityEngine.MonoBehaviour.print("Nothing");
 			}
-			else if (a == "Achievements")
+			else if (button == "Achievements")
 			{
-				UnityEngine.MonoBehaviour.print(i);
+				UnityEngine.MonoBehaviour.print(button);
 			}
-			else if (a == "Leaderboards")
+			else if (button == "Leaderboards")
 			{
-				UnityEngine.MonoBehaviour.print(i);
+				UnityEngine.MonoBehaviour.print(button);
 			}
 		}
 	}

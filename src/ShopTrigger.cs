@@ -46,7 +46,7 @@ public class ShopTrigger : MonoBehaviour
 			{
 				checkForTap =  true;
 				tapToEnter.enabled = true;
-				StartCoroutine(CoRoutine());
+				StartCoroutine(WaitForTap());
 			}
 			
 			if(tutorialPhysics) player1.tutorialPhysics = true;
@@ -72,7 +72,7 @@ public class ShopTrigger : MonoBehaviour
 		}
 	}
 	
-	public virtual IEnumerator CoRoutine ()
+	public virtual IEnumerator WaitForTap ()
 	{
 		// Polls once per frame. It ends when checkForTap is cleared or when a player who is inside
 		// presses jump.

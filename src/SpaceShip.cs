@@ -60,8 +60,8 @@ public class SpaceShip : UnityEngine.MonoBehaviour
 		// again.
 		if (this.thisName == "spaceship1")
 		{
-			// The int overload excludes the upper bound, so num is 1, 2 or 3.
-			int num = UnityEngine.Random.Range(1, 4);
+			// The int overload excludes the upper bound, so skin is 1, 2 or 3.
+			int skin = UnityEngine.Random.Range(1, 4);
 			// The JUST flags force one skin a single time and are cleared as soon as they are
 			// read.
 			if (UnityEngine.PlayerPrefs.GetInt("JUSTspaceShip2") == 1)
@@ -78,15 +78,15 @@ public class SpaceShip : UnityEngine.MonoBehaviour
 					return;
 				}
 				// A roll of 1 keeps the current ship.
-				if (num == 1)
+				if (skin == 1)
 				{
 					return;
 				}
-				// The key is built from num, e.g. 2 gives "spaceShip2". A skin is used only if its
+				// The key is built from skin, e.g. 2 gives "spaceShip2". A skin is used only if its
 				// key holds 1; otherwise the current ship stays.
-				if (UnityEngine.PlayerPrefs.GetInt("spaceShip" + num) == 1)
+				if (UnityEngine.PlayerPrefs.GetInt("spaceShip" + skin) == 1)
 				{
-					this.SwitchShip(num);
+					this.SwitchShip(skin);
 				}
 			}
 		}

@@ -67,14 +67,14 @@ public class VolumetricLighs2D : MonoBehaviour
 		this.myAngles = new Vector3[this.raysToShoot];
 		this.angleChecked = new bool[this.raysToShoot];
 		this.touched = new bool[this.raysToShoot];
-		float num = 0;
+		float angle = 0;
 		this.thisInt = 0;
 		// x = sin, y = cos, so angle 0 points along +y. z keeps the angle itself.
-		for (; this.thisInt < this.raysToShoot; this.myAngles[this.thisInt].z = num, this.myAngles[this.thisInt].y = Mathf.Cos(num), this.myAngles[this.thisInt].x = Mathf.Sin(num), this.thisInt++)
+		for (; this.thisInt < this.raysToShoot; this.myAngles[this.thisInt].z = angle, this.myAngles[this.thisInt].y = Mathf.Cos(angle), this.myAngles[this.thisInt].x = Mathf.Sin(angle), this.thisInt++)
 		{
 			// The step is 2π/128 times (sin(deltaTime·0.02)+1). With deltaTime near 0 that is
 			// about 0.049 rad.
-			num += 6.2831855f / this.raysToShoot * (Mathf.Sin(Time.deltaTime * 0.02f) + 1);
+			angle += 6.2831855f / this.raysToShoot * (Mathf.Sin(Time.deltaTime * 0.02f) + 1);
 		}
 		this.vertices2d = new Vector2[this.raysToShoot];
 		this.myMesh = ((MeshFilter)this.lightmeshholder.GetComponent(typeof(MeshFilter))).mesh;
@@ -176,47 +176,47 @@ public class VolumetricLighs2D : MonoBehaviour
 	/// </summary>
 	public virtual void BuildMesh()
 	{
-		float num = 0;
+		float angle = 0;
 		int i = 0;
-		float num2;
-		float num3;
+		float sin;
+		float cos;
 		Vector3 dir;
 		RaycastHit raycastHit;
-		Vector3 vector;
-		Vector3 vector2;
+		Vector3 hitPoint;
+		Vector3 rimPoint;
 		for (; i < this.raysToShoot; i++)
 		{
-			num2 = Mathf.Sin(num);
-			num3 = Mathf.Cos(num);
-			num += 6.2831855f / this.raysToShoot;
-			dir = new Vector3(num2, num3, 0);
+			sin = Mathf.Sin(angle);
+			cos = Mathf.Cos(angle);
+			angle += 6.2831855f / this.raysToShoot;
+			dir = new Vector3(sin, cos, 0);
 			if (Physics.Raycast(this.physicsPos.position, dir, out raycastHit, this.distance))
 			{
-				vector = this.lightmeshholder.transform.InverseTransformPoint(raycastHit.point);
-				this.vertices2d[i] = new Vector2(vector.x, vector.y);
+				hitPoint = this.lightmeshholder.transform.InverseTransformPoint(raycastHit.point);
+				this.vertices2d[i] = new Vector2(hitPoint.x, hitPoint.y);
 			}
 			else
 			{
-				vector2 = this.lightmeshholder.transform.InverseTransformPoint(this.lightmeshholder.transform.position + dir);
-				this.vertices2d[i] = new Vector2(vector2.x, vector2.y);
+				rimPoint = this.lightmeshholder.transform.InverseTransformPoint(this.lightmeshholder.transform.position + dir);
+				this.vertices2d[i] = new Vector2(rimPoint.x, rimPoint.y);
 			}
 		}
 		// The zero UVs only fill the slot until the x/z projection below replaces them.
-		Vector2[] vector3 = new Vector2[this.vertices2d.Length + 1];
-		Vector3[] vector4 = new Vector3[this.vertices2d.Length + 1];
+		Vector2[] zeroUvs = new Vector2[this.vertices2d.Length + 1];
+		Vector3[] fanVertices = new Vector3[this.vertices2d.Length + 1];
 		int j = 0;
-		for (; j < vector4.Length - 1; j++)
+		for (; j < fanVertices.Length - 1; j++)
 		{
-			vector4[j] = new Vector3(this.vertices2d[j].x, this.vertices2d[j].y, -1);
+			fanVertices[j] = new Vector3(this.vertices2d[j].x, this.vertices2d[j].y, -1);
 		}
-		this.triangles = new int[vector4.Length * 3];
+		this.triangles = new int[fanVertices.Length * 3];
 		i = -1;
 		j = 0;
 		for (; j < this.triangles.Length - 3; j += 3)
 		{
 			i++;
-			this.triangles[j] = vector4.Length - 1;
-			if (i >= vector4.Length)
+			this.triangles[j] = fanVertices.Length - 1;
+			if (i >= fanVertices.Length)
 			{
 				this.triangles[j + 1] = 0;
 			}
@@ -227,22 +227,22 @@ public class VolumetricLighs2D : MonoBehaviour
 			this.triangles[j + 2] = i;
 		}
 		i++;
-		vector4[vector4.Length - 1] = new Vector3(0, 0, 0);
+		fanVertices[fanVertices.Length - 1] = new Vector3(0, 0, 0);
 		// The last triangle (centre, 0, last rim) closes the fan. For 128 rays that makes 387
 		// indices.
-		this.triangles[this.triangles.Length - 3] = vector4.Length - 1;
+		this.triangles[this.triangles.Length - 3] = fanVertices.Length - 1;
 		this.triangles[this.triangles.Length - 2] = 0;
 		this.triangles[this.triangles.Length - 1] = i - 1;
-		this.myMesh.vertices = vector4;
+		this.myMesh.vertices = fanVertices;
 		this.myMesh.triangles = this.triangles;
-		this.myMesh.uv = vector3;
+		this.myMesh.uv = zeroUvs;
 		this.myMesh.RecalculateNormals();
-		Vector2[] array = new Vector2[this.myMesh.vertices.Length];
-		for (int k = 0; k < array.Length; k++)
+		Vector2[] uvs = new Vector2[this.myMesh.vertices.Length];
+		for (int k = 0; k < uvs.Length; k++)
 		{
 			// UVs take x and z, so rim vertices get v = -1 and the centre v = 0.
-			array[k] = new Vector2(this.myMesh.vertices[k].x, this.myMesh.vertices[k].z);
+			uvs[k] = new Vector2(this.myMesh.vertices[k].x, this.myMesh.vertices[k].z);
 		}
-		this.myMesh.uv = array;
+		this.myMesh.uv = uvs;
 	}
 }

@@ -113,8 +113,8 @@ public class Walker : MonoBehaviour
 		// destroyed. Here myPlanet holds that replacement, not a planet.
 		if (!this.minhoca && this.gamegod.numberOfSections < 5)
 		{
-			GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("Walker", typeof(GameObject)));
-			this.myPlanet = gameObject.transform;
+			GameObject replacement = (GameObject)UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("Walker", typeof(GameObject)));
+			this.myPlanet = replacement.transform;
 			Vector3 position = this.myPlanet.position;
 			position.x = this.myTransform.position.x;
 			this.myPlanet.position = position;
@@ -160,20 +160,20 @@ public class Walker : MonoBehaviour
 
 	public virtual void OnCollisionEnter(Collision c)
 	{
-		GameObject gameObject = c.gameObject;
-		if (gameObject.layer == 18)
+		GameObject other = c.gameObject;
+		if (other.layer == 18)
 		{
-			bool flag = default(bool);
-			bool flag2 = default(bool);
-			if (gameObject.name == "a")
+			bool asteroid = false;
+			bool rock = false;
+			if (other.name == "a")
 			{
-				flag = true;
+				asteroid = true;
 			}
-			else if (gameObject.name == "b")
+			else if (other.name == "b")
 			{
-				flag2 = true;
+				rock = true;
 			}
-			if (flag || flag2)
+			if (asteroid || rock)
 			{
 				// Objects "a" and "b" kill only when the approach speed along the contact normal
 				// exceeds 0.3 and the walker is visible and not fading out.
@@ -184,29 +184,29 @@ public class Walker : MonoBehaviour
 					this.Die();
 					if (this.minhoca)
 					{
-						if (flag)
+						if (asteroid)
 						{
 							// The second argument is 2 for minhoca and 4 otherwise. The third is 1
 							// for "a" and 2 for "b".
 							this.gamegod.ReportEvent(4, 2, 1);
 						}
-						else if (flag2)
+						else if (rock)
 						{
 							this.gamegod.ReportEvent(4, 2, 2);
 						}
 					}
-					else if (flag)
+					else if (asteroid)
 					{
 						this.gamegod.ReportEvent(4, 4, 1);
 					}
-					else if (flag2)
+					else if (rock)
 					{
 						this.gamegod.ReportEvent(4, 4, 2);
 					}
 				}
 			}
 		}
-		else if (gameObject.layer == 26 || gameObject.layer == 22)
+		else if (other.layer == 26 || other.layer == 22)
 		{
 			this.Die();
 			if (this.minhoca)
