@@ -186,7 +186,7 @@ public class Friends : MonoBehaviour
 		{
 			// Only presses and releases raycast for a button; a drag always falls through to
 			// "nothing" so the list keeps scrolling under the finger.
-			if ( Physics.Raycast(ray,out hit,10,268435456) ) 
+			if ( Physics.Raycast(ray,out hit,10,1<<28) ) 
 			{
 				currentButton = hit.transform.gameObject;
 				if ( clicked ) 

@@ -215,7 +215,7 @@ public class MainMenu : MonoBehaviour
 	public virtual void Interact()
 	{
 		ray = guiCamera.ScreenPointToRay(inputPos);
-		if (Physics.Raycast(ray, out hit, 10f, 268435456))
+		if (Physics.Raycast(ray, out hit, 10f, 1 << 28))
 		{
 			currentButton = hit.transform.gameObject;
 			StartCoroutine(MenuActions(currentButton.name));

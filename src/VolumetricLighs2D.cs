@@ -74,7 +74,7 @@ public class VolumetricLighs2D : MonoBehaviour
 		{
 			// The step is 2π/128 times (sin(deltaTime·0.02)+1). With deltaTime near 0 that is
 			// about 0.049 rad.
-			angle += 6.2831855f / this.raysToShoot * (Mathf.Sin(Time.deltaTime * 0.02f) + 1);
+			angle += Mathf.PI * 2 / this.raysToShoot * (Mathf.Sin(Time.deltaTime * 0.02f) + 1);
 		}
 		this.vertices2d = new Vector2[this.raysToShoot];
 		this.myMesh = ((MeshFilter)this.lightmeshholder.GetComponent(typeof(MeshFilter))).mesh;
@@ -188,7 +188,7 @@ public class VolumetricLighs2D : MonoBehaviour
 		{
 			sin = Mathf.Sin(angle);
 			cos = Mathf.Cos(angle);
-			angle += 6.2831855f / this.raysToShoot;
+			angle += Mathf.PI * 2 / this.raysToShoot;
 			dir = new Vector3(sin, cos, 0);
 			if (Physics.Raycast(this.physicsPos.position, dir, out raycastHit, this.distance))
 			{

@@ -133,9 +133,8 @@ public class Walker : MonoBehaviour
 		}
 		else
 		{
-			// 262144 is 1<<18, so only layer 18 is hit. The ray reaches twice the walker's y scale
-			// below it.
-			Physics.Raycast(this.myTransform.position, this.myTransform.TransformDirection(Vector3.down), out this.hit, this.myTransform.lossyScale.y * 2, 262144);
+			// Only layer 18 is hit. The ray reaches twice the walker's y scale below it.
+			Physics.Raycast(this.myTransform.position, this.myTransform.TransformDirection(Vector3.down), out this.hit, this.myTransform.lossyScale.y * 2, 1 << 18);
 			this.myPlanet = this.hit.transform;
 			if (this.minhoca)
 			{
