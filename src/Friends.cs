@@ -54,12 +54,12 @@ public class Friends : MonoBehaviour
 	private  int  brag  =  3 ;
 	private  int  remind  =  4 ;
 	private  int  invite  =  90 ;
-	public  new  GameObject  currentMessage ;
+	public  GameObject  currentMessage ;
 	public  GameObject  messageWelcome ;
 	public  GameObject  messageLoading ;
 	public  GameObject  messageFailed ;
 	public  int  iu ;
-	public virtual  new  void Awake () 
+	public virtual  void Awake () 
 	{
 		currentMenu = friendsMenu;
 		cellCount = allFriends.Length;
@@ -121,7 +121,7 @@ public class Friends : MonoBehaviour
 	/// Input flags are reset every frame, so each holds for one frame only. While blocked no input
 	/// is read and the background does not move.
 	/// </summary>
-	public virtual  new  void Update () 
+	public virtual  void Update () 
 	{
 		if ( !blocked ) 
 		{

@@ -7,7 +7,7 @@ using UnityEngine;
 /// eligible once its count reaches repetitionInterval.
 /// </summary>
 [Serializable]
-public class Randomizer : object
+public class Randomizer
 {
     public bool forLife;
 

@@ -782,7 +782,7 @@ public class ShopMenu : UnityEngine.MonoBehaviour
 		{
 			string inAppReference = thisShopItem.inAppReference;
 			StoreManager.BuyItem(inAppReference);
-			UnityEngine.Debug.Log(("Buying " + inAppReference));
+			UnityEngine.Debug.Log("Buying " + inAppReference);
 		}
 		else
 		{
@@ -809,7 +809,7 @@ public class ShopMenu : UnityEngine.MonoBehaviour
 	public virtual void OnProductsFetched(string message)
 	{
 		storeManager.productsFetchedEvent -= OnProductsFetched;
-		UnityEngine.Debug.Log(("Products fetched!!!"));
+		UnityEngine.Debug.Log("Products fetched!!!");
 		UnityEngine.PlayerPrefs.SetInt("storeAvailable", 1);
 	}
 
@@ -847,7 +847,7 @@ public class ShopMenu : UnityEngine.MonoBehaviour
 			thisShopItem.Buy();
 		}
 		thisShopItem = null;
-		UnityEngine.Debug.Log(("Bought " + message));
+		UnityEngine.Debug.Log("Bought " + message);
 	}
 
 	public virtual void OnPurchaseFailed(string message)
