@@ -135,7 +135,7 @@ public class MainMenu : MonoBehaviour
 		nextLevel.text = xpTools.LevelToTitle((int)(thisLevel + 1f));
 		// Fraction of the way from the current level's score to the next. With thresholds of 100
 		// and 200 and 150 XP, the bar shows 0.5.
-		calculations = (float)(myScore - xpTools.LevelToScore((int)thisLevel)) / (float)(xpTools.LevelToScore((int)(thisLevel + 1f)) - xpTools.LevelToScore((int)thisLevel));
+		calculations = (myScore - xpTools.LevelToScore((int)thisLevel)) / (xpTools.LevelToScore((int)(thisLevel + 1f)) - xpTools.LevelToScore((int)thisLevel));
 		// The negated test also catches NaN, which a zero-width level span would produce, so the
 		// bar is always at least 0.01 wide and never vanishes.
 		if (!(calculations >= 0.01f))

@@ -116,28 +116,22 @@ public class Slimey : MonoBehaviour
 	/// </summary>
 	public virtual void Die ()
 	{
-		float newX;
-		float newY;
 		Vector3 newPosition;
 		
-		newX = myTransform.position.x;
 		newPosition = liquidParticlesT.position;
-		newPosition.x = newX;
+		newPosition.x = myTransform.position.x;
 		liquidParticlesT.position = newPosition;
-		newY = myTransform.position.y;
 		newPosition = liquidParticlesT.position;
-		newPosition.y = newY;
+		newPosition.y = myTransform.position.y;
 		liquidParticlesT.position = newPosition;
 		
 		liquidParticles.Simulate(0.005f,true);
 		liquidParticles.Play(true);
-		newX = myTransform.position.x;
 		newPosition = powT.position;
-		newPosition.x = newX;
+		newPosition.x = myTransform.position.x;
 		powT.position = newPosition;
-		newY = myTransform.position.y;
 		newPosition = powT.position;
-		newPosition.y = newY;
+		newPosition.y = myTransform.position.y;
 		powT.position = newPosition;
 		
 		powG.animation.Play();
