@@ -46,9 +46,9 @@ public class SecondaryAdjustableGUI : MonoBehaviour
         else
         {
             this.thisFloat = this.newSize - this.iPhoneSize;
-            Vector3 position2 = this.myTransform.position;
-            position2.x = this.myTransform.position.x + this.thisFloat;
-            this.myTransform.position = position2;
+            Vector3 position = this.myTransform.position;
+            position.x = this.myTransform.position.x + this.thisFloat;
+            this.myTransform.position = position;
         }
         // Only this component is removed once the one-time shift is done.
         UnityEngine.Object.Destroy(this);

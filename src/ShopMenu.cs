@@ -353,9 +353,9 @@ public class ShopMenu : UnityEngine.MonoBehaviour
 			}
 			else if (moved)
 			{
-				UnityEngine.Vector3 position2 = currentItems.position;
-				position2.y = SNFloatLerp(currentItems.position.y, currentItems.position.y + placeToGo, 0.5f);
-				currentItems.position = position2;
+				UnityEngine.Vector3 position = currentItems.position;
+				position.y = SNFloatLerp(currentItems.position.y, currentItems.position.y + placeToGo, 0.5f);
+				currentItems.position = position;
 			}
 		}
 	}
@@ -547,9 +547,9 @@ public class ShopMenu : UnityEngine.MonoBehaviour
 				lastItem = lastUpgrade;
 				categoriesGroup.SetActiveRecursively(false);
 				upgradesGroup.SetActiveRecursively(true);
-				UnityEngine.Vector3 position2 = upgrades.position;
-				position2.y = -5;
-				upgrades.position = position2;
+				UnityEngine.Vector3 position = upgrades.position;
+				position.y = -5;
+				upgrades.position = position;
 				RefreshItems("upgrade");
 			}
 			else if (button == "Coins")
@@ -572,9 +572,9 @@ public class ShopMenu : UnityEngine.MonoBehaviour
 				lastItem = lastCoin;
 				categoriesGroup.SetActiveRecursively(false);
 				coinsGroup.SetActiveRecursively(true);
-				UnityEngine.Vector3 position3 = coins.position;
-				position3.y = -5;
-				coins.position = position3;
+				UnityEngine.Vector3 position = coins.position;
+				position.y = -5;
+				coins.position = position;
 				RefreshItems("coin");
 			}
 			else if (button == "Costumes")
@@ -596,9 +596,9 @@ public class ShopMenu : UnityEngine.MonoBehaviour
 				lastItem = lastCostume;
 				categoriesGroup.SetActiveRecursively(false);
 				costumesGroup.SetActiveRecursively(true);
-				UnityEngine.Vector3 position4 = costumes.position;
-				position4.y = -5;
-				costumes.position = position4;
+				UnityEngine.Vector3 position = costumes.position;
+				position.y = -5;
+				costumes.position = position;
 				RefreshItems("costume");
 				costumeRequired = true;
 			}
@@ -621,9 +621,9 @@ public class ShopMenu : UnityEngine.MonoBehaviour
 				currentGroup = shipsGroup;
 				categoriesGroup.SetActiveRecursively(false);
 				shipsGroup.SetActiveRecursively(true);
-				UnityEngine.Vector3 position5 = ships.position;
-				position5.y = -5;
-				ships.position = position5;
+				UnityEngine.Vector3 position = ships.position;
+				position.y = -5;
+				ships.position = position;
 				RefreshItems("ship");
 			}
 			else if (button == "Back" || button == "BackButton")
